@@ -1,0 +1,34 @@
+namespace SSBall {
+	using UnityEngine;
+	using System;
+
+	public class PrefUnityPersistance : IPersistance {
+		public T load<T>(string id, T defaultValue) {
+			if(!exist(id)) return defaultValue;
+			string v = PlayerPrefs.GetString(id);
+			// When the key exists, defaultValue must not be null, because its runtime type picks
+			// the format. Value types are parsed with Convert, for example "5" to 5; other types
+			// are read as JsonUtility JSON.
+			if(defaultValue.GetType().IsValueType) return (T) Convert.ChangeType(v, typeof(T));
+			return JsonUtility.FromJson<T>(v);
+		}
+
+		public void save<T>(string id, T data) {
+			string s;
+			// Must mirror load: value types are stored as a Convert string, all others as JSON.
+			PlayerPrefs.SetString(id, (data.GetType().IsValueType)? (string) Convert.ChangeType(data, typeof(string)) : (s = JsonUtility.ToJson(data)) );
+		}
+		
+		public bool exist(string id) {
+			return PlayerPrefs.HasKey(id);
+		}
+
+		public void deleteKey(string id) {
+			PlayerPrefs.DeleteKey(id);
+		}
+
+		public void deleteAll() {
+			PlayerPrefs.DeleteAll();
+		}
+	}
+}
