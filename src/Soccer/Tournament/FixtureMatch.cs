@@ -1,5 +1,4 @@
 using UnityEngine;
-using zentemex.tournament;
 
 namespace Soccer.Tournament{
 /// <summary>
