@@ -8,7 +8,6 @@ using RenlaBex;
 using System.Reflection;
 using Newtonsoft.Json;
 using Soccer.Localization;
-using zentemex.localization;
 using AdvancedInspector;
 
 [DataContract]

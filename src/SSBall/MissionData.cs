@@ -4,7 +4,6 @@ using Newtonsoft.Json;
 using CodeStage.AntiCheat.ObscuredTypes;
 using System.Collections.Generic;
 using Soccer.Localization;
-using kia.localization;
 
 namespace SSBall
 {

@@ -4,7 +4,6 @@ using Newtonsoft.Json;
 using UnityEngine;
 using SSBall;
 using UnityEngine.UI;
-using kia.localization;
 
 namespace SSBall
 {

@@ -106,7 +106,7 @@ namespace UnityEngine
         /// <summary>Destroys every object and clears the clock: a fresh start of the player (for tests).</summary>
         public static void Reset()
         {
-            foreach (GameObject g in GameObject.All.ToArray()) if (g.transform.parent == null) g.DestroyNow();
+            foreach (GameObject g in GameObject.All.ToArray()) if (!g.isDestroyed && g.transform.parent == null) g.DestroyNow();
             GameObject.All.Clear();
             behaviours.Clear();
             coroutines.Clear();

@@ -188,8 +188,9 @@ namespace UnityEngine
             if (isDestroyed) return;
             if (activeInHierarchy) Deactivated();
             foreach (Transform child in transform.children.ToArray()) child.gameObject.DestroyNow();
-            foreach (Component c in components.ToArray()) c.DestroyComponent();
+            foreach (Component c in components.Skip(1).ToArray()) c.DestroyComponent();
             transform.SetParent(null, false);
+            transform.isDestroyed = true;
             isDestroyed = true;
             All.Remove(this);
         }

@@ -1,0 +1,38 @@
+using System;
+
+/// <summary>
+/// The game's events: each raiser calls the handlers of its event, if any.
+/// </summary>
+public static class GameEventsManager
+{
+	public static event Action<AttributType, int> OnAttributeViewUpdateEvent;
+	public static event Action<Item> OnItemEquipped;
+	public static event Action<string> OnItemDepleted;
+	public static event Action<string> OnTeamChange;
+	public static event Action OnToggleMission;
+
+	public static void UpdatePlayerAttributeView(AttributType attributType, int value)
+	{
+		if (OnAttributeViewUpdateEvent != null) OnAttributeViewUpdateEvent(attributType, value);
+	}
+
+	public static void EquipItem(Item item)
+	{
+		if (OnItemEquipped != null) OnItemEquipped(item);
+	}
+
+	public static void DepleteItem(string itemId)
+	{
+		if (OnItemDepleted != null) OnItemDepleted(itemId);
+	}
+
+	public static void ChangeTeam(string teamName)
+	{
+		if (OnTeamChange != null) OnTeamChange(teamName);
+	}
+
+	public static void ToggleMission()
+	{
+		if (OnToggleMission != null) OnToggleMission();
+	}
+}

@@ -1,0 +1,54 @@
+using com.kleberswf.lib.core;
+
+/// <summary>
+/// Holds the career player for every scene. Init loads the item data and the saved player.
+/// </summary>
+public class GameManager : Singleton<GameManager>
+{
+	public Player player { get; private set; }
+	public bool IsInit { get; private set; }
+
+	void Awake()
+	{
+		GameEventsManager.OnItemDepleted += _OnItemDepleted;
+		Init();
+	}
+
+	void OnDestroy()
+	{
+		GameEventsManager.OnItemDepleted -= _OnItemDepleted;
+	}
+
+	public void Init()
+	{
+		if (!ItemDataManager.Instance.IsLoaded) {
+			ItemDataManager.Instance.Load();
+		}
+		InitPlayer();
+		IsInit = true;
+	}
+
+	/// <summary>
+	/// Takes the saved player and applies its equipped boosters to its stats.
+	/// </summary>
+	public void InitPlayer()
+	{
+		player = SaveManager.Player;
+		player.StatsBoosts.InitStatsModifiers();
+	}
+
+	/// <summary>
+	/// A booster that runs out leaves its slot to the category's default item, and the stats lose
+	/// its bonus.
+	/// </summary>
+	private void _OnItemDepleted(string itemId)
+	{
+		Item item = ItemDataManager.Instance.GetItem(itemId);
+		Item.Category category = item.GetCategory();
+		if (player != null && player.Equipment.IsEquipped(category, itemId)) {
+			player.SetDefaultEquipment(category);
+			player.StatsBoosts.InitStatsModifiers();
+			SaveManager.Save();
+		}
+	}
+}

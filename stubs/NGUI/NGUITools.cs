@@ -1,0 +1,12 @@
+// Stand-in for NGUI (Tasharen's UI plug-in): NGUITools' helpers.
+using UnityEngine;
+
+public static class NGUITools
+{
+    /// <summary>A whole number from min to max, both included.</summary>
+    public static int RandomRange(int min, int max)
+    {
+        if (min == max) return min;
+        return Random.Range(min, max + 1);
+    }
+}

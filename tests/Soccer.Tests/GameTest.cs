@@ -1,0 +1,46 @@
+using System;
+using System.IO;
+using System.Reflection;
+using SSBall;
+using UnityEngine;
+
+namespace Soccer.Tests
+{
+    /// <summary>
+    /// Starts each test on an empty save in a file of its own, with no objects and fresh statics.
+    /// </summary>
+    public abstract class GameTest : IDisposable
+    {
+        private static readonly string prefsFile = Path.Combine(Path.GetTempPath(), "soccer-tests-" + Environment.ProcessId + ".json");
+
+        protected GameTest()
+        {
+            Environment.SetEnvironmentVariable("SOCCER_PREFS", prefsFile);
+            PlayerPrefs.Reload();
+            PlayerPrefs.DeleteAll();
+            PlayerPrefs.Save();
+            Restart();
+        }
+
+        public void Dispose()
+        {
+            GameLoop.Reset();
+        }
+
+        /// <summary>A restart of the game: every object and the statics go, the save stays.</summary>
+        protected static void Restart()
+        {
+            GameLoop.Reset();
+            PlayerPrefs.Reload();
+            SetStatic(typeof(SaveManager), "_player", null);
+            SetStatic(typeof(SaveManager), "_itemDurations", null);
+            MissionManager.CurrentMainMission = null;
+            MissionManager.CurrentSubMission.Clear();
+        }
+
+        protected static void SetStatic(Type type, string field, object value)
+        {
+            type.GetField(field, BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public).SetValue(null, value);
+        }
+    }
+}
