@@ -141,6 +141,34 @@ public static class SaveManager
 		_itemDurations = null;
 	}
 
+	private const string CloudFileName = "save.json";
+
+	/// <summary>
+	/// Saves, then puts a copy of the whole save in the cloud.
+	/// </summary>
+	public static void CloudSave(System.Action<bool> onDone)
+	{
+		Save();
+		CloudStorage.Upload(CloudFileName, System.IO.File.ReadAllText(UnityEngine.PlayerPrefs.FilePath), onDone);
+	}
+
+	/// <summary>
+	/// Replaces the save with the cloud's copy, if there is one, and reloads the player from it.
+	/// </summary>
+	public static void CloudLoad(System.Action<bool> onDone)
+	{
+		CloudStorage.Download(CloudFileName, data => {
+			if (data != null) {
+				System.IO.File.WriteAllText(UnityEngine.PlayerPrefs.FilePath, data);
+				UnityEngine.PlayerPrefs.Reload();
+				_player = null;
+				_itemDurations = null;
+				com.kleberswf.lib.core.Singleton<GameManager>.Instance.InitPlayer();
+			}
+			if (onDone != null) onDone(data != null);
+		});
+	}
+
 	/// <summary>
 	/// An item is owned while it has a duration; -1 means it never runs out.
 	/// </summary>
