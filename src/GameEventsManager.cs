@@ -10,6 +10,9 @@ public static class GameEventsManager
 	public static event Action<string> OnItemDepleted;
 	public static event Action<string> OnTeamChange;
 	public static event Action OnToggleMission;
+	public static event Action<Item.Category, string> OnChangeModel;
+	public static event Action<bool> OnDumbbellChanged;
+	public static event Action<bool> OnSetActiveBall;
 
 	public static void UpdatePlayerAttributeView(AttributType attributType, int value)
 	{

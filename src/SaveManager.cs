@@ -96,6 +96,12 @@ public static class SaveManager
 		set { ES2.Save(value, Key(DataKeys.SfxState)); }
 	}
 
+	public static Soccer.Localization.SoccerLocalizationController.Language LocalizationLanguage
+	{
+		get { return Load(DataKeys.Language, Soccer.Localization.SoccerLocalizationController.Language.English); }
+		set { ES2.Save(value, Key(DataKeys.Language)); }
+	}
+
 	private static Dictionary<string, int> ItemDurations
 	{
 		get

@@ -136,7 +136,7 @@ namespace DG.Tweening
 
         internal static void Tick(float dt)
         {
-            foreach (Tween t in active.ToArray()) t.Advance(dt);
+            foreach (Tween t in active.ToArray()) GameLoop.Guard(() => { try { t.Advance(dt); } catch { t.killed = true; throw; } });
             active.RemoveAll(t => t.killed || t.complete);
         }
 

@@ -9,4 +9,10 @@ public static class NGUITools
         if (min == max) return min;
         return Random.Range(min, max + 1);
     }
+
+    /// <summary>Shows or hides the object, as NGUI does for its widgets.</summary>
+    public static void SetActive(GameObject go, bool state)
+    {
+        if (go != null) go.SetActive(state);
+    }
 }

@@ -18,7 +18,7 @@ namespace UnityEngine
         private static readonly List<Coroutine> coroutines = new List<Coroutine>();
         private static readonly List<(float at, Action call, object owner)> scheduled = new List<(float, Action, object)>();
 
-        /// <summary>Per-frame work of other stand-ins, run after the coroutines in the order registered.</summary>
+        /// <summary>Per-frame work of other stand-ins, run after the coroutines: MEC coroutines first, then tweens.</summary>
         public static readonly List<Action> afterCoroutines = new List<Action>();
 
         /// <summary>Runs one frame of game time.</summary>
@@ -34,15 +34,16 @@ namespace UnityEngine
             {
                 Behaviour[] live = behaviours.ToArray();
                 foreach (Behaviour b in live)
-                    if (!b.started && b.isEnabledNow && !b.isDestroyed && b.isActiveAndEnabled) { b.started = true; b.Call("Start"); }
-                foreach (Behaviour b in live) if (b.isEnabledNow && !b.isDestroyed && b.isActiveAndEnabled) b.Call("Update");
-                foreach (Behaviour b in live) if (b.isEnabledNow && !b.isDestroyed && b.isActiveAndEnabled) b.Call("LateUpdate");
+                    if (!b.started && b.isEnabledNow && !b.isDestroyed && b.isActiveAndEnabled) { b.started = true; Guard(() => b.Call("Start")); }
+                foreach (Behaviour b in live) if (b.isEnabledNow && !b.isDestroyed && b.isActiveAndEnabled) Guard(() => b.Call("Update"));
+                foreach (Behaviour b in live) if (b.isEnabledNow && !b.isDestroyed && b.isActiveAndEnabled) Guard(() => b.Call("LateUpdate"));
                 foreach (var s in scheduled.Where(s => s.at <= Time.time).ToArray())
                 {
                     scheduled.Remove(s);
-                    s.call();
+                    Guard(s.call);
                 }
-                foreach (Coroutine c in coroutines.ToArray()) if (!c.done && c.resumeAt <= Time.time && (c.waitingFor == null || c.waitingFor.done)) Step(c);
+                foreach (Coroutine c in coroutines.ToArray())
+                    if (!c.done && c.resumeAt <= Time.time && (c.waitingFor == null || c.waitingFor.done)) Guard(() => { try { Step(c); } catch { c.done = true; throw; } });
                 coroutines.RemoveAll(c => c.done);
                 foreach (Action a in afterCoroutines.ToArray()) a();
             }
@@ -52,6 +53,13 @@ namespace UnityEngine
                 Input.EndFrame();
             }
             SceneManager.LoadPending();
+        }
+
+        /// <summary>As the engine does, an exception in a callback is logged and the frame goes on.</summary>
+        public static void Guard(Action call)
+        {
+            try { call(); }
+            catch (Exception e) { Debug.LogException(e); }
         }
 
         /// <summary>Runs frames for the given seconds of game time.</summary>

@@ -79,6 +79,12 @@ namespace UnityEngine
                 .SelectMany(g => g.components).OfType<T>().FirstOrDefault(c => c);
         }
 
+        public static Object[] FindObjectsOfType(Type type)
+        {
+            return GameObject.All.Where(g => g.activeInHierarchy)
+                .SelectMany(g => g.components).Where(c => c && type.IsInstanceOfType(c)).ToArray();
+        }
+
         public static T[] FindObjectsOfType<T>() where T : Object
         {
             return GameObject.All.Where(g => g.activeInHierarchy)

@@ -17,6 +17,11 @@ namespace UnityEngine
     public class Sprite : Object { }
     public class AudioClip : Object { }
 
+    public class Material : Object
+    {
+        public Texture mainTexture;
+    }
+
     public static class Resources
     {
         public static string Root { get { return Path.Combine(AppContext.BaseDirectory, "Resources"); } }

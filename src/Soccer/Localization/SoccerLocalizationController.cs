@@ -1,12 +1,25 @@
+using RenlaBex;
 using UnityEngine;
 
 namespace Soccer.Localization
 {
 	/// <summary>
-	/// The game's language settings, kept across scenes by the object of the first scene.
+	/// The game's language, kept across scenes by the object of the first scene. The language is
+	/// saved whenever it is set.
 	/// </summary>
 	public class SoccerLocalizationController : MonoBehaviour
 	{
+		/// <summary>
+		/// The StringValue is the language's name in the localization tables.
+		/// </summary>
+		public enum Language
+		{
+			[StringValue("English")]
+			English,
+			[StringValue("Indonesian")]
+			Indonesian,
+		}
+
 		public enum LocalizationCategory
 		{
 			ItemDescription,
@@ -20,6 +33,12 @@ namespace Soccer.Localization
 		{
 			instance = this;
 			DontDestroyOnLoad(gameObject);
+		}
+
+		public static void SetLanguage(Language language)
+		{
+			I2.Loc.LocalizationManager.CurrentLanguage = StringEnum.GetStringValue(language);
+			SaveManager.LocalizationLanguage = language;
 		}
 	}
 }

@@ -1,0 +1,18 @@
+// Stand-in for NGUI: UIRect and its kinds, the widgets and panels that hold a transparency.
+using UnityEngine;
+
+public abstract class UIRect : MonoBehaviour
+{
+    public virtual float alpha { get; set; } = 1f;
+}
+
+public class UIWidget : UIRect
+{
+    public Color color = Color.white;
+    public int width = 100;
+    public int height = 100;
+
+    public override float alpha { get { return color.a; } set { color.a = value; } }
+}
+
+public class UIPanel : UIRect { }

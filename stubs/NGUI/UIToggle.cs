@@ -1,0 +1,41 @@
+// Stand-in for NGUI: UIToggle, a check box or, with a group, one of a set of radio buttons. A
+// change of value calls onChange with UIToggle.current set to the toggle.
+using System.Collections.Generic;
+using UnityEngine;
+
+public class UIToggle : UIWidget
+{
+    public static UIToggle current;
+    private static readonly List<UIToggle> all = new List<UIToggle>();
+
+    public int group;
+    public bool startsActive;
+    public List<EventDelegate> onChange = new List<EventDelegate>();
+
+    private bool _value;
+
+    public bool value
+    {
+        get { return _value; }
+        set { Set(value); }
+    }
+
+    void Awake() { all.Add(this); _value = startsActive; }
+    void OnDestroy() { all.Remove(this); }
+
+    public void Set(bool state) { Set(state, true); }
+
+    public void Set(bool state, bool notify)
+    {
+        if (_value == state) return;
+        if (state && group != 0)
+            foreach (UIToggle other in all.ToArray())
+                if (other != this && other.group == group && other._value) other.Set(false, notify);
+        _value = state;
+        if (!notify) return;
+        UIToggle previous = current;
+        current = this;
+        EventDelegate.Execute(onChange);
+        current = previous;
+    }
+}
