@@ -1,7 +1,8 @@
 using com.kleberswf.lib.core;
 
 /// <summary>
-/// Holds the career player for every scene. Init loads the item data and the saved player.
+/// Holds the career player for every scene. Init loads the item data, the saved player and the
+/// football world.
 /// </summary>
 public class GameManager : Singleton<GameManager>
 {
@@ -25,6 +26,7 @@ public class GameManager : Singleton<GameManager>
 			ItemDataManager.Instance.Load();
 		}
 		InitPlayer();
+		TournamentController.Init();
 		IsInit = true;
 	}
 

@@ -36,6 +36,7 @@ namespace Soccer.Tests
             SetStatic(typeof(SaveManager), "_itemDurations", null);
             MissionManager.CurrentMainMission = null;
             MissionManager.CurrentSubMission.Clear();
+            TournamentController.isInitied = false;
         }
 
         protected static void SetStatic(Type type, string field, object value)
