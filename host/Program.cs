@@ -28,7 +28,7 @@ namespace Host
                 try { Run(line); }
                 catch (Exception e) { Console.WriteLine("Error: " + (e is TargetInvocationException ? e.InnerException : e).Message); }
             }
-            PlayerPrefs.Save();
+            GameLoop.Quit();
             return 0;
         }
 

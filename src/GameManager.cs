@@ -1,8 +1,9 @@
 using com.kleberswf.lib.core;
+using SSBall;
 
 /// <summary>
-/// Holds the career player for every scene. Init loads the item data, the saved player and the
-/// football world.
+/// Holds the career player for every scene. Init loads the item data, the saved player, the
+/// football world and the missions.
 /// </summary>
 public class GameManager : Singleton<GameManager>
 {
@@ -27,6 +28,8 @@ public class GameManager : Singleton<GameManager>
 		}
 		InitPlayer();
 		TournamentController.Init();
+		// Asking for the mission manager builds it and loads the missions.
+		MissionManager.Instance.Load();
 		IsInit = true;
 	}
 

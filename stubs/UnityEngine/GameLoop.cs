@@ -111,6 +111,13 @@ namespace UnityEngine
         internal static void CancelScheduled(object owner) { scheduled.RemoveAll(s => ReferenceEquals(s.owner, owner)); }
         internal static bool HasScheduled(object owner) { return scheduled.Any(s => ReferenceEquals(s.owner, owner)); }
 
+        /// <summary>The player's end: OnApplicationQuit on every behaviour, then PlayerPrefs are written.</summary>
+        public static void Quit()
+        {
+            foreach (Behaviour b in behaviours.ToArray()) if (!b.isDestroyed) Guard(() => b.Call("OnApplicationQuit"));
+            PlayerPrefs.Save();
+        }
+
         /// <summary>Destroys every object and clears the clock: a fresh start of the player (for tests).</summary>
         public static void Reset()
         {

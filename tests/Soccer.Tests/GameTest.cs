@@ -27,10 +27,13 @@ namespace Soccer.Tests
             GameLoop.Reset();
         }
 
-        /// <summary>A restart of the game: every object and the statics go, the save stays.</summary>
+        /// <summary>The game quits, as the player does (PlayerPrefs are written): every object and the
+        /// statics go, the save stays. The next use of the game starts it again.</summary>
         protected static void Restart()
         {
+            GameLoop.Quit();
             GameLoop.Reset();
+            PlayerPrefs.Save();
             PlayerPrefs.Reload();
             SetStatic(typeof(SaveManager), "_player", null);
             SetStatic(typeof(SaveManager), "_itemDurations", null);
