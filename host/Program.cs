@@ -47,7 +47,8 @@ namespace Host
                 case "key": Input.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), rest)); break;
                 case "touch":
                     string[] xy = rest.Split(' ');
-                    Input.Tap(float.Parse(xy[0], CultureInfo.InvariantCulture), float.Parse(xy[1], CultureInfo.InvariantCulture));
+                    Input.Tap(float.Parse(xy[0], CultureInfo.InvariantCulture), float.Parse(xy[1], CultureInfo.InvariantCulture),
+                        xy.Length > 2 ? float.Parse(xy[2], CultureInfo.InvariantCulture) : 0f);
                     break;
                 case "show": Show.Scene(); break;
                 default: Console.WriteLine("Error: unknown command " + words[0]); break;

@@ -1,4 +1,5 @@
 using System;
+using SSBall;
 
 /// <summary>
 /// The game's events: each raiser calls the handlers of its event, if any.
@@ -13,6 +14,9 @@ public static class GameEventsManager
 	public static event Action<Item.Category, string> OnChangeModel;
 	public static event Action<bool> OnDumbbellChanged;
 	public static event Action<bool> OnSetActiveBall;
+
+	public delegate void MatchEventFinishDelegate(PlayerStateControl matchEvent, bool isSuccess, ControlResult data);
+	public static event MatchEventFinishDelegate OnMatchEventFinishEvent;
 
 	public static void UpdatePlayerAttributeView(AttributType attributType, int value)
 	{
@@ -37,5 +41,10 @@ public static class GameEventsManager
 	public static void ToggleMission()
 	{
 		if (OnToggleMission != null) OnToggleMission();
+	}
+
+	public static void MatchEventFinish(PlayerStateControl matchEvent, bool isSuccess, ControlResult data)
+	{
+		if (OnMatchEventFinishEvent != null) OnMatchEventFinishEvent(matchEvent, isSuccess, data);
 	}
 }

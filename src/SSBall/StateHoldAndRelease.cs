@@ -3,8 +3,6 @@ using DG.Tweening;
 using DG.Tweening.Core;
 using DG.Tweening.Plugins.Options;
 using zentemex.ui.ngui;
-using zentemex.ui.ngui.adapterapi;
-using zentemex.util;
 namespace SSBall
 {
     /// <summary>

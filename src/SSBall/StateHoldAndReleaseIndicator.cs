@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using zentemex.ui.ngui.adapterapi;
 using zentemex.ui.ngui.utils;
 using zentemex.ui.ngui;
 namespace SSBall

@@ -1,5 +1,4 @@
 using UnityEngine;
-using zentemex.fsm;
 using ArabicSupport;
 using DarkTonic.MasterAudio;
 namespace SSBall

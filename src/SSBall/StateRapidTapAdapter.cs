@@ -1,6 +1,5 @@
 using ArabicSupport;
 using DarkTonic.MasterAudio;
-using zentemex.ui.ngui.adapterapi;
 using zentemex.ui.ngui.utils;
 using UnityEngine;
 using DG.Tweening;

@@ -22,7 +22,7 @@ namespace Soccer.Tests
             Restart();
         }
 
-        public void Dispose()
+        public virtual void Dispose()
         {
             GameLoop.Reset();
         }

@@ -1,0 +1,10 @@
+// Stand-in for the Unity engine's ParticleSystem: it only knows whether it is playing.
+namespace UnityEngine
+{
+    public class ParticleSystem : Component
+    {
+        public bool isPlaying { get; private set; }
+        public void Play() { isPlaying = true; }
+        public void Stop() { isPlaying = false; }
+    }
+}
