@@ -30,6 +30,34 @@ public class AnalyticsSender : Singleton<AnalyticsSender>
 		});
 	}
 
+	public void PlayMatchAnalyticsEvent(MatchStartAnalyticsData data)
+	{
+		Send(new Dictionary<string, object> {
+			{ "event", "play_match" },
+			{ "match", data.Match.MatchOwner },
+			{ "home", data.Match.HomeTeamName },
+			{ "away", data.Match.AwayTeamName },
+			{ "team_level", data.PlayerTeamLevel },
+			{ "opponent_level", data.OpponentLevel },
+		});
+	}
+
+	public void EndMatchAnalyticsEvent(MatchEndAnalyticsData data)
+	{
+		Send(new Dictionary<string, object> {
+			{ "event", "end_match" },
+			{ "match", data.Match.MatchOwner },
+			{ "score", data.Match.HomeScore + "-" + data.Match.AwayScore },
+			{ "mood", data.Mood },
+			{ "strength_success", data.QTEStrengthSuccess },
+			{ "skill_success", data.QTESkillSuccess },
+			{ "speed_success", data.QTESpeedSuccess },
+			{ "strength_failed", data.QTEStrengthFailed },
+			{ "skill_failed", data.QTESkillFailed },
+			{ "speed_failed", data.QTESpeedFailed },
+		});
+	}
+
 	private void Send(Dictionary<string, object> data)
 	{
 		Debug.Log("Analytics: " + data["event"]);

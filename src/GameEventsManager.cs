@@ -1,5 +1,6 @@
 using System;
 using SSBall;
+using Soccer.ui.generic;
 
 /// <summary>
 /// The game's events: each raiser calls the handlers of its event, if any.
@@ -14,6 +15,12 @@ public static class GameEventsManager
 	public static event Action<Item.Category, string> OnChangeModel;
 	public static event Action<bool> OnDumbbellChanged;
 	public static event Action<bool> OnSetActiveBall;
+
+	public static event Action<MainMenuAnimationState> OnPlayMainMenuAnimation;
+	public static event Action OnChangePosession;
+	public static event Action OnRandomizePosession;
+
+	public delegate void WindowEvent(UIWindow window);
 
 	public delegate void MatchEventFinishDelegate(PlayerStateControl matchEvent, bool isSuccess, ControlResult data);
 	public static event MatchEventFinishDelegate OnMatchEventFinishEvent;
@@ -46,5 +53,15 @@ public static class GameEventsManager
 	public static void MatchEventFinish(PlayerStateControl matchEvent, bool isSuccess, ControlResult data)
 	{
 		if (OnMatchEventFinishEvent != null) OnMatchEventFinishEvent(matchEvent, isSuccess, data);
+	}
+
+	public static void PlayMainMenuAnimation(MainMenuAnimationState mainMenuAnimationState)
+	{
+		if (OnPlayMainMenuAnimation != null) OnPlayMainMenuAnimation(mainMenuAnimationState);
+	}
+
+	public static void RandomizePosession()
+	{
+		if (OnRandomizePosession != null) OnRandomizePosession();
 	}
 }

@@ -2,8 +2,8 @@ using com.kleberswf.lib.core;
 using SSBall;
 
 /// <summary>
-/// Holds the career player for every scene. Init loads the item data, the saved player, the
-/// football world and the missions.
+/// Holds the career player for every scene. Init loads the item and activity data, the saved
+/// player, the football world and the missions.
 /// </summary>
 public class GameManager : Singleton<GameManager>
 {
@@ -25,6 +25,9 @@ public class GameManager : Singleton<GameManager>
 	{
 		if (!ItemDataManager.Instance.IsLoaded) {
 			ItemDataManager.Instance.Load();
+		}
+		if (!ActivityDataManager.Instance.IsLoaded) {
+			ActivityDataManager.Instance.Load();
 		}
 		InitPlayer();
 		TournamentController.Init();

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using Soccer.Tournament;
 using UnityEngine;
 
@@ -31,6 +32,17 @@ public static class MatchFormula
 		return new MatchResult(Goals(homeShare), Goals(1f - homeShare));
 	}
 
+	/// <summary>
+	/// Whether a team's attack ends in a goal: likelier the stronger it is than the defending team
+	/// (three in ten when they are equal).
+	/// </summary>
+	public static bool IsAttackScoring(string attackingTeam, string defendingTeam)
+	{
+		int attack = TeamPower(TournamentModel.FootballTeams[attackingTeam]);
+		int defence = TeamPower(TournamentModel.FootballTeams[defendingTeam]);
+		return Random.value < 0.6f * attack / (attack + defence);
+	}
+
 	private static int TeamPower(Team team)
 	{
 		return team.TeamStrength + team.TeamSpeed + team.TeamSkill;
@@ -45,5 +57,70 @@ public static class MatchFormula
 			}
 		}
 		return goals;
+	}
+
+	/// <summary>
+	/// Who may win the ball in the running match, each with its weight: the two teams by their
+	/// stats and the player by his own.
+	/// </summary>
+	private static readonly List<KeyValuePair<string, int>> _posessionObjects = new List<KeyValuePair<string, int>>();
+
+	public static void ClearPosessionObject()
+	{
+		_posessionObjects.Clear();
+	}
+
+	public static void AddNewPosessionObject(FixtureMatch match, Player player)
+	{
+		_posessionObjects.Add(new KeyValuePair<string, int>(match.HomeTeamName, TeamPower(TournamentModel.FootballTeams[match.HomeTeamName])));
+		_posessionObjects.Add(new KeyValuePair<string, int>(match.AwayTeamName, TeamPower(TournamentModel.FootballTeams[match.AwayTeamName])));
+		_posessionObjects.Add(new KeyValuePair<string, int>(player.PlayerName, player.BaseStrength + player.BaseSpeed + player.BaseSkill));
+	}
+
+	/// <summary>
+	/// Draws who gets the ball next, each in proportion to its weight.
+	/// </summary>
+	public static string GetNextPosession()
+	{
+		int total = 0;
+		foreach (KeyValuePair<string, int> posession in _posessionObjects) {
+			total += posession.Value;
+		}
+		int pick = Random.Range(0, total);
+		foreach (KeyValuePair<string, int> posession in _posessionObjects) {
+			if (pick < posession.Value) {
+				return posession.Key;
+			}
+			pick -= posession.Value;
+		}
+		return string.Empty;
+	}
+
+	/// <summary>
+	/// The running match's result for the player's team.
+	/// </summary>
+	public static MatchResultState GetMatchStateResult()
+	{
+		FixtureMatch match = TournamentModel.GetCurrentMatch();
+		bool isHome = match.HomeTeamName == GameManager.Instance.player.CurrentTeamName;
+		int own = isHome ? match.HomeScore : match.AwayScore;
+		int other = isHome ? match.AwayScore : match.HomeScore;
+		return own > other ? MatchResultState.Win : own == other ? MatchResultState.Draw : MatchResultState.Lose;
+	}
+
+	/// <summary>
+	/// The player's match rating out of 10: 5 to start, up to 3 more for the share of chances taken,
+	/// one per goal, half per assist, and half a point up for a win or down for a loss. For
+	/// example 4 of 5 chances, 1 goal and 1 assist give 8.9.
+	/// </summary>
+	public static float GetMatchRating(int totalChance, int successChance, int assist, int goal, MatchResultState result)
+	{
+		float rating = 5f + (totalChance > 0 ? 3f * successChance / totalChance : 0f) + goal + 0.5f * assist;
+		if (result == MatchResultState.Win) {
+			rating += 0.5f;
+		} else if (result == MatchResultState.Lose) {
+			rating -= 0.5f;
+		}
+		return Mathf.Clamp(Mathf.RoundToInt(rating * 10f) / 10f, 0f, 10f);
 	}
 }

@@ -129,8 +129,8 @@ public class PlayerAnimationView : MonoBehaviour
 
     public void OnPlayMatchAnimation(MatchAnimationState matchAnimationState)
     {
-        // Only the player-camera variant with an active player object reacts to match animations.
-        if (animationType != MatchCameraPosition.Player || !playerAnimator.gameObject.activeSelf)
+        // Only the main-camera variant with an active player object reacts to match animations.
+        if (animationType != MatchCameraPosition.Main || !playerAnimator.gameObject.activeSelf)
         {
             return;
         }

@@ -3,7 +3,6 @@ using RenlaBex;
 using zentemex.ui.ngui.extensions;
 using MovementEffects;
 using Soccer;
-using Soccer.events.list;
 using Soccer.Localization;
 using Soccer.ui.generic;
 using Soccer.utils;

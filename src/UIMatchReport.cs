@@ -1,6 +1,5 @@
 using AdvancedInspector;
 using Soccer;
-using Soccer.ui.animation;
 using Soccer.utils;
 using TMPro;
 using UnityEngine;

@@ -1,7 +1,6 @@
 using AdvancedInspector;
 using Soccer;
 using Soccer.utils;
-using com.kleberswf.lib.ui.tween;
 using com.kleberswf.lib.core;
 using MovementEffects;
 using Soccer.Tournament;

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using Soccer.Tournament;
 using Soccer.ui.generic;
 using PathologicalGames;
+using com.ootii.Messages;
 using UnityEngine;
 using com.kleberswf.lib.core;
 using AI = AdvancedInspector;
@@ -35,6 +36,7 @@ public class UIPostmatchWindow : UIWindow {
         // The pool has to exist before ShowMatchTable or Reset runs, because both look it up by
         // name.
         _CreateMatchupPool(10);
+        MessageDispatcher.AddListener("show_postmatch_table", message => ShowMatchTable((MatchFixtureData)message.Data));
     }
 
     public void ShowMatchTable(MatchFixtureData matchData) {

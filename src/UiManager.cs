@@ -14,3 +14,48 @@ public interface IBackButtonListener
 {
     void OnBackButton();
 }
+
+/// <summary>
+/// Keeps the shown windows that answer the back button, the last shown on top. The back button
+/// goes to the top one; with none shown it asks to quit the game.
+/// </summary>
+public class UIManager : com.kleberswf.lib.core.Singleton<UIManager>
+{
+    public static event System.Action onQuitGame;
+
+    public System.Collections.Generic.Stack<IBackButtonListener> backButtonListeners = new System.Collections.Generic.Stack<IBackButtonListener>();
+
+    public void AddBackButtonListener(IBackButtonListener listener)
+    {
+        backButtonListeners.Push(listener);
+    }
+
+    /// <summary>
+    /// The top listener, taken off the stack when asked; null when there is none.
+    /// </summary>
+    public IBackButtonListener GetLastBackButtonListener(bool remove)
+    {
+        if (backButtonListeners.Count == 0)
+        {
+            return null;
+        }
+        return remove ? backButtonListeners.Pop() : backButtonListeners.Peek();
+    }
+
+    void Update()
+    {
+        if (!Input.GetKeyDown(KeyCode.Escape))
+        {
+            return;
+        }
+        IBackButtonListener listener = GetLastBackButtonListener(false);
+        if (listener != null)
+        {
+            listener.OnBackButton();
+        }
+        else if (onQuitGame != null)
+        {
+            onQuitGame();
+        }
+    }
+}

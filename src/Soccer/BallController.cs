@@ -1,6 +1,4 @@
 using UnityEngine;
-using SimpleFramework.Manager;
-using SSBall.UI;
 using com.ootii.Messages;
 
 namespace Soccer

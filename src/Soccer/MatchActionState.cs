@@ -40,7 +40,7 @@ namespace Soccer
             // Handlers are bound once, from GameValues.matchMode at construction. A later mode
             // change does not rebind them, so the states must be rebuilt. Any other mode leaves
             // all five delegates null.
-            if (GameValues.matchMode == MatchMode.Regular)
+            if (GameValues.matchMode == MatchMode.Normal)
             {
                 DoEnter += Enter;
                 DoExecute += Execute;

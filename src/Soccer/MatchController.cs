@@ -3,14 +3,8 @@ using UnityEngine;
 using System.Collections;
 using SSBall;
 using Soccer.Tournament;
-using Soccer.data.scriptable.view;
-using SSBall.model;
-using Soccer.generic.utils;
-using Tayr;
 using DG.Tweening;
 using Soccer.utils;
-using SS.core;
-using Soccer.model;
 
 namespace Soccer
 {

@@ -1,12 +1,14 @@
 using RenlaBex;
+using UnityEngine;
 using UnityEngine.SceneManagement;
 
 namespace Soccer
 {
 	/// <summary>
-	/// Loads the game's scenes by their enum; each StringValue is the scene's name.
+	/// Loads the game's scenes by their enum; each StringValue is the scene's name. The object of
+	/// the first scene holds it for every scene after.
 	/// </summary>
-	public class SceneController
+	public class SceneController : MonoBehaviour
 	{
 		public enum SceneEnums
 		{
@@ -22,7 +24,13 @@ namespace Soccer
 			Match,
 		}
 
-		public static readonly SceneController instance = new SceneController();
+		public static SceneController instance { get; private set; }
+
+		void Awake()
+		{
+			instance = this;
+			DontDestroyOnLoad(gameObject);
+		}
 
 		public void LoadScene(SceneEnums scene)
 		{

@@ -70,7 +70,7 @@ namespace DG.Tweening
             killed = true;
         }
 
-        public void Restart()
+        public void Restart(bool includeDelay = true)
         {
             elapsed = 0f;
             started = complete = killed = false;
@@ -190,6 +190,41 @@ namespace DG.Tweening
         public static Tweener DOLocalMove(this Transform target, Vector3 endValue, float duration, bool snapping = false)
         {
             return DOTween.To(() => target.localPosition, v => target.localPosition = v, endValue, duration);
+        }
+
+        public static Tweener DOLocalMoveX(this Transform target, float endValue, float duration, bool snapping = false)
+        {
+            return DOTween.To(() => target.localPosition.x, v => target.localPosition = new Vector3(v, target.localPosition.y, target.localPosition.z), endValue, duration);
+        }
+
+        /// <summary>Turns to the angles; relative, the angles are added to those it has when it starts.</summary>
+        public static Tweener DORotate(this Transform target, Vector3 endValue, float duration, RotateMode mode = RotateMode.Fast)
+        {
+            Vector3 from = Vector3.zero;
+            Tweener t = null;
+            t = DOTween.Make<Vector3, Vector3, VectorOptions>(x =>
+            {
+                Vector3 to = t.isRelative || mode == RotateMode.LocalAxisAdd ? from + endValue : endValue;
+                target.localEulerAngles = Vector3.LerpUnclamped(from, to, x);
+                return true;
+            }, () => from = target.localEulerAngles, duration);
+            return t;
+        }
+
+        /// <summary>Grows by the punch and comes back to the scale it had.</summary>
+        public static Tweener DOPunchScale(this Transform target, Vector3 punch, float duration, int vibrato = 10, float elasticity = 1f)
+        {
+            Vector3 from = Vector3.one;
+            return DOTween.Make<Vector3, Vector3, VectorOptions>(x =>
+            {
+                target.localScale = from + punch * (float)System.Math.Sin(x * System.Math.PI);
+                return true;
+            }, () => from = target.localScale, duration);
+        }
+
+        public static Tweener DOFade(this UIWidget target, float endValue, float duration)
+        {
+            return DOTween.To(() => target.alpha, v => target.alpha = v, endValue, duration);
         }
     }
 }

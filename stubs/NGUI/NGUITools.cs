@@ -15,4 +15,10 @@ public static class NGUITools
     {
         if (go != null) go.SetActive(state);
     }
+
+    /// <summary>Draws the object above the others: the last child of its parent.</summary>
+    public static void BringForward(GameObject go)
+    {
+        go.transform.SetAsLastSibling();
+    }
 }

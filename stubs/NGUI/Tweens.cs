@@ -12,17 +12,26 @@ public abstract class UITweener : MonoBehaviour
     public List<EventDelegate> onFinished = new List<EventDelegate>();
 
     private float elapsed;
+    private bool forward = true;
 
     public float tweenFactor { get; private set; }
 
     void OnEnable() { elapsed = 0f; }
+
+    /// <summary>Plays from the start, forwards (from "from" to "to") or backwards.</summary>
+    public void Play(bool forward)
+    {
+        this.forward = forward;
+        elapsed = 0f;
+        enabled = true;
+    }
 
     void Update()
     {
         elapsed += Time.deltaTime;
         if (elapsed < delay) return;
         tweenFactor = duration > 0f ? Mathf.Clamp01((elapsed - delay) / duration) : 1f;
-        OnUpdate(tweenFactor);
+        OnUpdate(forward ? tweenFactor : 1f - tweenFactor);
         if (tweenFactor < 1f) return;
         enabled = false;
         UITweener previous = current;

@@ -12,6 +12,8 @@ public class UIWidget : UIRect
     public int width = 100;
     public int height = 100;
 
+    public bool hasBoxCollider { get { return GetComponent<Collider>() != null; } }
+
     public override float alpha { get { return color.a; } set { color.a = value; } }
 }
 

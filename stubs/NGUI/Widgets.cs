@@ -11,6 +11,7 @@ public class UILabel : UIWidget
 
 public class UISprite : UIWidget
 {
+    public UIAtlas atlas;
     public string spriteName = "";
     public float fillAmount = 1f;
 }
@@ -54,3 +55,36 @@ public class UIProgressBar : UIWidget
 }
 
 public class UISlider : UIProgressBar { }
+
+/// <summary>An atlas of sprites: art, so a blank placeholder.</summary>
+public class UIAtlas : Object { }
+
+/// <summary>Lays its children out in a column, one cell apart.</summary>
+public class UIGrid : UIWidget
+{
+    public float cellHeight = 100f;
+
+    public List<Transform> GetChildList()
+    {
+        List<Transform> children = new List<Transform>();
+        foreach (Transform child in transform) if (child.gameObject.activeSelf) children.Add(child);
+        return children;
+    }
+
+    public void AddChild(Transform child) { child.SetParent(transform, false); }
+
+    public void Reposition()
+    {
+        List<Transform> children = GetChildList();
+        for (int i = 0; i < children.Count; i++) children[i].localPosition = new Vector3(0f, -i * cellHeight, 0f);
+    }
+}
+
+/// <summary>Plays the tweens of its object: here it only counts how often it was played.</summary>
+public class UIPlayTween : MonoBehaviour
+{
+    public bool resetOnPlay;
+    public int timesPlayed { get; private set; }
+
+    public void Play(bool forward) { timesPlayed++; }
+}

@@ -65,6 +65,11 @@ namespace UnityEngine
             return original.Clone(parent);
         }
 
+        public static GameObject Instantiate(GameObject original, Transform parent, bool instantiateInWorldSpace)
+        {
+            return original.Clone(parent);
+        }
+
         public static GameObject Instantiate(GameObject original, Vector3 position, Quaternion rotation)
         {
             GameObject clone = original.Clone(null);

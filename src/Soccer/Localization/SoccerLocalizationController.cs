@@ -35,6 +35,19 @@ namespace Soccer.Localization
 			DontDestroyOnLoad(gameObject);
 		}
 
+		public static Language GetCurrentLanguageEnum()
+		{
+			return GetLanguageEnum(I2.Loc.LocalizationManager.CurrentLanguage);
+		}
+
+		/// <summary>
+		/// The language whose StringValue is the given name.
+		/// </summary>
+		public static Language GetLanguageEnum(string languageName)
+		{
+			return (Language)StringEnum.Parse(typeof(Language), languageName);
+		}
+
 		public static void SetLanguage(Language language)
 		{
 			I2.Loc.LocalizationManager.CurrentLanguage = StringEnum.GetStringValue(language);

@@ -52,6 +52,9 @@ namespace Soccer.ui.generic {
         }
 
         void Start() {
+            if (AutoPlayShow) {
+                Show();
+            }
         }
 
         [AI.Inspect]
