@@ -1,5 +1,6 @@
 // The host's "show": prints the active objects of the scene, indented by depth, each with what its
-// components show: texts, sprite names, values and whether buttons are enabled.
+// components show: texts, sprite names, values, whether buttons are enabled, and the values of
+// data-bound contexts.
 using System;
 using System.Linq;
 using System.Reflection;
@@ -28,6 +29,15 @@ namespace Host
         private static string Describe(Component c)
         {
             string name = c.GetType().Name + (c is Behaviour b && !b.enabled ? " (off)" : "");
+            if (c is Slash.Unity.DataBind.Core.Presentation.ContextHolder holder && holder.Context != null)
+            {
+                // A data-bound view shows its context's values.
+                foreach (PropertyInfo p in holder.Context.GetType().GetProperties(BindingFlags.Instance | BindingFlags.Public))
+                {
+                    object v = p.GetValue(holder.Context);
+                    if (v is string || v is ValueType) name += " " + p.Name + "=" + v;
+                }
+            }
             foreach (string member in shown)
             {
                 const BindingFlags flags = BindingFlags.Instance | BindingFlags.Public;

@@ -13,12 +13,18 @@ public class GameManager : Singleton<GameManager>
 	void Awake()
 	{
 		GameEventsManager.OnItemDepleted += _OnItemDepleted;
+		GameEventsManager.OnItemObtained += _OnItemObtained;
+		GameEventsManager.OnPlayMatch += _OnPlayMatch;
+		MatchEventsManager.OnExitMatch += _OnExitMatch;
 		Init();
 	}
 
 	void OnDestroy()
 	{
 		GameEventsManager.OnItemDepleted -= _OnItemDepleted;
+		GameEventsManager.OnItemObtained -= _OnItemObtained;
+		GameEventsManager.OnPlayMatch -= _OnPlayMatch;
+		MatchEventsManager.OnExitMatch -= _OnExitMatch;
 	}
 
 	public void Init()
@@ -33,6 +39,8 @@ public class GameManager : Singleton<GameManager>
 		TournamentController.Init();
 		// Asking for the mission manager builds it and loads the missions.
 		MissionManager.Instance.Load();
+		// The energy regenerates from here on.
+		_ = EnergyRegenManager.instance;
 		IsInit = true;
 	}
 
@@ -58,5 +66,61 @@ public class GameManager : Singleton<GameManager>
 			player.StatsBoosts.InitStatsModifiers();
 			SaveManager.Save();
 		}
+	}
+
+	/// <summary>
+	/// Equips the item in its category; a booster's bonus goes to the stats.
+	/// </summary>
+	public void Equip(Item item)
+	{
+		player.Equipment.SetItem(item.GetCategory(), item);
+		Booster booster = item as Booster;
+		if (booster != null) {
+			player.StatsBoosts.ChangeBooster(booster);
+		}
+		SaveManager.Save();
+	}
+
+	/// <summary>
+	/// A bought item is owned, a booster for its duration and anything else for good, and is
+	/// equipped.
+	/// </summary>
+	private void _OnItemObtained(Item item)
+	{
+		Booster booster = item as Booster;
+		SaveManager.SetItemDuration(item.id, booster != null ? (int)booster.duration : -1);
+		Equip(item);
+	}
+
+	/// <summary>
+	/// An official match is the team's next fixture; an exhibition is drawn against a team of the
+	/// player's league.
+	/// </summary>
+	private void _OnPlayMatch(bool isOfficial)
+	{
+		if (!isOfficial) {
+			TournamentController.GetExhibitionMatch(player.CurrentTeamName);
+		} else if (TournamentModel.CurrentMatch == null || TournamentModel.CurrentMatch.isMatchPlayed || TournamentController.isExhibitionMatch(TournamentModel.CurrentMatch)) {
+			TournamentController.GetPreMatchData(player.CurrentTeamName);
+		}
+	}
+
+	/// <summary>
+	/// One use of each equipped booster of the type: match boosters after a match, training
+	/// boosters after a training.
+	/// </summary>
+	public void UseBoosters(Item.BoosterType boosterType)
+	{
+		foreach (Item.Category category in new[] { Item.Category.Boots, Item.Category.Trainer, Item.Category.Agent }) {
+			Booster booster = player.Equipment.GetItem(category) as Booster;
+			if (booster != null && booster.boosterType == boosterType) {
+				player.Equipment.ReduceBoosterDuration(category);
+			}
+		}
+	}
+
+	private void _OnExitMatch()
+	{
+		UseBoosters(Item.BoosterType.Match);
 	}
 }

@@ -11,7 +11,6 @@ using Soccer.binding.contexts;
 using Soccer.ui.generic;
 using Object = UnityEngine.Object;
 using DG.Tweening;
-using Kingmaker.Scripting;
 using zentemex.utils;
 using MovementEffects;
 using SSBall;

@@ -11,7 +11,6 @@ using AdvancedInspector;
 using RenlaBex;
 using com.kleberswf.lib.core;
 
-using VacuumShaders.CurvedWorld;
 
 /// <summary>
 /// Configures the main-menu pop-ups. Each window is fetched by the name of a WindowId member, so a

@@ -25,6 +25,20 @@ public class UIManager : com.kleberswf.lib.core.Singleton<UIManager>
 
     public System.Collections.Generic.Stack<IBackButtonListener> backButtonListeners = new System.Collections.Generic.Stack<IBackButtonListener>();
 
+    /// <summary>
+    /// The toggle group of each shop category, so one item of a category is selected at a time.
+    /// </summary>
+    public System.Collections.Generic.Dictionary<Item.Category, int> itemGroupDictionary = new System.Collections.Generic.Dictionary<Item.Category, int>()
+    {
+        { Item.Category.Hair, 1 },
+        { Item.Category.FacialHair, 2 },
+        { Item.Category.TrainingKit, 3 },
+        { Item.Category.Boots, 4 },
+        { Item.Category.Trainer, 5 },
+        { Item.Category.Agent, 6 },
+        { Item.Category.Iap, 7 },
+    };
+
     public void AddBackButtonListener(IBackButtonListener listener)
     {
         backButtonListeners.Push(listener);

@@ -34,6 +34,13 @@ public class AdsManager
     public void ReInit() { Debug.Log("Ads: re-initialised, no ad ready"); }
 
     /// <summary>No ad to show: logs it and calls the failure callback.</summary>
+    public void ShowRewardedVideo(AdsPlace place, Action onRewarded, Action onSkipped, Action onFailed)
+    {
+        Debug.Log("Ads: no rewarded video to show");
+        onFailed?.Invoke();
+    }
+
+    /// <summary>No ad to show: logs it and calls the failure callback.</summary>
     public void ShowVideoAds(Action onFinished, Action onSkipped, Action onFailed)
     {
         Debug.Log("Ads: no video to show");
@@ -57,3 +64,6 @@ public class KadosakuManager
 
     public void ShowExhibitionKadosakuReward(Action onClosed) { ShowKadosakuReward(AnalyticsMatchType.exhibitionMatch, onClosed); }
 }
+
+/// <summary>Where in the game an ad is shown.</summary>
+public enum AdsPlace { MAIN_MENU_BOOSTER }

@@ -79,6 +79,17 @@ namespace DG.Tweening
         }
 
         public void Pause() { playing = false; }
+
+        public bool IsComplete() { return complete; }
+
+        /// <summary>Jumps to the end, calling OnComplete unless told not to.</summary>
+        public void Complete(bool withCallbacks = true)
+        {
+            if (killed || complete) return;
+            Apply(duration);
+            complete = true;
+            if (withCallbacks) onComplete?.Invoke();
+        }
     }
 
     public class Tweener : Tween

@@ -13,3 +13,16 @@ namespace I2.Loc
         }
     }
 }
+
+namespace I2.Loc
+{
+    /// <summary>Stand-in for I2's parameters of a localized text: the values it fills in, by name.</summary>
+    public class LocalizationParamsManager : UnityEngine.MonoBehaviour
+    {
+        private readonly System.Collections.Generic.Dictionary<string, string> parameters = new System.Collections.Generic.Dictionary<string, string>();
+
+        public string GetParameterValue(string name) { return parameters.TryGetValue(name, out string value) ? value : null; }
+
+        public void SetParameterValue(string name, string value, bool localize = true) { parameters[name] = value; }
+    }
+}

@@ -33,6 +33,8 @@ namespace MovementEffects
 
         public static CoroutineHandle RunCoroutine(IEnumerator<float> coroutine) { return RunCoroutine(coroutine, Segment.Update, null); }
 
+        public static CoroutineHandle RunCoroutine(IEnumerator<float> coroutine, string tag) { return RunCoroutine(coroutine, Segment.Update, tag); }
+
         public static CoroutineHandle RunCoroutine(IEnumerator<float> coroutine, Segment segment, string tag)
         {
             Routine r = new Routine { body = coroutine, tag = tag };

@@ -21,4 +21,17 @@ public static class NGUITools
     {
         go.transform.SetAsLastSibling();
     }
+
+    /// <summary>An instance of the prefab as a new child of the parent.</summary>
+    public static GameObject AddChild(GameObject parent, GameObject prefab)
+    {
+        GameObject child = Object.Instantiate(prefab, parent.transform);
+        child.SetActive(true);
+        return child;
+    }
+
+    public static void DestroyChildren(Transform parent)
+    {
+        foreach (Transform child in parent) Object.Destroy(child.gameObject);
+    }
 }

@@ -20,7 +20,17 @@ public class UIToggle : UIWidget
         set { Set(value); }
     }
 
-    void Awake() { all.Add(this); _value = startsActive; }
+    void Awake() { all.Add(this); }
+
+    private bool started;
+
+    /// <summary>Takes the starting state once, without calling onChange.</summary>
+    public void Start()
+    {
+        if (started) return;
+        started = true;
+        _value = startsActive;
+    }
     void OnDestroy() { all.Remove(this); }
 
     public void Set(bool state) { Set(state, true); }

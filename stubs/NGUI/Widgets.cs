@@ -27,8 +27,19 @@ public class UIButtonColor : UIWidget
 
 public class UIButton : UIButtonColor
 {
+    public static UIButton current;
     public bool isEnabled = true;
     public List<EventDelegate> onClick = new List<EventDelegate>();
+
+    /// <summary>A tap on the button: an enabled button calls its onClick.</summary>
+    public void OnClick()
+    {
+        if (!isEnabled) return;
+        UIButton previous = current;
+        current = this;
+        EventDelegate.Execute(onClick);
+        current = previous;
+    }
 }
 
 public class UIProgressBar : UIWidget
@@ -87,4 +98,45 @@ public class UIPlayTween : MonoBehaviour
     public int timesPlayed { get; private set; }
 
     public void Play(bool forward) { timesPlayed++; }
+}
+
+/// <summary>A scrolling area: it only knows whether it scrolls.</summary>
+public class UIScrollView : UIWidget { }
+
+/// <summary>Lets a drag on its object scroll a scroll view.</summary>
+public class UIDragScrollView : MonoBehaviour { }
+
+/// <summary>A drop-down list of texts; choosing one calls onChange with UIPopupList.current set.</summary>
+public class UIPopupList : UIWidget
+{
+    public static UIPopupList current;
+    public List<string> items = new List<string>();
+    public List<EventDelegate> onChange = new List<EventDelegate>();
+
+    private string _value;
+
+    public string value
+    {
+        get { return _value; }
+        set
+        {
+            if (_value == value) return;
+            _value = value;
+            UIPopupList previous = current;
+            current = this;
+            EventDelegate.Execute(onChange);
+            current = previous;
+        }
+    }
+}
+
+/// <summary>NGUI's input: tells who listens when an object is pressed or released.</summary>
+public static class UICamera
+{
+    public delegate void BoolDelegate(GameObject go, bool state);
+
+    public static BoolDelegate onPress;
+
+    /// <summary>A press (state true) or release on the object.</summary>
+    public static void Press(GameObject go, bool state) { onPress?.Invoke(go, state); }
 }

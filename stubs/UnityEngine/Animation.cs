@@ -3,6 +3,7 @@
 // state calls after that state has played for its time.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace UnityEngine
 {
@@ -45,6 +46,12 @@ namespace UnityEngine
     public class Camera : Behaviour
     {
         public float fieldOfView = 60f;
+
+        /// <summary>The first active camera tagged MainCamera.</summary>
+        public static Camera main
+        {
+            get { return Object.FindObjectsOfType<Camera>().FirstOrDefault(c => c.tag == "MainCamera"); }
+        }
     }
 
     public class Collider : Component

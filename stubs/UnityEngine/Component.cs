@@ -112,21 +112,21 @@ namespace UnityEngine
             if (awoken) return;
             awoken = true;
             GameLoop.behaviours.Add(this);
-            Call("Awake");
+            GameLoop.Guard(() => Call("Awake"));
         }
 
         internal void Enable()
         {
             if (isEnabledNow) return;
             isEnabledNow = true;
-            Call("OnEnable");
+            GameLoop.Guard(() => Call("OnEnable"));
         }
 
         internal void Disable()
         {
             if (!isEnabledNow) return;
             isEnabledNow = false;
-            Call("OnDisable");
+            GameLoop.Guard(() => Call("OnDisable"));
         }
 
         internal override void DestroyComponent()
@@ -134,7 +134,7 @@ namespace UnityEngine
             if (isDestroyed) return;
             Disable();
             GameLoop.StopAll(this);
-            if (awoken) Call("OnDestroy");
+            if (awoken) GameLoop.Guard(() => Call("OnDestroy"));
             GameLoop.behaviours.Remove(this);
             base.DestroyComponent();
         }

@@ -82,3 +82,16 @@ namespace UnityEngine
         public static float Range(float min, float max) { return min + (float)rng.NextDouble() * (max - min); }
     }
 }
+
+namespace UnityEngine
+{
+    public static class ColorUtility
+    {
+        /// <summary>The color as "RRGGBB"; components above 1 count as full.</summary>
+        public static string ToHtmlStringRGB(Color color)
+        {
+            int C(float v) { return Mathf.RoundToInt(Mathf.Clamp01(v) * 255f); }
+            return C(color.r).ToString("X2") + C(color.g).ToString("X2") + C(color.b).ToString("X2");
+        }
+    }
+}

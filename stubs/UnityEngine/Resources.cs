@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine's Resources and assets: Load reads src/Resources (copied beside the
 // program). A text or JSON file is a TextAsset; a .prefab file lists the component types of a
-// prefab, one per line; art (Texture, Sprite, Material, AudioClip...) is a blank placeholder.
+// prefab, one per line ("child/path: Type" for a child the engine made for a field); art (Texture, Sprite, Material, AudioClip...) is a blank placeholder.
 using System;
 using System.IO;
 using System.Linq;
@@ -52,9 +52,14 @@ namespace UnityEngine
             GameObject prefab = new GameObject(name, true);
             foreach (string line in File.ReadAllLines(file).Select(l => l.Trim()).Where(l => l.Length > 0 && !l.StartsWith("#")))
             {
-                Type t = AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(line)).FirstOrDefault(x => x != null);
-                if (t == null) throw new InvalidOperationException("Prefab " + name + ": no type " + line);
-                prefab.AddComponent(t);
+                // "child/path: Type" adds the component to a child the engine made for a field.
+                string[] parts = line.Split(':');
+                string typeName = parts[parts.Length - 1].Trim();
+                Type t = AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(typeName)).FirstOrDefault(x => x != null);
+                if (t == null) throw new InvalidOperationException("Prefab " + name + ": no type " + typeName);
+                Transform target = prefab.transform;
+                if (parts.Length > 1) foreach (string step in parts[0].Trim().Split('/')) target = target.Find(step);
+                target.gameObject.AddComponent(t);
             }
             return prefab;
         }

@@ -52,9 +52,19 @@ namespace UnityEngine
     public static class Application
     {
         public static bool isPlaying = true;
+        public static string version = "1.0";
         public static bool quitRequested;
+
+        /// <summary>Every URL the game asked to open, in order (nothing is opened here).</summary>
+        public static readonly System.Collections.Generic.List<string> openedUrls = new System.Collections.Generic.List<string>();
+
         public static void Quit() { quitRequested = true; Debug.Log("Application.Quit"); }
-        public static void OpenURL(string url) { Debug.Log("Application.OpenURL " + url); }
+
+        public static void OpenURL(string url)
+        {
+            openedUrls.Add(url);
+            Debug.Log("Application.OpenURL " + url);
+        }
     }
 
     /// <summary>Stand-in for the engine's Screen: a fixed portrait phone screen.</summary>

@@ -6,3 +6,17 @@ namespace UnityEngine.UI
         public string text = "";
     }
 }
+
+namespace UnityEngine.EventSystems
+{
+    /// <summary>Stand-in for the engine's pointer event: where the pointer clicked.</summary>
+    public class PointerEventData
+    {
+        public Vector2 position;
+    }
+
+    public interface IPointerClickHandler
+    {
+        void OnPointerClick(PointerEventData eventData);
+    }
+}

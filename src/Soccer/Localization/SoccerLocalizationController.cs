@@ -35,6 +35,19 @@ namespace Soccer.Localization
 			DontDestroyOnLoad(gameObject);
 		}
 
+		public static string GetCurrentLanguageName()
+		{
+			return I2.Loc.LocalizationManager.CurrentLanguage;
+		}
+
+		/// <summary>
+		/// The flag sprite of the language, e.g. "flag/Indonesian".
+		/// </summary>
+		public string GetSpriteName(Language language)
+		{
+			return "flag/" + language;
+		}
+
 		public static Language GetCurrentLanguageEnum()
 		{
 			return GetLanguageEnum(I2.Loc.LocalizationManager.CurrentLanguage);
