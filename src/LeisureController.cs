@@ -1,5 +1,5 @@
-using System.Collections;
 using System.Collections.Generic;
+using MovementEffects;
 using Soccer;
 using Soccer.binding.contexts;
 using SSBall;
@@ -91,12 +91,13 @@ public class LeisureController : MonoBehaviour
 		SaveManager.Save();
 		_window.Hide();
 		GameEventsManager.LeisureStart(_items[item]);
-		StartCoroutine(_EndLeisure());
+		// The window is hidden, so the wait runs outside it.
+		Timing.RunCoroutine(_EndLeisure());
 	}
 
-	private IEnumerator _EndLeisure()
+	private IEnumerator<float> _EndLeisure()
 	{
-		yield return new WaitForSeconds(_leisureDuration);
+		yield return Timing.WaitForSeconds(_leisureDuration);
 		GameValues.currentLeisureId = string.Empty;
 		GameEventsManager.LeisureEnd();
 	}

@@ -106,6 +106,9 @@ public class TrainingViewModel : UIWindow
 		_trainingCompleteWindow.Show();
 		_trainingCompleteWindow.CompleteTraining(_attribute, gain, mood, isSuccess);
 		player.UpdateStat(_attribute, gain);
+		// The boosted stats start again from the new base, and the views show it.
+		player.StatsBoosts.InitStatsModifiers();
+		GameEventsManager.UpdatePlayerAttributeView(_attribute, gain);
 		player.UpdateMood(mood);
 
 		PlayerMatchState miniGame;
