@@ -24,7 +24,9 @@ namespace Soccer.Tests
             Random.InitState(11);
             player = Singleton<GameManager>.Instance.player;
             player.CurrentTeamName = "Coral Bay FC";
-            new GameObject("Game").AddComponent<SceneController>();
+            GameObject game = new GameObject("Game");
+            game.AddComponent<SceneController>();
+            game.AddComponent<Soccer.Localization.SoccerLocalizationController>();
             Host.Scenes.Register();
             MatchEventsManager.OnMatchMiniGameStart += OnMiniGame;
         }
