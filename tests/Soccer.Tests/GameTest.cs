@@ -40,6 +40,8 @@ namespace Soccer.Tests
             MissionManager.CurrentMainMission = null;
             MissionManager.CurrentSubMission.Clear();
             TournamentController.isInitied = false;
+            I2.Loc.LocalizationManager.CurrentLanguage = "English";
+            ((System.Collections.Generic.HashSet<string>)typeof(IapManager).GetField("purchased", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(IapManager.instance)).Clear();
         }
 
         protected static void SetStatic(Type type, string field, object value)

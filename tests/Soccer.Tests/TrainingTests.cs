@@ -1,0 +1,105 @@
+using com.kleberswf.lib.core;
+using Soccer.binding.contexts;
+using UnityEngine;
+using Xunit;
+
+namespace Soccer.Tests
+{
+    public class TrainingTests : MainMenuSceneTest
+    {
+        private static void Touches(int count)
+        {
+            for (int i = 0; i < count; i++)
+            {
+                Input.Tap(1, 1);
+                GameLoop.Run(0.1f);
+            }
+        }
+
+        [Fact]
+        public void ATrainingCostsEnergyAndItsMiniGameRaisesTheStat()
+        {
+            player.UpdateMood(-10);
+            int strength = player.BaseStrength, mood = player.Mood;
+            Click("TrainingTab");
+            Click("TrainStrength");
+            Assert.Equal(90, player.Energy);
+            Assert.Equal(MinigameData.QTEText[0], Find<UILabel>("QTEText").text);
+            Click("StartMiniGame");
+            Touches(8);
+            GameLoop.Run(2f);
+
+            int gain = player.BaseStrength - strength;
+            Assert.InRange(gain, 1, 3);
+            Assert.Equal(player.BaseStrength.ToString(), Find<UILabel>("_strengthResult").text);
+            Assert.Equal(player.BaseStrength, Context<PlayerStatsGuiContext>("Stats").Strength);
+            Assert.InRange(player.Mood, mood - 5, mood - 2);
+            Transform top = Find("_topPanel").transform;
+            Assert.Equal(Screen.height * 0.5f, top.localPosition.y);
+
+            Click("TapToContinue");
+            Assert.Null(Find("TrainingScreen"));
+            Assert.Equal(0f, top.localPosition.y);
+        }
+
+        [Fact]
+        public void AFailedTrainingGainsNothingAndTooLittleEnergyStartsNone()
+        {
+            int skill = player.BaseSkill;
+            Click("TrainingTab");
+            Click("TrainSkill");
+            Click("StartMiniGame");
+            GameLoop.Run(6f);
+            Assert.Equal(skill, player.BaseSkill);
+            Assert.Equal(skill.ToString(), Find<UILabel>("_skillResult").text);
+            Click("TapToContinue");
+
+            player.UpdateEnergy(5 - player.Energy);
+            Click("TrainingTab");
+            Click("TrainSpeed");
+            Assert.Equal(5, player.Energy);
+            Assert.Null(Find("TrainingScreen"));
+        }
+
+        [Fact]
+        public void TheTrainersDiscountLowersTheEnergyCost()
+        {
+            Booster physio = (Booster)ItemDataManager.Instance.GetItem("trainer_002");
+            SaveManager.SetItemDuration(physio.id, 10);
+            Singleton<GameManager>.Instance.Equip(physio);
+
+            Assert.Equal(8, Find("_mainMenuView").GetComponentInChildren<TrainingViewModel>(true).GetEnergyCost(AttributType.Speed));
+        }
+
+        [Fact]
+        public void ALeisureCostsEnergyAndMoneyRaisesTheMoodAndTakesItsTime()
+        {
+            player.UpdateMood(-10);
+            int money = player.Money, mood = player.Mood;
+            Click("LeisureTab");
+            Find<UIToggle>("Beach").value = true;
+            Assert.True(Context<LeisureViewModelContext>("Leisure").CanLeisure);
+            Click("StartLeisure");
+
+            Assert.Equal(money - 200, player.Money);
+            Assert.Equal(95, player.Energy);
+            Assert.InRange(player.Mood, mood + 10, mood + 15);
+            Assert.Null(Find("mainMenu3D"));
+            GameLoop.Run(3f);
+            Assert.NotNull(Find("mainMenu3D"));
+            Assert.Equal(GameValues.currentLeisureId, string.Empty);
+        }
+
+        [Fact]
+        public void ALeisureThePlayerCannotPayForDoesNotStart()
+        {
+            player.UpdateMoney(300 - player.Money);
+            Click("LeisureTab");
+            Find<UIToggle>("Dinner").value = true;
+            Assert.False(Context<LeisureViewModelContext>("Leisure").CanLeisure);
+            Click("StartLeisure");
+            Assert.Equal(300, player.Money);
+            Assert.NotNull(Find("mainMenu3D"));
+        }
+    }
+}
