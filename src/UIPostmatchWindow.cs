@@ -36,7 +36,18 @@ public class UIPostmatchWindow : UIWindow {
         // The pool has to exist before ShowMatchTable or Reset runs, because both look it up by
         // name.
         _CreateMatchupPool(10);
-        MessageDispatcher.AddListener("show_postmatch_table", message => ShowMatchTable((MatchFixtureData)message.Data));
+        MessageDispatcher.AddListener("show_postmatch_table", _OnShowMatchTable);
+    }
+
+    void OnDestroy() {
+        MessageDispatcher.RemoveListener("show_postmatch_table", _OnShowMatchTable);
+    }
+
+    /// <summary>
+    /// The match result's last page sends the week of the match just played.
+    /// </summary>
+    private void _OnShowMatchTable(IMessage message) {
+        ShowMatchTable((MatchFixtureData)message.Data);
     }
 
     public void ShowMatchTable(MatchFixtureData matchData) {
