@@ -37,6 +37,8 @@ public class UIToggle : UIWidget
 
     public void Set(bool state, bool notify)
     {
+        // Set before Start also sets the state Start takes.
+        if (!started) startsActive = state;
         if (_value == state) return;
         if (state && group != 0)
             foreach (UIToggle other in all.ToArray())

@@ -1,5 +1,5 @@
-// Stand-in for Pool Manager (PathologicalGames): named spawn pools that keep the instances of their
-// prefabs; a spawned instance is reused once despawned.
+// Stand-in for Pool Manager (PathologicalGames): spawn pools (objects of the scene, or made by name)
+// that keep the instances of their prefabs; a spawned instance is reused once despawned.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -18,7 +18,7 @@ namespace PathologicalGames
         public PrefabPool(Transform prefab) { this.prefab = prefab; }
     }
 
-    public class SpawnPool
+    public class SpawnPool : MonoBehaviour
     {
         private readonly List<PrefabPool> prefabPools = new List<PrefabPool>();
 
@@ -64,7 +64,7 @@ namespace PathologicalGames
 
         public SpawnPool this[string name] { get { return pools[name]; } }
 
-        public SpawnPool Create(string name) { return pools[name] = new SpawnPool(); }
+        public SpawnPool Create(string name) { return pools[name] = new GameObject(name).AddComponent<SpawnPool>(); }
     }
 
     public static class PoolManager

@@ -207,9 +207,7 @@ namespace UnityEngine
                 if (!(pair.Key is Component src) || src is Transform) continue;
                 foreach (FieldInfo f in SerializedFields(src.GetType()))
                 {
-                    object v = f.GetValue(src);
-                    if (v is Object o && map.TryGetValue(o, out Object mapped)) v = mapped;
-                    f.SetValue(pair.Value, v);
+                    f.SetValue(pair.Value, CopyValue(f.GetValue(src), map));
                 }
             }
             copy.transform.localPosition = transform.localPosition;
@@ -218,6 +216,26 @@ namespace UnityEngine
             copy._activeSelf = false;
             copy.SetActive(_activeSelf);
             return copy;
+        }
+
+        /// <summary>A field's value in the copy: references into the copied hierarchy point at the copy,
+        /// and lists and arrays are copies of their own, as the engine serializes them.</summary>
+        private static object CopyValue(object v, Dictionary<Object, Object> map)
+        {
+            if (v is Object o) return map.TryGetValue(o, out Object mapped) ? mapped : v;
+            if (v is Array array)
+            {
+                Array copy = Array.CreateInstance(array.GetType().GetElementType(), array.Length);
+                for (int i = 0; i < array.Length; i++) copy.SetValue(CopyValue(array.GetValue(i), map), i);
+                return copy;
+            }
+            if (v is System.Collections.IList list && v.GetType().IsGenericType)
+            {
+                System.Collections.IList copy = (System.Collections.IList)Activator.CreateInstance(v.GetType());
+                foreach (object item in list) copy.Add(CopyValue(item, map));
+                return copy;
+            }
+            return v;
         }
 
         private GameObject CloneTree(Dictionary<Object, Object> map)
