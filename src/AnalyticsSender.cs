@@ -3,7 +3,7 @@ using com.kleberswf.lib.core;
 using UnityEngine;
 
 /// <summary>
-/// Turns each game event into a set of named values and sends it to whoever listens.
+/// Turns each game event into a set of named values, sends it to whoever listens and uploads it.
 /// </summary>
 public class AnalyticsSender : Singleton<AnalyticsSender>
 {
@@ -62,5 +62,6 @@ public class AnalyticsSender : Singleton<AnalyticsSender>
 	{
 		Debug.Log("Analytics: " + data["event"]);
 		if (OnSendAnalyticsData != null) OnSendAnalyticsData(data);
+		AnalyticsUpload.Upload(data);
 	}
 }

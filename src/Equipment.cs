@@ -175,12 +175,7 @@ public class Equipment {
     public override string ToString()
     {
 		return string.Format("[Equipment: hairId={0}, facialHairId={1}, bootsId={2}, trainingKitId={3}, agentId={4}, trainerId={5}]",
-			_items[Item.Category.Hair].id,
-			_items[Item.Category.FacialHair].id,
-			_items[Item.Category.Boots].id,
-			_items[Item.Category.TrainingKit].id,
-			_items[Item.Category.Agent].id,
-			_items[Item.Category.Trainer].id);
+			hairId, facialHairId, bootsId, trainingKitId, agentId, trainerId);
 	}
 
 

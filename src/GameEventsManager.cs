@@ -35,6 +35,8 @@ public static class GameEventsManager
 	public static event Action<LeisureController.LeisureType> onLeisureStart;
 	public static event Action OnLeisureEndEvent;
 
+	public static event Action<bool> OnMatchReady;
+
 	public delegate void WindowEvent(UIWindow window);
 
 	public delegate void MatchEventFinishDelegate(PlayerStateControl matchEvent, bool isSuccess, ControlResult data);
@@ -153,5 +155,10 @@ public static class GameEventsManager
 	public static void LeisureEnd()
 	{
 		if (OnLeisureEndEvent != null) OnLeisureEndEvent();
+	}
+
+	public static void MatchReady(bool isReady)
+	{
+		if (OnMatchReady != null) OnMatchReady(isReady);
 	}
 }

@@ -1,5 +1,4 @@
 using System;
-using SRF.Helpers;
 using SRF.Service;
 
 namespace SRDebugger.Services

@@ -3,7 +3,6 @@
 #endif
 using System.Collections.Generic;
 using SRF;
-using SRF.Components;
 using SRF.UI;
 using SRF.UI.Layout;
 using SRDebugger.Internal;
