@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Linq;
 using com.kleberswf.lib.core;
 using Newtonsoft.Json;
 using UnityEngine;
@@ -27,10 +26,5 @@ public class ActivityDataManager : Singleton<ActivityDataManager>
 	public Activity GetActivity(string id)
 	{
 		return _activityDatabase[id];
-	}
-
-	public List<Activity> GetActivities(Activity.ActivityType type)
-	{
-		return _activityDatabase.Values.Where(activity => activity.activityType == type).ToList();
 	}
 }

@@ -78,8 +78,6 @@ namespace DG.Tweening
             if (!nested) DOTween.Add(this);
         }
 
-        public void Pause() { playing = false; }
-
         public bool IsComplete() { return complete; }
 
         /// <summary>Jumps to the end, calling OnComplete unless told not to.</summary>

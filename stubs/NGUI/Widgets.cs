@@ -130,13 +130,10 @@ public class UIPopupList : UIWidget
     }
 }
 
-/// <summary>NGUI's input: tells who listens when an object is pressed or released.</summary>
+/// <summary>NGUI's input: who listens when an object is pressed or released (the host presses no object).</summary>
 public static class UICamera
 {
     public delegate void BoolDelegate(GameObject go, bool state);
 
     public static BoolDelegate onPress;
-
-    /// <summary>A press (state true) or release on the object.</summary>
-    public static void Press(GameObject go, bool state) { onPress?.Invoke(go, state); }
 }

@@ -7,12 +7,8 @@ namespace SRDebugger
 
 namespace SRDebugger.Services
 {
-    /// <summary>A bug report: what the player wrote, where to answer.</summary>
-    public class BugReport
-    {
-        public string Email;
-        public string UserDescription;
-    }
+    /// <summary>A bug report.</summary>
+    public class BugReport { }
 
     /// <summary>An entry of the system information panel.</summary>
     public class InfoEntry
@@ -35,22 +31,6 @@ namespace SRDebugger.Internal
 
 namespace SRF
 {
-    /// <summary>A buffer that keeps its last capacity items.</summary>
-    public class CircularBuffer<T>
-    {
-        private readonly T[] items;
-        private int start, count;
-
-        public CircularBuffer(int capacity) { items = new T[capacity]; }
-
-        public int Count { get { return count; } }
-
-        public void PushBack(T item)
-        {
-            items[(start + count) % items.Length] = item;
-            if (count < items.Length) count++; else start = (start + 1) % items.Length;
-        }
-
-        public T this[int index] { get { return items[(start + index) % items.Length]; } }
-    }
+    /// <summary>A buffer that keeps its last items (the profiler's frames).</summary>
+    public class CircularBuffer<T> { }
 }

@@ -28,14 +28,12 @@ namespace UnityEngine
         /// <summary>Says what the state's animation event calls, after the state has played for the time.</summary>
         public void AddEvent(string stateName, float time, Action call) { events[StringToHash(stateName)] = (time, call); }
 
-        public bool IsSet(string name) { return triggers.Contains(StringToHash(name)); }
-
         public void SetTrigger(string name) { SetTrigger(StringToHash(name)); }
 
         public void SetTrigger(int id)
         {
             triggers.Add(id);
-            if (events.TryGetValue(id, out var e)) GameLoop.Schedule(Time.time + e.time, () => { if (this && triggers.Remove(id)) e.call(); }, this);
+            if (events.TryGetValue(id, out var e)) GameLoop.Schedule(Time.time + e.time, () => { if (this && triggers.Remove(id)) e.call(); });
         }
 
         public void ResetTrigger(string name) { triggers.Remove(StringToHash(name)); }

@@ -40,8 +40,6 @@ namespace UnityEngine
         public Quaternion localRotation = Quaternion.identity;
 
         public Transform parent { get { return _parent; } set { SetParent(value); } }
-        public int childCount { get { return children.Count; } }
-        public Transform GetChild(int index) { return children[index]; }
         public Transform root { get { return _parent == null ? this : _parent.root; } }
 
         public Vector3 position
@@ -164,15 +162,11 @@ namespace UnityEngine
         public Coroutine StartCoroutine(string methodName) { return StartCoroutine((IEnumerator)Call(methodName)); }
         public void StopCoroutine(Coroutine routine) { GameLoop.StopCoroutine(routine); }
         public void StopCoroutine(IEnumerator routine) { GameLoop.StopCoroutine(this, routine); }
-        public void StopAllCoroutines() { GameLoop.StopAll(this); }
 
         public void Invoke(string methodName, float time)
         {
-            GameLoop.Schedule(Time.time + time, () => { if (this) Call(methodName); }, this);
+            GameLoop.Schedule(Time.time + time, () => { if (this) Call(methodName); });
         }
-
-        public void CancelInvoke() { GameLoop.CancelScheduled(this); }
-        public bool IsInvoking() { return GameLoop.HasScheduled(this); }
 
         public static void print(object message) { Debug.Log(message); }
     }
@@ -199,6 +193,4 @@ namespace UnityEngine
         internal readonly float seconds;
         public WaitForSeconds(float seconds) { this.seconds = seconds; }
     }
-
-    public sealed class WaitForEndOfFrame : YieldInstruction { }
 }

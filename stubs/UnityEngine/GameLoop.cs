@@ -16,7 +16,7 @@ namespace UnityEngine
 
         internal static readonly List<Behaviour> behaviours = new List<Behaviour>();
         private static readonly List<Coroutine> coroutines = new List<Coroutine>();
-        private static readonly List<(float at, Action call, object owner)> scheduled = new List<(float, Action, object)>();
+        private static readonly List<(float at, Action call)> scheduled = new List<(float, Action)>();
 
         /// <summary>Per-frame work of other stand-ins, run after the coroutines: MEC coroutines first, then tweens.</summary>
         public static readonly List<Action> afterCoroutines = new List<Action>();
@@ -107,9 +107,7 @@ namespace UnityEngine
             foreach (Coroutine c in coroutines) if (ReferenceEquals(c.owner, owner)) c.done = true;
         }
 
-        internal static void Schedule(float at, Action call, object owner = null) { scheduled.Add((at, call, owner)); }
-        internal static void CancelScheduled(object owner) { scheduled.RemoveAll(s => ReferenceEquals(s.owner, owner)); }
-        internal static bool HasScheduled(object owner) { return scheduled.Any(s => ReferenceEquals(s.owner, owner)); }
+        internal static void Schedule(float at, Action call) { scheduled.Add((at, call)); }
 
         /// <summary>The player's end: OnApplicationQuit on every behaviour, then PlayerPrefs are written.</summary>
         public static void Quit()

@@ -39,17 +39,11 @@ namespace UnityEngine
         public static void Save() { File.WriteAllText(FilePath, JsonConvert.SerializeObject(Values, Formatting.Indented)); }
 
         public static void SetInt(string key, int value) { Values[key] = (long)value; }
-        public static void SetFloat(string key, float value) { Values[key] = (double)value; }
         public static void SetString(string key, string value) { Values[key] = value; }
 
         public static int GetInt(string key, int defaultValue = 0)
         {
             return Values.TryGetValue(key, out object v) && (v is long || v is double) ? Convert.ToInt32(v) : defaultValue;
-        }
-
-        public static float GetFloat(string key, float defaultValue = 0f)
-        {
-            return Values.TryGetValue(key, out object v) && (v is long || v is double) ? Convert.ToSingle(v) : defaultValue;
         }
 
         public static string GetString(string key, string defaultValue = "")

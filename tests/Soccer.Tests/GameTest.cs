@@ -44,6 +44,15 @@ namespace Soccer.Tests
             ((System.Collections.Generic.HashSet<string>)typeof(IapManager).GetField("purchased", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(IapManager.instance)).Clear();
         }
 
+        /// <summary>The game object that the Splash scene keeps across scenes, and the host's scenes.</summary>
+        protected static void HostGame()
+        {
+            GameObject game = new GameObject("Game");
+            game.AddComponent<SceneController>();
+            game.AddComponent<Soccer.Localization.SoccerLocalizationController>();
+            Host.Scenes.Register();
+        }
+
         protected static void SetStatic(Type type, string field, object value)
         {
             type.GetField(field, BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public).SetValue(null, value);

@@ -20,10 +20,7 @@ namespace Soccer.Tests
             SaveManager.isCharacterCreated = true;
             player = Singleton<GameManager>.Instance.player;
             player.CurrentTeamName = "Coral Bay FC";
-            GameObject game = new GameObject("Game");
-            game.AddComponent<SceneController>();
-            game.AddComponent<Soccer.Localization.SoccerLocalizationController>();
-            Host.Scenes.Register();
+            HostGame();
             SceneManager.LoadScene("MainMenu");
             GameLoop.Run(0.5f);
         }

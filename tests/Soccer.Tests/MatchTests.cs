@@ -24,10 +24,7 @@ namespace Soccer.Tests
             Random.InitState(11);
             player = Singleton<GameManager>.Instance.player;
             player.CurrentTeamName = "Coral Bay FC";
-            GameObject game = new GameObject("Game");
-            game.AddComponent<SceneController>();
-            game.AddComponent<Soccer.Localization.SoccerLocalizationController>();
-            Host.Scenes.Register();
+            HostGame();
             MatchEventsManager.OnMatchMiniGameStart += OnMiniGame;
         }
 
