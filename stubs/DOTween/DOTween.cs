@@ -23,7 +23,6 @@ namespace DG.Tweening
         internal bool playing = true, started, killed, complete, isRelative, nested;
         internal TweenCallback onStart, onUpdate, onComplete;
 
-        public bool IsActive() { return !killed; }
         public bool IsPlaying() { return playing && !killed && !complete; }
 
         /// <summary>Moves the tween to the given time of its own timeline (delay excluded).</summary>

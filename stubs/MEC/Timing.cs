@@ -59,8 +59,6 @@ namespace MovementEffects
             routines.RemoveAll(r => r.done);
         }
 
-        public static int KillCoroutines() { return KillCoroutines(null); }
-
         /// <summary>Ends the coroutines with the tag (all of them for null).</summary>
         public static int KillCoroutines(string tag)
         {

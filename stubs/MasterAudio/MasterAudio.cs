@@ -19,7 +19,6 @@ namespace DarkTonic.MasterAudio
 
     public class PlaySoundResult
     {
-        public bool SoundPlayed { get; internal set; }
         public SoundGroupVariation ActingVariation { get; internal set; }
     }
 
@@ -36,7 +35,6 @@ namespace DarkTonic.MasterAudio
             Debug.Log("Sound: " + sType);
             return new PlaySoundResult
             {
-                SoundPlayed = true,
                 ActingVariation = new SoundGroupVariation { GroupName = sType, IsPlaying = true, Pitch = pitch == 0f ? 1f : pitch },
             };
         }

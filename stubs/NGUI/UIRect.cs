@@ -9,8 +9,6 @@ public abstract class UIRect : MonoBehaviour
 public class UIWidget : UIRect
 {
     public Color color = Color.white;
-    public int width = 100;
-    public int height = 100;
 
     public bool hasBoxCollider { get { return GetComponent<Collider>() != null; } }
 

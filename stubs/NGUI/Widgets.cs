@@ -27,18 +27,13 @@ public class UIButtonColor : UIWidget
 
 public class UIButton : UIButtonColor
 {
-    public static UIButton current;
     public bool isEnabled = true;
     public List<EventDelegate> onClick = new List<EventDelegate>();
 
     /// <summary>A tap on the button: an enabled button calls its onClick.</summary>
     public void OnClick()
     {
-        if (!isEnabled) return;
-        UIButton previous = current;
-        current = this;
-        EventDelegate.Execute(onClick);
-        current = previous;
+        if (isEnabled) EventDelegate.Execute(onClick);
     }
 }
 
@@ -91,13 +86,12 @@ public class UIGrid : UIWidget
     }
 }
 
-/// <summary>Plays the tweens of its object: here it only counts how often it was played.</summary>
+/// <summary>Plays the tweens of its object: here it does nothing.</summary>
 public class UIPlayTween : MonoBehaviour
 {
     public bool resetOnPlay;
-    public int timesPlayed { get; private set; }
 
-    public void Play(bool forward) { timesPlayed++; }
+    public void Play(bool forward) { }
 }
 
 /// <summary>A scrolling area: it only knows whether it scrolls.</summary>

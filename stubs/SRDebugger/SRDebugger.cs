@@ -11,11 +11,7 @@ namespace SRDebugger.Services
     public class BugReport { }
 
     /// <summary>An entry of the system information panel.</summary>
-    public class InfoEntry
-    {
-        public string Title;
-        public object Value;
-    }
+    public class InfoEntry { }
 
     public interface IConsoleService { }
 }
@@ -23,10 +19,7 @@ namespace SRDebugger.Services
 namespace SRDebugger.Internal
 {
     /// <summary>An option the debug panel offers.</summary>
-    public class OptionDefinition
-    {
-        public string Name;
-    }
+    public class OptionDefinition { }
 }
 
 namespace SRF

@@ -13,7 +13,6 @@ namespace UnityEngine
         private readonly HashSet<int> triggers = new HashSet<int>();
 
         public float speed = 1f;
-        public string lastPlayed { get; private set; }
 
         public static int StringToHash(string name)
         {
@@ -28,8 +27,6 @@ namespace UnityEngine
         /// <summary>Says what the state's animation event calls, after the state has played for the time.</summary>
         public void AddEvent(string stateName, float time, Action call) { events[StringToHash(stateName)] = (time, call); }
 
-        public void SetTrigger(string name) { SetTrigger(StringToHash(name)); }
-
         public void SetTrigger(int id)
         {
             triggers.Add(id);
@@ -38,7 +35,7 @@ namespace UnityEngine
 
         public void ResetTrigger(string name) { triggers.Remove(StringToHash(name)); }
 
-        public void Play(string stateName, int layer, float normalizedTime) { lastPlayed = stateName; }
+        public void Play(string stateName, int layer, float normalizedTime) { }
     }
 
     public class Camera : Behaviour

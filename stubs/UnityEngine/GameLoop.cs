@@ -25,7 +25,6 @@ namespace UnityEngine
         public static void Frame()
         {
             Time.deltaTime = FrameTime * Time.timeScale;
-            Time.unscaledDeltaTime = FrameTime;
             Time.time += Time.deltaTime;
             Time.realtimeSinceStartup += FrameTime;
             Time.frameCount++;
@@ -95,13 +94,6 @@ namespace UnityEngine
             c.done = true;
         }
 
-        internal static void StopCoroutine(Coroutine c) { if (c != null) c.done = true; }
-
-        internal static void StopCoroutine(MonoBehaviour owner, IEnumerator routine)
-        {
-            foreach (Coroutine c in coroutines) if (c.owner == owner && c.stack.Contains(routine)) c.done = true;
-        }
-
         internal static void StopAll(Behaviour owner)
         {
             foreach (Coroutine c in coroutines) if (ReferenceEquals(c.owner, owner)) c.done = true;
@@ -137,7 +129,6 @@ namespace UnityEngine
     public static class Time
     {
         public static float deltaTime = GameLoop.FrameTime;
-        public static float unscaledDeltaTime = GameLoop.FrameTime;
         public static float time;
         public static float timeScale = 1f;
         public static float realtimeSinceStartup;

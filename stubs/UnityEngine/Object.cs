@@ -36,21 +36,10 @@ namespace UnityEngine
             else obj.isDestroyed = true;
         }
 
-        public static void Destroy(Object obj, float delay)
-        {
-            if (delay <= 0f) { Destroy(obj); return; }
-            GameLoop.Schedule(Time.time + delay, () => Destroy(obj));
-        }
-
         public static void DontDestroyOnLoad(Object target)
         {
             GameObject go = target as GameObject ?? (target as Component)?.gameObject;
             if (go != null) go.transform.root.gameObject.keptOnLoad = true;
-        }
-
-        public static T Instantiate<T>(T original) where T : Object
-        {
-            return (T)Instantiate((Object)original);
         }
 
         public static Object Instantiate(Object original)
@@ -68,14 +57,6 @@ namespace UnityEngine
         public static GameObject Instantiate(GameObject original, Transform parent, bool instantiateInWorldSpace)
         {
             return original.Clone(parent);
-        }
-
-        public static GameObject Instantiate(GameObject original, Vector3 position, Quaternion rotation)
-        {
-            GameObject clone = original.Clone(null);
-            clone.transform.position = position;
-            clone.transform.rotation = rotation;
-            return clone;
         }
 
         public static T FindObjectOfType<T>() where T : Object

@@ -1,10 +1,9 @@
-// Stand-in for the Unity engine's ParticleSystem: it only knows whether it is playing.
+// Stand-in for the Unity engine's ParticleSystem: nothing is drawn.
 namespace UnityEngine
 {
     public class ParticleSystem : Component
     {
-        public bool isPlaying { get; private set; }
-        public void Play() { isPlaying = true; }
-        public void Stop() { isPlaying = false; }
+        public void Play() { }
+        public void Stop() { }
     }
 }

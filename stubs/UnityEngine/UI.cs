@@ -9,11 +9,8 @@ namespace UnityEngine.UI
 
 namespace UnityEngine.EventSystems
 {
-    /// <summary>Stand-in for the engine's pointer event: where the pointer clicked.</summary>
-    public class PointerEventData
-    {
-        public Vector2 position;
-    }
+    /// <summary>Stand-in for the engine's pointer event.</summary>
+    public class PointerEventData { }
 
     public interface IPointerClickHandler
     {
