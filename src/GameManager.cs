@@ -27,6 +27,19 @@ public class GameManager : Singleton<GameManager>
 		MatchEventsManager.OnExitMatch -= _OnExitMatch;
 	}
 
+	/// <summary>
+	/// The player is saved when the game closes or goes to the background, as the missions are.
+	/// </summary>
+	void OnApplicationQuit()
+	{
+		SaveManager.Save();
+	}
+
+	void OnApplicationPause()
+	{
+		SaveManager.Save();
+	}
+
 	public void Init()
 	{
 		if (!ItemDataManager.Instance.IsLoaded) {

@@ -159,7 +159,8 @@ public static class SaveManager
 	}
 
 	/// <summary>
-	/// Replaces the save with the cloud's copy, if there is one, and reloads the player from it.
+	/// Replaces the save with the cloud's copy, if there is one, and reloads the player from it;
+	/// the scene starts again, so that its views show the loaded player.
 	/// </summary>
 	public static void CloudLoad(System.Action<bool> onDone)
 	{
@@ -170,6 +171,7 @@ public static class SaveManager
 				_player = null;
 				_itemDurations = null;
 				com.kleberswf.lib.core.Singleton<GameManager>.Instance.InitPlayer();
+				UnityEngine.SceneManagement.SceneManager.LoadScene(UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
 			}
 			if (onDone != null) onDone(data != null);
 		});

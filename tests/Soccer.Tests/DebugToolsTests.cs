@@ -54,12 +54,15 @@ namespace Soccer.Tests
                 player.UpdateMoney(-1234);
                 int money = player.Money;
                 Tool<DebugTest>().CloudSave();
+                Tool<Cheat>().AddMoney();
                 Tool<Cheat>().ResetSave();
                 Tool<DebugTest>().CloudLoad();
+                GameLoop.Run(0.5f);
 
                 Assert.Contains("Speed : <color=cyan>17</color>", log.ToString());
                 Assert.Contains("bootsId=boot_001, trainingKitId=player_trainingkit_basic, agentId=,", log.ToString());
                 Assert.Equal(money, Singleton<GameManager>.Instance.player.Money);
+                Assert.Equal(money, Context<Soccer.binding.contexts.PlayerStatsGuiContext>("Stats").Money);
             }
             finally
             {

@@ -122,6 +122,32 @@ namespace Soccer.Tests
         }
 
         [Fact]
+        public void EnergyComesBackWhileTheGameIsClosed()
+        {
+            player.UpdateEnergy(-50);
+            Restart();
+            string key = "EnergyRegenTime";
+            System.DateTime saved = SSBall.Utility.ToDateTime(PlayerPrefs.GetString(key));
+            PlayerPrefs.SetString(key, saved.AddSeconds(-3 * 180).ToString());
+            Player reopened = Singleton<GameManager>.Instance.player;
+            GameLoop.Frame();
+            Assert.Equal(53, reopened.Energy);
+        }
+
+        [Fact]
+        public void ThePlayerIsSavedWhenTheGameCloses()
+        {
+            Click("ObjectivesTab");
+            SSBall.MissionManager.Instance.TriggerMission(SSBall.MissionData.ObjectiveType.actv_mtch);
+            int money = player.Money;
+            Click("Claim0");
+            player.SetTeam("Lakeside Town");
+            Restart();
+            Assert.Equal(money + 500, SaveManager.Player.Money);
+            Assert.Equal("Lakeside Town", SaveManager.Player.CurrentTeamName);
+        }
+
+        [Fact]
         public void TheBoostViewShowsBoostersAndTheAdsOffer()
         {
             Booster boots = (Booster)ItemDataManager.Instance.GetItem("boot_002");

@@ -73,6 +73,16 @@ namespace Soccer.Tests
             UIMatchup[] rows = Object.FindObjectsOfType<UIMatchup>();
             Assert.Equal(3, rows.Length);
             Assert.Contains(rows, r => r.labelScore.text == fixture.HomeScore + "-" + fixture.AwayScore && r.labelTeamName1.text == fixture.HomeTeamName);
+
+            // Its continue button leads back to the menu, which shows and saves the match's money.
+            GameObject.Find("Continue").GetComponent<UIButton>().OnClick();
+            GameLoop.Run(0.5f);
+            Assert.Equal("MainMenu", Scene);
+            Assert.Equal(player.Money, zentemex.binding.ContextUtils.GetContext<binding.contexts.PlayerStatsGuiContext>(GameObject.Find("Stats")).Money);
+            int played = player.records["Match Played"];
+            Restart();
+            Assert.Equal(money + expected, SaveManager.Player.Money);
+            Assert.Equal(played, SaveManager.Player.records["Match Played"]);
         }
 
         [Fact]
