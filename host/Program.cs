@@ -59,11 +59,12 @@ namespace Host
         /// that type (on the named object, when one is named), as the button wired to it does.</summary>
         private static void Click(string rest)
         {
+            // The object's name runs up to the colon and may hold spaces ("Speed Boots:UIButton.OnClick").
+            string objectName = null;
+            int colon = rest.IndexOf(':');
+            if (colon >= 0) { objectName = rest.Substring(0, colon); rest = rest.Substring(colon + 1); }
             string[] words = rest.Split(' ', 2);
             string target = words[0];
-            string objectName = null;
-            int colon = target.IndexOf(':');
-            if (colon >= 0) { objectName = target.Substring(0, colon); target = target.Substring(colon + 1); }
             int dot = target.LastIndexOf('.');
             string typeName = target.Substring(0, dot), methodName = target.Substring(dot + 1);
             Type type = AppDomain.CurrentDomain.GetAssemblies().SelectMany(a => a.GetTypes())

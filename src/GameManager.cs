@@ -54,6 +54,8 @@ public class GameManager : Singleton<GameManager>
 		MissionManager.Instance.Load();
 		// The energy regenerates from here on.
 		_ = EnergyRegenManager.instance;
+		// The back button is answered from here on, before any window shows.
+		_ = UIManager.Instance;
 		IsInit = true;
 	}
 

@@ -5,7 +5,8 @@ using UnityEngine;
 
 /// <summary>
 /// The main menu's windows, by their object's name, and its context. It tells when any of its
-/// windows begins to show or has hidden.
+/// windows begins to show or has hidden, and the game when the shop (the window that holds the
+/// ShopWindowContext) has closed, by its button or by the back button.
 /// </summary>
 public class MainMenuView : MonoBehaviour
 {
@@ -51,6 +52,8 @@ public class MainMenuView : MonoBehaviour
 
 	private void _OnHideComplete(UIWindow window)
 	{
+		Slash.Unity.DataBind.Core.Presentation.ContextHolder holder = window.GetComponent<Slash.Unity.DataBind.Core.Presentation.ContextHolder>();
+		if (holder != null && holder.Context is ShopWindowContext) GameEventsManager.ShopClose();
 		if (onWindowHideComplete != null) onWindowHideComplete(window);
 	}
 }

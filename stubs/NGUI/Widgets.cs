@@ -30,10 +30,14 @@ public class UIButton : UIButtonColor
     public bool isEnabled = true;
     public List<EventDelegate> onClick = new List<EventDelegate>();
 
-    /// <summary>A tap on the button: an enabled button calls its onClick.</summary>
+    /// <summary>A tap on the button: an enabled button calls its onClick. As NGUI sends the tap to
+    /// the whole object, a toggle on it switches too (one of a group is chosen).</summary>
     public void OnClick()
     {
-        if (isEnabled) EventDelegate.Execute(onClick);
+        if (!isEnabled) return;
+        UIToggle toggle = GetComponent<UIToggle>();
+        if (toggle != null) toggle.Set(toggle.group != 0 || !toggle.value);
+        EventDelegate.Execute(onClick);
     }
 }
 

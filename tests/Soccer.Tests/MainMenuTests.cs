@@ -56,43 +56,64 @@ namespace Soccer.Tests
         }
 
         [Fact]
-        public void WindowsOpenFromTheTabsAndCloseWithBackUntilTheQuitQuestion()
+        public void TheBackButtonAsksToQuitFromTheStartAndClosesTheOpenWindow()
         {
+            Input.PressKey(KeyCode.Escape);
+            GameLoop.Run(0.5f);
+            Assert.Equal("Are you sure you want to quit?", Find<UILabel>("Sure").text);
+            Input.PressKey(KeyCode.Escape);
+            GameLoop.Run(0.5f);
+            Assert.Null(Find("Exit"));
+
             Transform rightPanel = Find("_rightPanel").transform;
             Click("ObjectivesTab");
             Assert.True(Find<UIObjectiveWindow>("Objectives").gameObject.activeSelf);
             Assert.Equal(Screen.width * 2.25f, rightPanel.localPosition.x);
-
             Input.PressKey(KeyCode.Escape);
             GameLoop.Run(0.5f);
             Assert.Null(Find("Objectives"));
             Assert.Equal(0f, rightPanel.localPosition.x);
-
             Input.PressKey(KeyCode.Escape);
             GameLoop.Run(0.5f);
-            Assert.Equal("Are you sure you want to quit?", Find<UILabel>("Sure").text);
             Click("Confirm");
             Assert.True(Application.quitRequested);
             Application.quitRequested = false;
         }
 
         [Fact]
-        public void TheShopMovesTheCameraAndDressesTheModelUntilItCloses()
+        public void TheShopMovesTheCameraAndDressesTheModelUntilTheBackButtonClosesIt()
         {
             List<string> model = new List<string>();
             System.Action<Item.Category, string> onModel = (c, path) => model.Add(c + ":" + path);
             GameEventsManager.OnChangeModel += onModel;
             Click("ShopTab");
-            Click("BootsTab");
-            MainMenuCamera camera = Object.FindObjectOfType<MainMenuCamera>();
-            Assert.Equal(MainMenuCameraPivot.Shoes, camera.currentPivot);
-            Find<UIToggle>("Golden Boots").value = true;
-            Assert.Equal("Boots:boots_003", model.Last());
+            Click("HairTab");
+            Transform camera = Find("_cameraTransform").transform;
+            Assert.Equal("Pivot" + (int)MainMenuCameraPivot.Hair, camera.parent.name);
+            Click("Mohawk");
+            Assert.Equal("Hair:hair_02", model.Last());
 
-            Click("Close");
+            Input.PressKey(KeyCode.Escape);
+            GameLoop.Run(0.5f);
             GameEventsManager.OnChangeModel -= onModel;
-            Assert.Equal(MainMenuCameraPivot.FullBody, camera.currentPivot);
-            Assert.Equal("Boots:boots_001", model.Last());
+            Assert.Null(Find("Shop"));
+            Assert.Equal("Pivot" + (int)MainMenuCameraPivot.FullBody, camera.parent.name);
+            Assert.Equal("Hair:hair_00", model.Last(m => m.StartsWith("Hair")));
+        }
+
+        [Fact]
+        public void TheEnergyAndRateButtonsOpenTheirPopups()
+        {
+            Click("EnergyButton");
+            Click("Watch");
+            Assert.NotNull(Find("NoAds"));
+
+            Click("SettingsTab");
+            Click("RateButton");
+            Click("Yes");
+            Click("Rate");
+            Assert.Equal(Singleton<GameReviewController>.Instance.ratingPageUrl, Application.openedUrls.Last());
+            Assert.True(ES2.Load<bool>("ReviewDone"));
         }
 
         [Fact]
