@@ -42,6 +42,8 @@ public class CharacterCreation : MonoBehaviour {
 		SaveManager.isCharacterCreated = true;
 
 		com.kleberswf.lib.core.Singleton<GameManager>.Instance.InitPlayer();
+		// The default items are equipped and owned.
+		player.SetDefaultAllEquipments();
 
 		// Goes to the main menu by default. Goes straight to a match when the next pending
 		// tutorial is INITIAL or WIN_MATCH.

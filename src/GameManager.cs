@@ -84,26 +84,29 @@ public class GameManager : Singleton<GameManager>
 	}
 
 	/// <summary>
-	/// Equips the item in its category; a booster's bonus goes to the stats.
+	/// Equips the item in its category; a booster's bonus goes to the stats first, so that the
+	/// views that the equipping refreshes show it (as Player.SetDefaultEquipment does).
 	/// </summary>
 	public void Equip(Item item)
 	{
-		player.Equipment.SetItem(item.GetCategory(), item);
 		Booster booster = item as Booster;
 		if (booster != null) {
 			player.StatsBoosts.ChangeBooster(booster);
 		}
+		player.Equipment.SetItem(item.GetCategory(), item);
 		SaveManager.Save();
 	}
 
 	/// <summary>
 	/// A bought item is owned, a booster for its duration and anything else for good, and is
-	/// equipped.
+	/// equipped. An item already owned is only equipped and keeps its remaining uses.
 	/// </summary>
 	private void _OnItemObtained(Item item)
 	{
 		Booster booster = item as Booster;
-		SaveManager.SetItemDuration(item.id, booster != null ? (int)booster.duration : -1);
+		if (!SaveManager.HasItem(item.id)) {
+			SaveManager.SetItemDuration(item.id, booster != null ? (int)booster.duration : -1);
+		}
 		Equip(item);
 	}
 

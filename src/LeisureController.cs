@@ -68,18 +68,28 @@ public class LeisureController : MonoBehaviour
 		foreach (LeisureItemContext other in _items.Keys) {
 			other.IsSelected = other == item;
 		}
-		Player player = GameManager.Instance.player;
 		_context.SelectedItemContext = item;
-		_context.CanLeisure = player.Energy >= item.CostEnergy && player.Money >= item.CostMoney;
+		_context.CanLeisure = _CanPay(item);
+	}
+
+	private static bool _CanPay(LeisureItemContext item)
+	{
+		Player player = GameManager.Instance.player;
+		return player.Energy >= item.CostEnergy && player.Money >= item.CostMoney;
 	}
 
 	/// <summary>
-	/// The start button: the chosen activity is paid for and takes its time.
+	/// The start button: the chosen activity, if the player can still pay for it, is paid for and
+	/// takes its time.
 	/// </summary>
 	public void StartLeisure()
 	{
 		LeisureItemContext item = _context.SelectedItemContext;
-		if (item == null || !_context.CanLeisure) {
+		if (item == null) {
+			return;
+		}
+		_context.CanLeisure = _CanPay(item);
+		if (!_context.CanLeisure) {
 			return;
 		}
 		Player player = GameManager.Instance.player;

@@ -74,7 +74,9 @@ public static class MatchFormula
 	{
 		_posessionObjects.Add(new KeyValuePair<string, int>(match.HomeTeamName, TeamPower(TournamentModel.FootballTeams[match.HomeTeamName])));
 		_posessionObjects.Add(new KeyValuePair<string, int>(match.AwayTeamName, TeamPower(TournamentModel.FootballTeams[match.AwayTeamName])));
-		_posessionObjects.Add(new KeyValuePair<string, int>(player.PlayerName, player.BaseStrength + player.BaseSpeed + player.BaseSkill));
+		PlayerStatsBoosts stats = player.StatsBoosts;
+		_posessionObjects.Add(new KeyValuePair<string, int>(player.PlayerName, (int)stats.GetModifiedStats(Stats.StatsType.Strength)
+			+ (int)stats.GetModifiedStats(Stats.StatsType.Speed) + (int)stats.GetModifiedStats(Stats.StatsType.Skill)));
 	}
 
 	/// <summary>

@@ -201,10 +201,19 @@ namespace Soccer.Tests
         }
 
         [Fact]
-        public void ThePlayButtonsStartAnOfficialOrExhibitionMatch()
+        public void ThePlayButtonsStartAnOfficialOrAnExhibitionThatCostsEnergy()
         {
+            player.UpdateEnergy(-95);
             Click("PlayExhibition");
+            Assert.Equal("10", Find<UILabel>("EnergyCost").text);
+            Click("StartExhibition");
+            Assert.Equal("MainMenu", Scene);
+            Assert.Equal(5, player.Energy);
+
+            player.UpdateEnergy(95);
+            Click("StartExhibition");
             Assert.Equal("Match", Scene);
+            Assert.Equal(90, player.Energy);
             Assert.True(TournamentController.isExhibitionMatch(TournamentModel.GetCurrentMatch()));
 
             SceneManager.LoadScene("MainMenu");

@@ -127,6 +127,21 @@ namespace Soccer.Tests
         }
 
         [Fact]
+        public void ThePlayerIsWeighedForTheBallWithHisBoosters()
+        {
+            Booster boots = (Booster)ItemDataManager.Instance.GetItem("boot_002");
+            SaveManager.SetItemDuration(boots.id, 5);
+            Singleton<GameManager>.Instance.Equip(boots);
+            TournamentController.GetPreMatchData(player.CurrentTeamName);
+            LoadMatch();
+            Find<UIMatchIntro>().StartMatch();
+            GameLoop.Run(3f);
+
+            var weights = (List<KeyValuePair<string, int>>)typeof(MatchFormula).GetField("_posessionObjects", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null);
+            Assert.Equal(player.BaseStrength + player.BaseSpeed + 5 + player.BaseSkill, weights.Single(w => w.Key == player.PlayerName).Value);
+        }
+
+        [Fact]
         public void APlayersGoalCountsForHisSide()
         {
             TournamentController.GetPreMatchData(player.CurrentTeamName);

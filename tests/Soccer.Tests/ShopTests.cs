@@ -45,6 +45,21 @@ namespace Soccer.Tests
         }
 
         [Fact]
+        public void ABoughtBoosterShowsItsBonusAndAnOwnedOneKeepsItsUsesLeft()
+        {
+            Choose("BootsTab", "Speed Boots");
+            Click("Confirm");
+            Assert.Equal(15 + 5, Context<Soccer.binding.contexts.PlayerStatsGuiContext>("Stats").Speed);
+
+            SaveManager.SetItemDuration("trainer_002", 3);
+            Click("TrainerTab");
+            Find<UIToggle>("Physio").value = true;
+            Click("Buy");
+            Assert.True(player.Equipment.IsEquipped(Item.Category.Trainer, "trainer_002"));
+            Assert.Equal(3, SaveManager.GetItemDuration("trainer_002"));
+        }
+
+        [Fact]
         public void AShortBalanceBuysNothing()
         {
             player.UpdateMoney(1000 - player.Money);

@@ -101,6 +101,8 @@ namespace Soccer.Tests
             Assert.Equal("Coral Bay FC", player.CurrentTeamName);
             Assert.Equal(5000, player.Money);
             Assert.Equal(Player.MaxMood, player.Mood);
+            foreach (Item.Category category in new[] { Item.Category.Hair, Item.Category.Boots })
+                Assert.True(SaveManager.HasItem(player.Equipment.GetItem(category).id));
             Assert.False(TutorialManager.Instance.IsTutorialExist());
 
             Restart();

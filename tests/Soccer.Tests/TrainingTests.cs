@@ -91,14 +91,15 @@ namespace Soccer.Tests
         }
 
         [Fact]
-        public void ALeisureThePlayerCannotPayForDoesNotStart()
+        public void ALeisureThePlayerCanNoLongerPayForDoesNotStart()
         {
-            player.UpdateMoney(300 - player.Money);
             Click("LeisureTab");
             Find<UIToggle>("Dinner").value = true;
-            Assert.False(Context<LeisureViewModelContext>("Leisure").CanLeisure);
+            Assert.True(Context<LeisureViewModelContext>("Leisure").CanLeisure);
+            player.UpdateMoney(200 - player.Money);
             Click("StartLeisure");
-            Assert.Equal(300, player.Money);
+            Assert.Equal(200, player.Money);
+            Assert.False(Context<LeisureViewModelContext>("Leisure").CanLeisure);
             Assert.NotNull(Find("mainMenu3D"));
         }
     }

@@ -18,5 +18,19 @@ namespace Soccer.binding.contexts
 			get { return energyCostProperty.Value; }
 			set { energyCostProperty.Value = value; }
 		}
+
+		/// <summary>
+		/// The start button: the exhibition costs EnergyCost; with less energy it does not start.
+		/// </summary>
+		public void StartMatch()
+		{
+			Player player = GameManager.Instance.player;
+			if (player.Energy < EnergyCost) {
+				UnityEngine.Debug.Log("Not enough energy for an exhibition");
+				return;
+			}
+			player.UpdateEnergy(-EnergyCost);
+			MainMenuController.Instance.PlayMatch(false);
+		}
 	}
 }
