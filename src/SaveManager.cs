@@ -27,6 +27,8 @@ public static class SaveManager
 		StarterPackOffered,
 		[StringValue("StarterPackExpiryTime")]
 		StarterPackExpiryTime,
+		[StringValue("Tutorial")]
+		Tutorial,
 	}
 
 	/// <summary>
@@ -82,6 +84,15 @@ public static class SaveManager
 	{
 		get { return Load(DataKeys.CharacterCreated, false); }
 		set { ES2.Save(value, Key(DataKeys.CharacterCreated)); }
+	}
+
+	/// <summary>
+	/// The career's pending tutorial steps; null until the tutorial has saved them.
+	/// </summary>
+	public static List<TutorialType> tutorialSteps
+	{
+		get { return Load<List<TutorialType>>(DataKeys.Tutorial, null); }
+		set { ES2.Save(value, Key(DataKeys.Tutorial)); }
 	}
 
 	public static bool musicState

@@ -7,7 +7,9 @@ namespace Soccer
     /// <summary>
     /// Defence phase: the opponent has the ball and the player tackles or marks through a tap
     /// mini-game. Winning the ball leads to NewAction; losing it lets the opponent go on to
-    /// Finishing.
+    /// Finishing. In the tutorials the player plays the defence that the script chose, and each
+    /// defence moves the script on one step; winning the ball there leads straight to the player's
+    /// pass (MiddleState).
     /// </summary>
     public class DefenseState : MatchActionState
     {
@@ -26,14 +28,17 @@ namespace Soccer
             if (matchController.debugState == PlayerMatchState.Tackle || (matchController.debugState == PlayerMatchState.Count && random == 0))
             {
                 playerMatchState = PlayerMatchState.Tackle;
-                MatchEventsManager.ReportMatch(ReportID.TACKLESTART);
             }
             else if (matchController.debugState == PlayerMatchState.Mark || (matchController.debugState == PlayerMatchState.Count && random == 1))
             {
                 playerMatchState = PlayerMatchState.Mark;
-                MatchEventsManager.ReportMatch(ReportID.MARKSTART);
             }
+            _Begin();
+        }
 
+        private void _Begin()
+        {
+            MatchEventsManager.ReportMatch(playerMatchState == PlayerMatchState.Tackle ? ReportID.TACKLESTART : ReportID.MARKSTART);
             MatchEventsManager.AddPlayerChance(playerMatchState);
             MatchEventsManager.PlayMatchAnimation(MatchAnimationState.Run);
             MatchEventsManager.MatchActionPhaseChanged(MatchActionPhase.Execute, 1.2f, 2.4f);
@@ -60,24 +65,32 @@ namespace Soccer
 
         public override void Exit()
         {
+            _Exit(MatchActionType.NewAction);
+        }
+
+        private void _Exit(MatchActionType afterBallWon)
+        {
             MatchEventsManager.SetCameraPosition(MatchCameraPosition.Main);
             MatchEventsManager.TriggerCameraAnimation(MatchCameraTrigger.Idle);
             MatchEventsManager.MatchCutsceneEnd();
             MatchEventsManager.SetMatchSpeed(1);
             MatchEventsManager.SetActiveBall(false);
             MatchEventsManager.PlayMatchAnimation(MatchAnimationState.Run);
+            // A tutorial's script moves on with the shorter waits of a new action, so that its
+            // steps fit in the first half.
+            bool normal = GameValues.matchMode == MatchMode.Normal;
 
             if (isSuccess)
             {
                 // The ball is won back: a new action starts with the player in possession.
-                MatchEventsManager.MatchActionStateChanged(MatchActionType.NewAction, MatchActionType.Defense,
-                    playerMatchState, BallPosession.Player, true, 3.2f, 8.4f);
+                MatchEventsManager.MatchActionStateChanged(afterBallWon, MatchActionType.Defense,
+                    playerMatchState, BallPosession.Player, true, normal ? 3.2f : 2.2f, normal ? 8.4f : 4.4f);
             }
             else
             {
                 // The opponent keeps the ball and attacks the player's goal.
                 MatchEventsManager.MatchActionStateChanged(MatchActionType.Finishing, MatchActionType.Defense,
-                    playerMatchState, SoccerGameUtils.OpponentSide(matchController), true, 3.2f, 8.4f);
+                    playerMatchState, SoccerGameUtils.OpponentSide(matchController), true, normal ? 3.2f : 2.2f, normal ? 8.4f : 4.4f);
             }
         }
 
@@ -97,6 +110,59 @@ namespace Soccer
             MatchEventsManager.ReportMatch(playerMatchState == PlayerMatchState.Tackle ? ReportID.TACKLEFAILED : ReportID.MARKFAILED);
             MatchEventsManager.PlayCutsceneAnimation(MatchCutsceneState.Failed);
             MatchEventsManager.MatchActionPhaseChanged(MatchActionPhase.Exit, 0.1f, 0.2f);
+        }
+
+        public override void EnterTutorial0()
+        {
+            isSuccess = false;
+            playerMatchState = roundController.currentPlayerMatchState;
+            _Begin();
+            roundController.tutorialCounter++;
+        }
+
+        public override void ExecuteTutorial0()
+        {
+            Execute();
+        }
+
+        public override void ExitTutorial0()
+        {
+            _Exit(MatchActionType.Middle);
+        }
+
+        public override void OnMiniGameSuccessTutorial0()
+        {
+            OnMiniGameSuccess();
+        }
+
+        public override void OnMiniGameFailedTutorial0()
+        {
+            OnMiniGameFailed();
+        }
+
+        public override void EnterTutorial1()
+        {
+            EnterTutorial0();
+        }
+
+        public override void ExecuteTutorial1()
+        {
+            Execute();
+        }
+
+        public override void ExitTutorial1()
+        {
+            ExitTutorial0();
+        }
+
+        public override void OnMiniGameSuccessTutorial1()
+        {
+            OnMiniGameSuccess();
+        }
+
+        public override void OnMiniGameFailedTutorial1()
+        {
+            OnMiniGameFailed();
         }
     }
 }

@@ -7,7 +7,8 @@ namespace Soccer
     /// Finishing phase. With the ball the player shoots or heads through a tap mini-game, and a
     /// success is a goal. When a team has the ball (a team-mate after the player's pass, or the
     /// opponent) the attack is played out by the match formula; a team-mate's goal after a pass is
-    /// the player's assist. Every finish leads to a NewAction.
+    /// the player's assist. Every finish leads to a NewAction. In the tutorials a finish plays the
+    /// same, and each one moves the script on one step.
     /// </summary>
     public class FinishingState : MatchActionState
     {
@@ -97,8 +98,11 @@ namespace Soccer
             }
             MatchEventsManager.SetActiveBall(false);
             MatchEventsManager.PlayMatchAnimation(MatchAnimationState.Run);
+            // A tutorial's script moves on with the shorter waits of a new action, so that its
+            // steps fit in the first half.
+            bool normal = GameValues.matchMode == MatchMode.Normal;
             MatchEventsManager.MatchActionStateChanged(MatchActionType.NewAction, MatchActionType.Finishing,
-                playerMatchState, BallPosession.Home, true, 3.2f, 8.4f);
+                playerMatchState, BallPosession.Home, true, normal ? 3.2f : 2.2f, normal ? 8.4f : 4.4f);
         }
 
         public override void OnMiniGameSuccess()
@@ -120,6 +124,57 @@ namespace Soccer
             MatchEventsManager.ReportMatch(playerMatchState == PlayerMatchState.Head ? ReportID.HEADFAILED : ReportID.SAVED);
             MatchEventsManager.PlayCutsceneAnimation(MatchCutsceneState.Failed);
             MatchEventsManager.MatchActionPhaseChanged(MatchActionPhase.Exit, 0.1f, 0.2f);
+        }
+
+        public override void EnterTutorial0()
+        {
+            Enter();
+            roundController.tutorialCounter++;
+        }
+
+        public override void ExecuteTutorial0()
+        {
+            Execute();
+        }
+
+        public override void ExitTutorial0()
+        {
+            Exit();
+        }
+
+        public override void OnMiniGameSuccessTutorial0()
+        {
+            OnMiniGameSuccess();
+        }
+
+        public override void OnMiniGameFailedTutorial0()
+        {
+            OnMiniGameFailed();
+        }
+
+        public override void EnterTutorial1()
+        {
+            EnterTutorial0();
+        }
+
+        public override void ExecuteTutorial1()
+        {
+            Execute();
+        }
+
+        public override void ExitTutorial1()
+        {
+            ExitTutorial0();
+        }
+
+        public override void OnMiniGameSuccessTutorial1()
+        {
+            OnMiniGameSuccess();
+        }
+
+        public override void OnMiniGameFailedTutorial1()
+        {
+            OnMiniGameFailed();
         }
     }
 }

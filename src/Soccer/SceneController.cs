@@ -32,8 +32,15 @@ namespace Soccer
 			DontDestroyOnLoad(gameObject);
 		}
 
+		/// <summary>
+		/// Before a match starts, its mode follows the tutorial's top step (Normal when no tutorial
+		/// match is pending).
+		/// </summary>
 		public void LoadScene(SceneEnums scene)
 		{
+			if (scene == SceneEnums.Match) {
+				GameValues.matchMode = TutorialManager.Instance ? TutorialManager.Instance.SetupMatch() : MatchMode.Normal;
+			}
 			SceneManager.LoadScene(StringEnum.GetStringValue(scene));
 		}
 	}

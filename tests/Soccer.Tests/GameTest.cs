@@ -40,6 +40,7 @@ namespace Soccer.Tests
             MissionManager.CurrentMainMission = null;
             MissionManager.CurrentSubMission.Clear();
             TournamentController.isInitied = false;
+            GameValues.matchMode = MatchMode.Normal;
             I2.Loc.LocalizationManager.CurrentLanguage = "English";
             ((System.Collections.Generic.HashSet<string>)typeof(IapManager).GetField("purchased", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(IapManager.instance)).Clear();
         }

@@ -86,7 +86,7 @@ namespace Soccer.Tests
         }
 
         [Fact]
-        public void CreationSavesThePlayerAndASavedCareerGoesStraightToTheMenu()
+        public void CreationSavesThePlayerWithItsDefaultItemsAndStartsTheTutorialMatch()
         {
             PlayerPrefs.SetInt("FirstRunFlag", 1);
             LaunchToTitle();
@@ -95,7 +95,8 @@ namespace Soccer.Tests
             GameObject.Find("NameInput").GetComponent<UIInput>().value = "leo";
             Find<CharacterCreation>().OnNameSubmit();
 
-            Assert.Equal("MainMenu", Scene);
+            Assert.Equal("Match", Scene);
+            Restart();
             Player player = Singleton<GameManager>.Instance.player;
             Assert.Equal("LEO", player.PlayerName);
             Assert.Equal("Coral Bay FC", player.CurrentTeamName);
@@ -103,13 +104,6 @@ namespace Soccer.Tests
             Assert.Equal(Player.MaxMood, player.Mood);
             foreach (Item.Category category in new[] { Item.Category.Hair, Item.Category.Boots })
                 Assert.True(SaveManager.HasItem(player.Equipment.GetItem(category).id));
-            Assert.False(TutorialManager.Instance.IsTutorialExist());
-
-            Restart();
-            LaunchToTitle();
-            Find<SplashView>().OnClick();
-            Assert.Equal("MainMenu", Scene);
-            Assert.Equal("LEO", Singleton<GameManager>.Instance.player.PlayerName);
         }
     }
 }
