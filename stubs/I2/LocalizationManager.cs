@@ -1,5 +1,9 @@
-// Stand-in for I2 Localization (I2.Loc): no translation tables ship, so a term comes back as itself,
-// in whatever language is current.
+// Stand-in for I2 Localization (I2.Loc): the game's terms and their texts by language come from the
+// resource "I2Languages" (src/Resources/I2Languages.json: term -> language -> text), as the
+// plug-in's language source holds them. A term it does not hold comes back as itself.
+using System.Collections.Generic;
+using Newtonsoft.Json;
+
 namespace I2.Loc
 {
     public static class LocalizationManager
@@ -7,9 +11,16 @@ namespace I2.Loc
         public static string CurrentLanguage = "English";
         public static bool IsRight2Left { get { return false; } }
 
+        private static Dictionary<string, Dictionary<string, string>> terms;
+
         public static string GetTermTranslation(string Term, bool FixForRTL = true, int maxLineLengthForRTL = 0, bool ignoreRTLnumbers = true)
         {
-            return Term;
+            if (terms == null)
+            {
+                UnityEngine.TextAsset source = UnityEngine.Resources.Load<UnityEngine.TextAsset>("I2Languages");
+                terms = source != null ? JsonConvert.DeserializeObject<Dictionary<string, Dictionary<string, string>>>(source.text) : new Dictionary<string, Dictionary<string, string>>();
+            }
+            return terms.TryGetValue(Term, out Dictionary<string, string> texts) && texts.TryGetValue(CurrentLanguage, out string text) ? text : Term;
         }
     }
 }

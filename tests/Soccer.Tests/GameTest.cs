@@ -45,12 +45,13 @@ namespace Soccer.Tests
             ((System.Collections.Generic.HashSet<string>)typeof(IapManager).GetField("purchased", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(IapManager.instance)).Clear();
         }
 
-        /// <summary>The game object that the Splash scene keeps across scenes, and the host's scenes.</summary>
+        /// <summary>The game object that the Splash scene keeps across scenes (localization on), and the
+        /// host's scenes.</summary>
         protected static void HostGame()
         {
             GameObject game = new GameObject("Game");
             game.AddComponent<SceneController>();
-            game.AddComponent<Soccer.Localization.SoccerLocalizationController>();
+            game.AddComponent<Soccer.Localization.SoccerLocalizationController>().isLocalizationEnabled = true;
             Host.Scenes.Register();
         }
 

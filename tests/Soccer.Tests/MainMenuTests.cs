@@ -201,6 +201,26 @@ namespace Soccer.Tests
         }
 
         [Fact]
+        public void MissionAndItemTextsAreInTheChosenLanguage()
+        {
+            Click("ObjectivesTab");
+            Assert.Equal("Play 1 match", Find<UILabel>("Mission0").text);
+            Click("SettingsTab");
+            Find<UIPopupList>("_popupListLanguages").value = "Indonesian";
+            Click("ObjectivesTab");
+            Assert.Equal("Mainkan 1 pertandingan", Find<UILabel>("Mission0").text);
+
+            SSBall.MissionManager.Instance.TriggerMission(SSBall.MissionData.ObjectiveType.actv_mtch);
+            GameLoop.Run(0.5f);
+            Assert.Equal("Mainkan 1 pertandingan", Find<UILabel>("_labelText").text);
+            Click("ShopTab");
+            Click("HairTab");
+            Click("Mohawk");
+            Click("Buy");
+            Assert.Equal("Tampil menonjol di lapangan.", Find<UILabel>("Description").text);
+        }
+
+        [Fact]
         public void ThePlayButtonsStartAnOfficialOrAnExhibitionThatCostsEnergy()
         {
             player.UpdateEnergy(-95);
