@@ -13,7 +13,6 @@ public class AudioManager : Singleton<AudioManager>
 		BGM_MainMenu,
 		BGM_MainMenu2,
 		BGM_MainMenu3,
-		BGM_Match,
 		BGM_Match00,
 		SFX_MatchStart,
 		SFX_MatchEnd,

@@ -11,8 +11,6 @@ public class MainMenuCamera : MonoBehaviour
 	[SerializeField]
 	private Transform[] _pivots = new Transform[0];
 
-	public MainMenuCameraPivot currentPivot { get; private set; }
-
 	void OnEnable()
 	{
 		GameEventsManager.OnChangeCameraPivot += _OnChangeCameraPivot;
@@ -25,7 +23,6 @@ public class MainMenuCamera : MonoBehaviour
 
 	private void _OnChangeCameraPivot(MainMenuCameraPivot pivot)
 	{
-		currentPivot = pivot;
 		_cameraTransform.SetParent(_pivots[(int)pivot], false);
 		_cameraTransform.localPosition = Vector3.zero;
 	}

@@ -112,17 +112,12 @@ public static class MatchFormula
 
 	/// <summary>
 	/// The player's match rating out of 10: 5 to start, up to 3 more for the share of chances taken,
-	/// one per goal, half per assist, and half a point up for a win or down for a loss. For
+	/// one per goal and half per assist (the result that its callers pass does not count). For
 	/// example 4 of 5 chances, 1 goal and 1 assist give 8.9.
 	/// </summary>
 	public static float GetMatchRating(int totalChance, int successChance, int assist, int goal, MatchResultState result)
 	{
 		float rating = 5f + (totalChance > 0 ? 3f * successChance / totalChance : 0f) + goal + 0.5f * assist;
-		if (result == MatchResultState.Win) {
-			rating += 0.5f;
-		} else if (result == MatchResultState.Lose) {
-			rating -= 0.5f;
-		}
 		return Mathf.Clamp(Mathf.RoundToInt(rating * 10f) / 10f, 0f, 10f);
 	}
 }

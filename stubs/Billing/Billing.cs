@@ -1,6 +1,6 @@
 // Stand-in for the billing services (IapManager, IapController): the store lists its products'
 // prices, but every purchase is refused as unpaid. Only a test's own call (MarkPurchased) can make
-// a product count as bought.
+// a product count as bought, and then buying it succeeds.
 using System;
 using System.Collections.Generic;
 using com.kleberswf.lib.core;
@@ -27,9 +27,10 @@ public class IapManager
         else Debug.Log("IAP: no product " + productId);
     }
 
-    /// <summary>Refused: the purchase is not paid.</summary>
+    /// <summary>Refused: the purchase is not paid (unless a test marked it bought).</summary>
     public void BuyIap(string productId, Action onSuccess, Action onFailed, Action onCancelled)
     {
+        if (purchased.Contains(productId)) { onSuccess?.Invoke(); return; }
         Debug.Log("IAP: purchase of " + productId + " refused (unpaid)");
         onFailed?.Invoke();
     }

@@ -23,19 +23,22 @@ namespace Soccer.Tests
             Assert.Equal(footbucks - 1000, player.Footbucks);
             Assert.Equal(90, player.Energy);
 
-            Booster boots = (Booster)ItemDataManager.Instance.GetItem("boot_002");
-            SaveManager.SetItemDuration(boots.id, 3);
-            Singleton<GameManager>.Instance.Equip(boots);
+            Click("ShopTab");
+            Click("BootsTab");
+            Click("Speed Boots");
+            Click("Buy");
+            Click("Confirm");
+            Click("Close");
             Tool<Cheat>().boosterCategory = Item.Category.Boots;
             Tool<Cheat>().ReduceItemDuration();
-            Assert.Equal(2, SaveManager.GetItemDuration(boots.id));
+            Assert.Equal(5 - 1, SaveManager.GetItemDuration("boot_002"));
 
             Tool<Cheat>().OfferStarterPack();
             GameLoop.Run(0.5f);
             Assert.Equal("Starter Pack", Find<UILabel>("Title").text);
 
             Tool<Cheat>().ResetSave();
-            Assert.False(SaveManager.HasItem(boots.id));
+            Assert.False(SaveManager.HasItem("boot_002"));
             Assert.Equal(100000, SaveManager.Player.Money);
         }
 
@@ -75,7 +78,9 @@ namespace Soccer.Tests
         public void EachAnalyticsEventIsShownAndUploaded()
         {
             AnalyticsUpload.uploaded.Clear();
-            AnalyticsSender.Instance.FinishMissionEvent("main_01", true);
+            SSBall.MissionManager.Instance.TriggerMission(SSBall.MissionData.ObjectiveType.actv_mtch);
+            Click("ObjectivesTab");
+            Click("Claim0");
 
             Assert.Contains("mission_id : main_01", Find<UnityEngine.UI.Text>("AnalyticsLog").text);
             Assert.Equal("finish_mission", AnalyticsUpload.uploaded.Single()["event"]);

@@ -191,7 +191,7 @@ namespace Soccer.Tests
         {
             Click("ObjectivesTab");
             Assert.Equal("0/" + SSBall.MissionManager.CurrentMainMission.Data.triggerValue, Find<UILabel>("Progress0").text);
-            Assert.Equal(SSBall.MissionManager.CurrentSubMission[1].Data.mission, Find<UILabel>("Mission2").text);
+            Assert.Equal("Score 1 goal", Find<UILabel>("Mission2").text);
 
             SSBall.MissionManager.Instance.TriggerMission(SSBall.MissionData.ObjectiveType.actv_mtch);
             Assert.Equal("1/1", Find<UILabel>("Progress0").text);

@@ -92,7 +92,8 @@ namespace Soccer.Tests
             Assert.Equal(fixture.AwayScore, team.TotalGoal);
             // The rest of the week was played out and the league moved on.
             Assert.Equal(2, TournamentController.GetTournamentByName("Division C").CurrentRound);
-            Assert.True(MissionManager.CurrentMainMission.Data.id == 2 || MissionManager.CurrentMainMission.IsClear());
+            Assert.Equal(1, MissionManager.CurrentMainMission.Data.id);
+            Assert.True(MissionManager.CurrentMainMission.IsClear());
         }
 
         [Fact]

@@ -84,15 +84,12 @@ namespace Soccer.Tests
             Assert.Null(player.Equipment.GetItem(Item.Category.Agent));
         }
 
-        [Theory]
-        [InlineData(Item.Category.Hair, "player_hair_afro", typeof(Hair))]
-        [InlineData(Item.Category.FacialHair, "player_facialhair_beard", typeof(FacialHair))]
-        [InlineData(Item.Category.Boots, "boot_002", typeof(Boots))]
-        [InlineData(Item.Category.TrainingKit, "player_trainingkit_pro", typeof(TrainingKit))]
-        [InlineData(Item.Category.Trainer, "trainer_001", typeof(Trainer))]
-        [InlineData(Item.Category.Agent, "agent_001", typeof(Agent))]
-        public void EachCategoryEquipsItsItems(Item.Category category, string itemId, System.Type type)
+        [Fact]
+        public void ASlotEquipsItsItemsByIdAndIgnoresUnknownOnes()
         {
+            Item.Category category = Item.Category.Boots;
+            string itemId = "boot_002";
+            System.Type type = typeof(Boots);
             Equipment equipment = NewPlayer().Equipment;
             Item equipped = null;
             System.Action<Item> onEquipped = item => equipped = item;

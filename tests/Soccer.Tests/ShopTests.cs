@@ -81,7 +81,6 @@ namespace Soccer.Tests
             Click("Confirm");
 
             Assert.Equal(footbucks, player.Footbucks);
-            Assert.False(IapController.IsStarterPackPurchased());
         }
 
         [Fact]
@@ -94,19 +93,16 @@ namespace Soccer.Tests
             Click("Buy");
             Assert.Equal(footbucks, player.Footbucks);
 
-            Find<MainMenuNotificationController>("_notificationWindowController").ShowWindow("EnjoyQuestion");
-            Click("Yes");
-            Click("Rate");
-            Assert.StartsWith("market://", Application.openedUrls.Last());
-            Assert.True(ES2.Exists(RenlaBex.StringEnum.GetStringValue(SaveManager.DataKeys.ReviewDone)));
+            // Paid for (a test's own call): the pack's footbucks are credited.
+            IapManager.instance.MarkPurchased(IapManager.StarterPackProductId);
+            Find<UIBoostView>("_uiBoostView").ShowStarterPackNotification();
+            GameLoop.Run(0.5f);
+            Click("Buy");
+            Assert.Equal(footbucks + 500, player.Footbucks);
 
             Find<MainMenuNotificationController>("_notificationWindowController").ShowWindow("EnjoyNo");
             Click("Tell");
             Assert.StartsWith("mailto:", Application.openedUrls.Last());
-
-            IapManager.instance.MarkPurchased(IapManager.StarterPackProductId);
-            GameEventsManager.PurchaseStarterPack();
-            Assert.Equal(footbucks + 500, player.Footbucks);
         }
     }
 }

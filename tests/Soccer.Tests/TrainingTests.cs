@@ -62,13 +62,22 @@ namespace Soccer.Tests
         }
 
         [Fact]
-        public void TheTrainersDiscountLowersTheEnergyCost()
+        public void ABoughtTrainerLowersTheTrainingsCostAndIsUsedUpByIt()
         {
-            Booster physio = (Booster)ItemDataManager.Instance.GetItem("trainer_002");
-            SaveManager.SetItemDuration(physio.id, 10);
-            Singleton<GameManager>.Instance.Equip(physio);
-
-            Assert.Equal(8, Find("_mainMenuView").GetComponentInChildren<TrainingViewModel>(true).GetEnergyCost(AttributType.Speed));
+            Click("ShopTab");
+            Click("TrainerTab");
+            Click("Physio");
+            Click("Buy");
+            Click("Confirm");
+            Click("Close");
+            Click("TrainingTab");
+            Click("TrainSpeed");
+            // A 20% discount on the speed training's 10 energy.
+            Assert.Equal(100 - 8, player.Energy);
+            Click("StartMiniGame");
+            GameLoop.Run(12f);
+            Assert.NotNull(Find("_trainingCompleteWindow"));
+            Assert.Equal(10 - 1, SaveManager.GetItemDuration("trainer_002"));
         }
 
         [Fact]

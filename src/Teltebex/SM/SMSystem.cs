@@ -13,11 +13,6 @@ namespace Teltebex.SM
 		private StateResponseDelegate<ISMStateIdentity<T>, U> responseCallback;
 		private ISMState<T, U> currentState;
 
-		public ISMState<T, U> CurrentState
-		{
-			get { return currentState; }
-		}
-
 		public void SetListener(StateResponseDelegate<ISMStateIdentity<T>, U> callback)
 		{
 			responseCallback = callback;
