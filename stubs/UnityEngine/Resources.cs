@@ -51,13 +51,19 @@ namespace UnityEngine
             GameObject prefab = new GameObject(name, true);
             foreach (string line in File.ReadAllLines(file).Select(l => l.Trim()).Where(l => l.Length > 0 && !l.StartsWith("#")))
             {
-                // "child/path: Type" adds the component to a child the engine made for a field.
+                // "child/path: Type" adds the component to a child the engine made for a field;
+                // "child/path: inactive" makes that child start inactive.
                 string[] parts = line.Split(':');
                 string typeName = parts[parts.Length - 1].Trim();
-                Type t = AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(typeName)).FirstOrDefault(x => x != null);
-                if (t == null) throw new InvalidOperationException("Prefab " + name + ": no type " + typeName);
                 Transform target = prefab.transform;
                 if (parts.Length > 1) foreach (string step in parts[0].Trim().Split('/')) target = target.Find(step);
+                if (typeName == "inactive")
+                {
+                    target.gameObject.SetActive(false);
+                    continue;
+                }
+                Type t = AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(typeName)).FirstOrDefault(x => x != null);
+                if (t == null) throw new InvalidOperationException("Prefab " + name + ": no type " + typeName);
                 target.gameObject.AddComponent(t);
             }
             return prefab;

@@ -5,6 +5,7 @@ using Soccer.Tournament;
 using SSBall;
 using UnityEngine;
 using UnityEngine.SceneManagement;
+using Soccer.utils;
 using Xunit;
 
 namespace Soccer.Tests
@@ -18,6 +19,8 @@ namespace Soccer.Tests
         protected readonly Player player;
         protected readonly Queue<bool> miniGameResults = new Queue<bool>();
         protected readonly List<PlayerMatchState> miniGames = new List<PlayerMatchState>();
+        /// <summary>The moves of the match, as (state, previous state, side with the ball).</summary>
+        protected readonly List<(MatchActionType, MatchActionType, BallPosession)> moves = new List<(MatchActionType, MatchActionType, BallPosession)>();
 
         protected MatchSceneTest()
         {
@@ -26,11 +29,13 @@ namespace Soccer.Tests
             player.CurrentTeamName = "Coral Bay FC";
             HostGame();
             MatchEventsManager.OnMatchMiniGameStart += OnMiniGame;
+            MatchEventsManager.OnMatchActionStateChanged += OnMove;
         }
 
         public override void Dispose()
         {
             MatchEventsManager.OnMatchMiniGameStart -= OnMiniGame;
+            MatchEventsManager.OnMatchActionStateChanged -= OnMove;
             base.Dispose();
         }
 
@@ -38,6 +43,11 @@ namespace Soccer.Tests
         {
             miniGames.Add(state);
             MatchEventsManager.MatchMiniGameFinish(miniGameResults.Count == 0 || miniGameResults.Dequeue());
+        }
+
+        private void OnMove(MatchActionType next, MatchActionType previous, PlayerMatchState state, BallPosession side, bool delay, float min, float max)
+        {
+            moves.Add((next, previous, side));
         }
 
         protected static string Scene { get { return SceneManager.GetActiveScene().name; } }
@@ -128,7 +138,7 @@ namespace Soccer.Tests
         }
 
         [Fact]
-        public void ThePlayerIsWeighedForTheBallWithHisBoosters()
+        public void BootsWeighThePlayerForTheBallAndAreUsedUpByTheMatch()
         {
             Booster boots = (Booster)ItemDataManager.Instance.GetItem("boot_002");
             SaveManager.SetItemDuration(boots.id, 5);
@@ -140,6 +150,42 @@ namespace Soccer.Tests
 
             var weights = (List<KeyValuePair<string, int>>)typeof(MatchFormula).GetField("_posessionObjects", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null);
             Assert.Equal(player.BaseStrength + player.BaseSpeed + 5 + player.BaseSkill, weights.Single(w => w.Key == player.PlayerName).Value);
+
+            for (float t = 0; t < 400f && Find<UIMatchResult>() == null; t += GameLoop.FrameTime)
+            {
+                GameLoop.Frame();
+                Find<UITrainingIntro>()?.StartMiniGame();
+            }
+            Assert.Equal(5 - 1, SaveManager.GetItemDuration(boots.id));
+        }
+
+        [Fact]
+        public void AFailedDefenceLetsTheOpponentAttack()
+        {
+            for (int i = 0; i < 50; i++) miniGameResults.Enqueue(false);
+            TournamentController.GetPreMatchData(player.CurrentTeamName);
+            MatchController match = LoadMatch();
+            match.debugState = PlayerMatchState.Tackle;
+            Play();
+
+            BallPosession opponent = SoccerGameUtils.OpponentSide(match);
+            Assert.Contains((MatchActionType.Finishing, MatchActionType.Defense, opponent), moves);
+            Assert.DoesNotContain(moves, m => m.Item2 == MatchActionType.Defense && m.Item3 != opponent);
+        }
+
+        [Fact]
+        public void TeamMatesScoreFromThePlayersPassesForAnAssist()
+        {
+            TournamentController.GetPreMatchData(player.CurrentTeamName);
+            MatchController match = LoadMatch();
+            match.debugState = PlayerMatchState.Pass;
+            Play();
+
+            FixtureMatch fixture = match.currentFixtures;
+            int teamGoals = fixture.HomeTeamName == player.CurrentTeamName ? fixture.HomeScore : fixture.AwayScore;
+            Assert.True(teamGoals > 0);
+            Assert.InRange(match.matchone_asst, 1, teamGoals);
+            Assert.Equal(match.matchone_asst, player.records[Player.RECORDS_ASSIST_SUCCESS]);
         }
 
         [Fact]

@@ -86,6 +86,9 @@ namespace Soccer.Tests
             GameLoop.Run(2f);
             Assert.Equal("Objective Completed", Find<UILabel>("_labelTitle").text);
 
+            // The choice window is hidden until a choice is asked for.
+            Assert.Null(Find("dialog"));
+            Assert.Null(Find("blocker"));
             string chosen = null;
             NotificationData yes = new NotificationData("Yes"), no = new NotificationData("No");
             yes.OnChosenEvent += () => chosen = "yes";
