@@ -16,6 +16,7 @@ public class GameManager : Singleton<GameManager>
 		GameEventsManager.OnItemObtained += _OnItemObtained;
 		GameEventsManager.OnPlayMatch += _OnPlayMatch;
 		MatchEventsManager.OnExitMatch += _OnExitMatch;
+		TournamentController.OnTeamProgressionEvent += _OnTeamProgression;
 		Init();
 	}
 
@@ -25,6 +26,7 @@ public class GameManager : Singleton<GameManager>
 		GameEventsManager.OnItemObtained -= _OnItemObtained;
 		GameEventsManager.OnPlayMatch -= _OnPlayMatch;
 		MatchEventsManager.OnExitMatch -= _OnExitMatch;
+		TournamentController.OnTeamProgressionEvent -= _OnTeamProgression;
 	}
 
 	/// <summary>
@@ -140,5 +142,18 @@ public class GameManager : Singleton<GameManager>
 	private void _OnExitMatch()
 	{
 		UseBoosters(Item.BoosterType.Match);
+	}
+
+	/// <summary>
+	/// The team's standing in a tournament is kept; a tournament won gives the player its trophy,
+	/// whose slot is the tournament's LeagueName number.
+	/// </summary>
+	private void _OnTeamProgression(TournamentParticipantStatus status, Soccer.Tournament.Tournament tournament)
+	{
+		Soccer.GameValues.tournamentParticipantStatus = status;
+		if (status == TournamentParticipantStatus.Winning) {
+			player.UpdateTrophy((int)RenlaBex.StringEnum.Parse(typeof(LeagueName), tournament.TournamentName), true);
+			SaveManager.Save();
+		}
 	}
 }

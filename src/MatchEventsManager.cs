@@ -279,6 +279,8 @@ public static class MatchEventsManager
 		TournamentController.FinishMatch(match);
 		if (!TournamentController.isExhibitionMatch(match)) {
 			TournamentController.SimulateWeekGame(match.MatchOwner);
+			// Where the player's team stands in the tournament: winning it earns its trophy.
+			TournamentController.CheckTeamProgressOnTournament(GameManager.Instance.player.CurrentTeamName, match.MatchOwner);
 		}
 		TournamentModel.SaveData();
 	}

@@ -10,6 +10,27 @@ public class TeamModelView : MonoBehaviour {
     public Material[] FaceMaterial;
     public Animator[] TeamAnimator;
 
+    void OnEnable()
+    {
+        TournamentController.OnTeamProgressionEvent += _OnTeamProgression;
+    }
+
+    void OnDisable()
+    {
+        TournamentController.OnTeamProgressionEvent -= _OnTeamProgression;
+    }
+
+    /// <summary>
+    /// The team celebrates when it wins its tournament.
+    /// </summary>
+    void _OnTeamProgression(TournamentParticipantStatus status, Soccer.Tournament.Tournament tournament)
+    {
+        if (status == TournamentParticipantStatus.Winning)
+        {
+            Initialize();
+        }
+    }
+
     public void Initialize()
     {
         for (int i = 0; i < this.PlayerHairView.Length; i++)

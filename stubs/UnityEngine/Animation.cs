@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine's Animator, Camera and Collider. An Animator plays no clip; it keeps
 // the triggers set on it, and, as a clip's animation events would, calls what the scene says a
-// state calls after that state has played for its time.
+// state calls after that state has played for its time. A state played by name is logged.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -35,7 +35,7 @@ namespace UnityEngine
 
         public void ResetTrigger(string name) { triggers.Remove(StringToHash(name)); }
 
-        public void Play(string stateName, int layer, float normalizedTime) { }
+        public void Play(string stateName, int layer, float normalizedTime) { Debug.Log("Animator " + name + " plays " + stateName); }
     }
 
     public class Camera : Behaviour
