@@ -82,7 +82,8 @@ namespace Soccer
 
             if (isSuccess)
             {
-                // The ball is won back: a new action starts with the player in possession.
+                // The ball is won back: the player has it, for a new action (in a tutorial, for his
+                // pass).
                 MatchEventsManager.MatchActionStateChanged(afterBallWon, MatchActionType.Defense,
                     playerMatchState, BallPosession.Player, true, normal ? 3.2f : 2.2f, normal ? 8.4f : 4.4f);
             }
