@@ -101,6 +101,14 @@ public class EventManager : MonoBehaviour
 		listeners.Add(listener);
 	}
 
+	public void RemoveListener<T>(Action<GameEvent> listener) where T : GameEvent
+	{
+		List<Action<GameEvent>> listeners;
+		if (_listeners.TryGetValue(typeof(T), out listeners)) {
+			listeners.Remove(listener);
+		}
+	}
+
 	public void TriggerEvent(GameEvent gameEvent)
 	{
 		_events.Enqueue(gameEvent);

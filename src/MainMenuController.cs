@@ -290,9 +290,8 @@ public class MainMenuController : MonoBehaviour {
 		_MoveInTopAndBottom();
 		mainMenuCamera.SetActive(true);
 		mainMenu3D.SetActive(true);
-		// Started as a Unity coroutine without a tag, so KillCoroutines("RIGHT_PANEL_IN") does not
-		// stop it.
-		StartCoroutine(_RightPanelIn());
+		// Tagged like the window slide-in, so a window that starts showing can stop it.
+		Timing.RunCoroutine(_RightPanelIn(), "RIGHT_PANEL_IN");
 		if (SaveManager.musicState) {
 			AudioManager.Instance.SetVolume(AudioManager.AudioGroupName.BGM_MENU, 0.25f, 0.8f);
 		}

@@ -319,11 +319,11 @@ public class MainMenuNotificationController : NotificationWindowController {
         Color itemCurrencyColor = Color.white;
         if (item.currency == Item.Currency.Money)
         {
-            itemCurrencyColor = new Color(255, 248, 0);
+            itemCurrencyColor = new Color(255 / 255f, 248 / 255f, 0);
         }
         else if (item.currency == Item.Currency.Footbucks)
         {
-            itemCurrencyColor = new Color(0, 234, 255);
+            itemCurrencyColor = new Color(0, 234 / 255f, 255 / 255f);
         }
         // NGUI colour markup: "[RRGGBB]" opens a colour and "[-]" closes it. For example, white
         // with price 120 gives "[FFFFFF]120[-]".

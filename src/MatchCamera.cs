@@ -111,6 +111,7 @@ public class MatchCamera : MonoBehaviour
             countdown += Time.deltaTime;
         }
 
+        if (!isMain) yield break;
         StartCoroutine(SetMainCameraPosition());
     }
     #endregion

@@ -100,8 +100,9 @@ public class MissionDataManager : Singleton<MissionDataManager>
 
     public MissionData GetSubMissionData()
     {
-        // Integer Range excludes its upper bound: with 10 random missions this picks ids 1..9.
-        return GetSubMissionData(UnityEngine.Random.Range(1, _subMissionDatabase.Count));
+        // Ids run from 1; integer Range excludes its upper bound, so with 10 random missions this
+        // picks ids 1..10.
+        return GetSubMissionData(UnityEngine.Random.Range(1, _subMissionDatabase.Count + 1));
     }
 
     public MissionData GetSubMissionData(int missionID)

@@ -37,6 +37,13 @@ public class MissionUIDummy : MonoBehaviour
         MissionManager.OnMissionSuccessEvent += onMissionSuccessEvent;
     }
 
+    void OnDisable()
+    {
+        GameEventsManager.OnToggleMission -= ToggleMission;
+        MissionManager.OnMissionGeneratedEvent -= onMissionGeneratedEvent;
+        MissionManager.OnMissionSuccessEvent -= onMissionSuccessEvent;
+    }
+
     void onMissionGeneratedEvent(MissionSlot slot, MissionModel mission)
     {
         if (mission.Data.Type == MissionData.MissionType.MAIN_MISSION)

@@ -5,7 +5,7 @@ using DG.Tweening;
 
 /// <summary>
 /// Shows one toast at a time. The title and text queues stay in step, and the head entry stays
-/// queued until it has been shown.
+/// queued until it has been shown and has slid out.
 /// </summary>
 public class NotificationToastController : MonoBehaviour 
 {
@@ -68,11 +68,6 @@ public class NotificationToastController : MonoBehaviour
 			yield return null;
 		}
 
-		// Dequeued only after display, so OnShowToast's count check treats this toast as still in
-		// progress.
-		toastTextQueue.Dequeue ();
-		toastTitleQueue.Dequeue ();
-
 		StartCoroutine(ToastOut());
 	}
 
@@ -95,6 +90,11 @@ public class NotificationToastController : MonoBehaviour
 			yield return null;
 		}
 
+		// Dequeued only once the toast has slid out, so OnShowToast's count check treats this
+		// toast as still in progress until then.
+		toastTextQueue.Dequeue ();
+		toastTitleQueue.Dequeue ();
+
 		if (toastTextQueue.Count > 0) 
 		{
 			StartCoroutine (ToastIn ());
@@ -104,6 +104,8 @@ public class NotificationToastController : MonoBehaviour
 	private IEnumerator ToastIn ()
 	{
 		notificationToastView.SetToast (toastTitleQueue.Peek (), toastTextQueue.Peek ());
+		// Shown before the slide-in, so the toast is seen moving into place.
+		notificationToastView.SetActive (true);
 
 		yield return 0;
 

@@ -393,7 +393,7 @@ public class Player
     /// </summary>
     public static int GetMoodThresholdPercentage(int index)
     {
-        return GetMoodThreshold(index) / 100;
+        return GetMoodThreshold(index) * 100 / MaxMood;
     }
 
     /// <summary>

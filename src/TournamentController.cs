@@ -552,7 +552,7 @@ public static class TournamentController
 
         FixtureMatch match = null;
 
-        match = matches.Find(x => x.HomeTeamName == teamName || x.AwayTeamName == teamName && !x.isMatchPlayed);
+        match = matches.Find(x => (x.HomeTeamName == teamName || x.AwayTeamName == teamName) && !x.isMatchPlayed);
 
         return match;
     }
@@ -722,18 +722,19 @@ public static class TournamentController
 
         for (int i = 0; i < nonPlayedMatch.Count; i++)
         {
-            if (nonPlayedMatch[i].Any(x => x.HomeTeamName == teamName || x.AwayTeamName == teamName && !x.isMatchPlayed))
+            if (nonPlayedMatch[i].Any(x => (x.HomeTeamName == teamName || x.AwayTeamName == teamName) && !x.isMatchPlayed))
                 return true;
         }
 
 
-        // Reached only when the team has no unplayed match. Every remaining match in all
+        // Reached only when the team has no unplayed match. Every remaining unplayed match in all
         // tournaments is then simulated so they can finish.
         for (int i = 0; i < nonPlayedMatch.Count; i++)
         {
             for (int j = 0; j < nonPlayedMatch[i].Count; j++)
             {
-                DoGameSimulation(nonPlayedMatch[i][j]);
+                if (!nonPlayedMatch[i][j].isMatchPlayed)
+                    DoGameSimulation(nonPlayedMatch[i][j]);
             }
         }
         //if match is null, no match for this team

@@ -59,6 +59,10 @@ public class TournamentEventView : MonoBehaviour {
 		_tournamentEventMainMenuContext.onTeamTransferConfirm -= _OnTeamTransferConfirm;	
 		_tournamentEventMainMenuContext.onSeasonPhaseChangeConfirm -= _OnSeasonPhaseChangeConfirm;
 		_tournamentEventMainMenuContext.onTeamPromotionConfirm -= _OnTeamPromotionConfirm;
+
+		EventManager.Instance.RemoveListener<GetTeamOfferEvent> (_OnGetTeamOffer);
+		EventManager.Instance.RemoveListener<SeasonPhaseChangedEvent> (_OnSeasonPhaseChanged);
+		EventManager.Instance.RemoveListener<TeamPromotionEvent> (_OnTeamPromotion);
 	}
 
 	void _OnGetTeamOffer(GameEvent evt)

@@ -10,17 +10,17 @@ public class TournamentEventViewModel : MonoBehaviour {
 	MainMenuNotificationController _notificationController;
 
 	void OnEnable () {
+		_notificationController = FindObjectOfType<MainMenuNotificationController> ();
 		EventManager.Instance.AddListener<SeasonPhaseChangedEvent> (_OnSeasonPhaseChanged);
 	}
 
 	void OnDisable () {
-		
+		EventManager.Instance.RemoveListener<SeasonPhaseChangedEvent> (_OnSeasonPhaseChanged);
 	}
 
 	void _OnSeasonPhaseChanged(GameEvent evt)
 	{
-		// Expects the event data to be the SeasonPhase itself, not a wrapper.
-		SeasonPhase phase = (SeasonPhase) evt.GetData();
+		SeasonPhase phase = ((SeasonPhaseChangedData) evt.GetData()).phase;
 		switch (phase) {
 		case SeasonPhase.Start:
 			_notificationController.ShowSeasonChange (phase);

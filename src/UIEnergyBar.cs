@@ -11,7 +11,11 @@ public class UIEnergyBar : MonoBehaviour {
 	private Player _player;
 
 	void Start() {
-		Timing.RunCoroutine (_UpdateTimerText ());
+		Timing.RunCoroutine (_UpdateTimerText (), "ENERGY_BAR_TIMER");
+	}
+
+	void OnDestroy() {
+		Timing.KillCoroutines ("ENERGY_BAR_TIMER");
 	}
 
 	/// <summary>
@@ -38,12 +42,16 @@ public class UIEnergyBar : MonoBehaviour {
 		}
 	}
 
+	/// <summary>
+	/// Shows the energy count at full energy, and the time to the next point while it regenerates.
+	/// </summary>
 	private void _RefreshLabel() {
 		if (_player == null) return;
 		_labelTimer.text = _player.Energy + "/" + Player.MaxEnergy;
 
-		TimeSpan remainingTime = EnergyRegenManager.instance.GetRemainingTime ();
-		_labelTimer.text = StringUtils.GetTimeFormattedString (remainingTime.Minutes, remainingTime.Seconds);
-
+		if (_player.Energy < Player.MaxEnergy) {
+			TimeSpan remainingTime = EnergyRegenManager.instance.GetRemainingTime ();
+			_labelTimer.text = StringUtils.GetTimeFormattedString (remainingTime.Minutes, remainingTime.Seconds);
+		}
 	}
 }

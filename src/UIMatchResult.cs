@@ -308,7 +308,7 @@ public class UIMatchResult : Soccer.ui.generic.UIWindow
         sequence.Insert(stepInterval * 2f, DOTween.To(() => assist, (x) => assist = x, _matchResultData.assist, duration)
             .OnUpdate(() => { _OnValueUpdate(_labelAssists, assist); }));
         sequence.Insert(stepInterval * 5f, DOTween.To(() => rating, (x) => rating = x, targetRating, duration)
-            .OnUpdate(() => { _labelRating.text = targetRating.ToString("n1"); }));
+            .OnUpdate(() => { _labelRating.text = rating.ToString("n1"); }));
         return sequence;
     }
 

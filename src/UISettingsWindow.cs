@@ -234,6 +234,7 @@ public class UISettingsWindow : UIToggledWindow {
 
 		_BuildCreditsContent (credits);
 		_stringBuilder.AppendLines (3, string.Empty);
+		_creditsLabel.text = _stringBuilder.ToString ();
 	}
 
 	private void _BuildCreditsContent(List<CreditsContent> credits) {

@@ -47,7 +47,7 @@ public class UIShopContent : MonoBehaviour {
 		}
 
 		_items = ItemDataManager.Instance.GetItems(itemCategory);
-		_items = _items.OrderBy (o => o.currency).ThenBy (o => o.price).ToList ();
+		_items = _items?.OrderBy (o => o.currency).ThenBy (o => o.price).ToList ();
 
 		if (_items == null)
 		{
@@ -94,8 +94,8 @@ public class UIShopContent : MonoBehaviour {
 			_uiItems.Add (uiItem);
 
 		}
-		// Scrolling is enabled only when there are more than five items.
-		scrollView.enabled = _items.Count > 5;
+		// Scrolling is enabled only when there are more than five rows.
+		scrollView.enabled = _uiItems.Count > 5;
 		grid.Reposition ();
 	}
 

@@ -85,8 +85,12 @@ public class UITrainingCompleteWindow : UIWindow{
         NGUITools.SetActive(_speedAdd.gameObject, false);
         NGUITools.SetActive(_skillAdd.gameObject, false);
         tapToContinueLabel.alpha = 0;
-        // Pulses the tap label between 0 and 1 alpha every 0.5s, looping without end.
-        _alphaTweener = tapToContinueLabel.DOFade(1, 0.5f).SetLoops(-1, LoopType.Yoyo);
+        if (_alphaTweener != null) {
+            _alphaTweener.Kill();
+        }
+        // Pulses the tap label between 0 and 1 alpha every 0.5s, looping without end, once the
+        // training sequence restarts it.
+        _alphaTweener = tapToContinueLabel.DOFade(1, 0.5f).SetLoops(-1, LoopType.Yoyo).Pause();
         _strengthResult.transform.localScale = _skillResult.transform.localScale =
          _speedResult.transform.localScale = Vector3.one;
         NGUITools.SetActive(_moodAddLabel.gameObject, false);
@@ -148,10 +152,10 @@ public class UITrainingCompleteWindow : UIWindow{
         float targetMood = Player.GetMoodRatio(player.Mood + moodChange);
         _moodFaceSprite.spriteName = player.GetMoodFace();
 
-        // If the change would take mood below zero, the label shows the current mood instead: Mood
-        // 20 with change -30 shows "20%".
+        // If the change would take mood below zero, the label shows the loss of the current mood
+        // instead: Mood 20 with change -30 shows "-20%".
         if (player.Mood + moodChange < 0) {
-            _moodAddLabel.text = player.Mood + "%";
+            _moodAddLabel.text = -player.Mood + "%";
         } else {
             _moodAddLabel.text = moodChange + "%";
         }

@@ -80,10 +80,10 @@ namespace SSBall
                 // declines.
                 return true;
             }
-            IList<MessageHandler> listeners = _listeners[messageType];
+            // A copy, so a handler that unsubscribes during Notify shifts no entry of this loop and
+            // every handler subscribed at the start is notified.
+            IList<MessageHandler> listeners = new List<MessageHandler>(_listeners[messageType]);
 
-            // The indexed loop sees list changes made by handlers; an unsubscribe during Notify
-            // shifts entries and can skip the next handler.
             for (int i = 0; i < listeners.Count; i++)
             {
                 // successful

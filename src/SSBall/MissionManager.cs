@@ -229,8 +229,10 @@ namespace SSBall
         public MissionModel GenerateWaitingMission(int missionId, float waitingTime)
         {
             // Frees the old objective of this slot so it can be drawn again. This has to read the
-            // slot before it is overwritten below.
-            CurrentObjective.Remove(CurrentSubMission[missionId].Data.Objective);
+            // slot before it is overwritten below. A slot emptied by RemoveSubMission holds the
+            // null mission, which has no data; its objective is already freed.
+            if (CurrentSubMission[missionId].Data != null)
+                CurrentObjective.Remove(CurrentSubMission[missionId].Data.Objective);
             MissionModel result = new MissionModel(waitingMissionProvider.GenerateMissionModel(), new MissionProgress());
             result.id = missionId;
             // The target becomes the wait in whole seconds. Progress gains seconds, so the mission
@@ -317,6 +319,8 @@ namespace SSBall
             int index = CurrentSubMission.IndexOf(subMission);
             if (index != -1)
             {
+                // Frees the removed mission's objective so it can be drawn again.
+                CurrentObjective.Remove(subMission.Data.Objective);
                 CurrentSubMission[index] = GenerateNullMission(missionId);
             }
 

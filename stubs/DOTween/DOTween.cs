@@ -191,6 +191,7 @@ namespace DG.Tweening
         public static T SetLoops<T>(this T t, int loops, LoopType loopType = LoopType.Restart) where T : Tween { t.loops = loops; t.loopType = loopType; return t; }
         public static T SetRelative<T>(this T t) where T : Tween { t.isRelative = true; return t; }
         public static T Play<T>(this T t) where T : Tween { t.playing = true; return t; }
+        public static T Pause<T>(this T t) where T : Tween { t.playing = false; return t; }
     }
 
     public static class ShortcutExtensions

@@ -133,6 +133,7 @@ namespace Soccer.Tests
         public void EnergyComesBackOverTime()
         {
             SaveManager.isCharacterCreated = true;
+            Assert.Equal("100/100", Find<UILabel>("_labelTimer").text);
             player.UpdateEnergy(-10);
             GameLoop.Run(1.6f);
             Assert.Equal("02:59", Find<UILabel>("_labelTimer").text);
@@ -191,7 +192,7 @@ namespace Soccer.Tests
         {
             Click("ObjectivesTab");
             Assert.Equal("0/" + SSBall.MissionManager.CurrentMainMission.Data.triggerValue, Find<UILabel>("Progress0").text);
-            Assert.Equal("Score 1 goal", Find<UILabel>("Mission2").text);
+            Assert.Equal("Make 1 assist", Find<UILabel>("Mission2").text);
 
             SSBall.MissionManager.Instance.TriggerMission(SSBall.MissionData.ObjectiveType.actv_mtch);
             Assert.Equal("1/1", Find<UILabel>("Progress0").text);

@@ -48,6 +48,13 @@ namespace Soccer.Tests
             Assert.True(paid > 0);
             Assert.Equal(MissionData.ObjectiveType.WAITING, Slot(0).Data.Objective);
             Assert.Equal((int)MissionManager.WaitingTime, Slot(0).Data.triggerValue);
+
+            // Only the live sub missions hold their objectives: a claimed one, or one put on hold,
+            // can be drawn again.
+            Missions.SkipWaitingMission(0);
+            Missions.WaitSubMission(Slot(1));
+            Assert.Equal(MissionManager.CurrentSubMission.Select(m => m.Data.Objective).Where(o => o != MissionData.ObjectiveType.WAITING).OrderBy(o => o),
+                Missions.CurrentObjective.OrderBy(o => o));
         }
 
         [Fact]
@@ -141,6 +148,12 @@ namespace Soccer.Tests
             Assert.NotEqual(shown, ui.panel.activeSelf);
             root.AddComponent<MissionEventDummy>();
             Assert.Equal(shown, ui.panel.activeSelf);
+
+            // Off, the panel marks nothing.
+            root.SetActive(false);
+            mission = Slot(2);
+            Missions.TriggerMission(mission.Data.Objective, mission.Data.triggerValue);
+            Assert.False(ui.subComplete[2].activeSelf);
         }
     }
 }

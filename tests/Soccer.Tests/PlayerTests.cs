@@ -115,6 +115,7 @@ namespace Soccer.Tests
             Assert.Equal("UI/mood50", Player.GetMoodFaceByValue(26));
             Assert.Equal("UI/mood75", Player.GetMoodFaceByRatio(0.62f));
             Assert.Equal(string.Empty, Player.GetMoodFaceByValue(101));
+            Assert.Equal(25, Player.GetMoodThresholdPercentage(0));
 
             Player player = NewPlayer();
             player.UpdateMood(200);

@@ -46,6 +46,28 @@ namespace Soccer.Tests
         }
 
         [Fact]
+        public void TheSeasonPopUpsShowAPhaseOnlyWhileTheirViewsAreOn()
+        {
+            GameObject model = new GameObject("SeasonModel");
+            model.AddComponent<TournamentEventViewModel>();
+            SeasonPhaseChangedEvent start = new SeasonPhaseChangedEvent(new SeasonPhaseChangedData { phase = SeasonPhase.Start, tournament = TournamentController.GetTournamentByName("Division C") });
+            EventManager.Instance.TriggerEvent(start);
+            GameLoop.Run(0.5f);
+            Assert.Equal("Starting New Season", Find("SeasonChange").GetComponentInChildren<UILabel>().text);
+
+            Find<kia.ui.notification.NGUINotificationWindow>("SeasonChange").Hide();
+            Click("SeasonConfirm");
+            GameObject view = Find("TournamentEvents");
+            model.SetActive(false);
+            view.SetActive(false);
+            EventManager.Instance.TriggerEvent(start);
+            GameLoop.Run(0.5f);
+            view.SetActive(true);
+            Assert.Null(Find("SeasonChange"));
+            Assert.Null(Find("SeasonPhase"));
+        }
+
+        [Fact]
         public void SettingsToggleTheSoundSaveItAndChangeTheLanguage()
         {
             Click("SettingsTab");
@@ -85,6 +107,14 @@ namespace Soccer.Tests
             SSBall.MissionManager.Instance.TriggerMission(SSBall.MissionData.ObjectiveType.actv_mtch);
             GameLoop.Run(2f);
             Assert.Equal("Objective Completed", Find<UILabel>("_labelTitle").text);
+            // Queued while the toast slides out: each is shown, in turn.
+            GameLoop.Run(0.6f);
+            NotificationManager.ShowToast("Third", "three");
+            NotificationManager.ShowToast("Fourth", "four");
+            GameLoop.Run(1f);
+            Assert.Equal("Third", Find<UILabel>("_labelTitle").text);
+            GameLoop.Run(1.5f);
+            Assert.Equal("Fourth", Find<UILabel>("_labelTitle").text);
 
             // The choice window is hidden until a choice is asked for.
             Assert.Null(Find("dialog"));

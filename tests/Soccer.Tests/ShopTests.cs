@@ -21,7 +21,7 @@ namespace Soccer.Tests
             int money = player.Money;
             Choose("HairTab", "Mohawk");
             // Money prices are shown in yellow.
-            Assert.Equal("[FFFF00]2000[-]", Find<UILabel>("Price").text);
+            Assert.Equal("[FFF800]2000[-]", Find<UILabel>("Price").text);
             Assert.True(Find("CanBuy").activeSelf);
             Click("Confirm");
 

@@ -60,6 +60,25 @@ namespace Soccer.Tests
         }
 
         [Fact]
+        public void AHomeMatchPlayedEarlyIsNotNextNorPlayedAgain()
+        {
+            List<List<FixtureMatch>> week;
+            while ((week = TournamentController.GetWeekWorldMatch()).Count > 0 && !week.Any(g => g[0].MatchOwner == "Division C" && g[0].MatchRound == 10))
+                foreach (List<FixtureMatch> group in week)
+                    TournamentController.SimulateWeekGame(group[0].MatchOwner);
+            FixtureMatch early = Get("Division C").GetAllMatch()[10][1];
+            TournamentController.DoGameSimulation(early);
+            string score = early.HomeScore + "-" + early.AwayScore;
+
+            Assert.Null(TournamentController.GetTeamNextMatchInfo(early.HomeTeamName));
+            // Its season is over, so the rest of the world is played out, this match once.
+            Assert.False(TournamentController.isTeamStillHaveMatch(early.HomeTeamName));
+            Assert.Empty(TournamentController.GetWeekWorldMatch());
+            Assert.Equal(score, early.HomeScore + "-" + early.AwayScore);
+            Assert.Equal(10, TournamentController.GetTournamentTable("Division C").Single(t => t.TeamName == early.HomeTeamName).TotalPlay);
+        }
+
+        [Fact]
         public void CupsKnockTeamsOutUntilOneWins()
         {
             var cup = Get("Pro Association Cup");

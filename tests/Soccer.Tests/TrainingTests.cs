@@ -27,7 +27,10 @@ namespace Soccer.Tests
             Assert.Equal(MinigameData.QTEText[0], Find<UILabel>("QTEText").text);
             Click("StartMiniGame");
             Touches(8);
+            // The tap label shows only once the result has played.
+            Assert.Equal(0f, Find<UILabel>("tapToContinueLabel").alpha);
             GameLoop.Run(2f);
+            Assert.True(Find<UILabel>("tapToContinueLabel").alpha > 0f);
 
             int gain = player.BaseStrength - strength;
             Assert.InRange(gain, 1, 3);
