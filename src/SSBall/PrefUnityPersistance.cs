@@ -7,16 +7,17 @@ namespace SSBall {
 			if(!exist(id)) return defaultValue;
 			string v = PlayerPrefs.GetString(id);
 			// When the key exists, defaultValue must not be null, because its runtime type picks
-			// the format. Value types are parsed with Convert, for example "5" to 5; other types
-			// are read as JsonUtility JSON.
-			if(defaultValue.GetType().IsValueType) return (T) Convert.ChangeType(v, typeof(T));
+			// the format. Convertible value types are parsed with Convert, for example "5" to 5,
+			// and enums by name; other types are read as JsonUtility JSON.
+			if(defaultValue.GetType().IsValueType && defaultValue is IConvertible) return (T) (defaultValue is Enum ? Enum.Parse(typeof(T), v) : Convert.ChangeType(v, typeof(T)));
 			return JsonUtility.FromJson<T>(v);
 		}
 
 		public void save<T>(string id, T data) {
 			string s;
-			// Must mirror load: value types are stored as a Convert string, all others as JSON.
-			PlayerPrefs.SetString(id, (data.GetType().IsValueType)? (string) Convert.ChangeType(data, typeof(string)) : (s = JsonUtility.ToJson(data)) );
+			// Must mirror load: convertible value types are stored as a Convert string, all others
+			// as JSON.
+			PlayerPrefs.SetString(id, (data.GetType().IsValueType && data is IConvertible)? (string) Convert.ChangeType(data, typeof(string)) : (s = JsonUtility.ToJson(data)) );
 		}
 		
 		public bool exist(string id) {

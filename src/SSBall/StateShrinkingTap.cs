@@ -158,8 +158,12 @@ namespace SSBall
 				// Clamped so the countdown shows 0 rather than a negative number.
 				progress.currentTime = data.statusToTimeOut;
 
-				// Only the target at the current step index is stopped here.
-				shrinkingObjectList[progress.currentDataIndex].StopShrinking();
+				// Every configured target is stopped, as on a miss: the index counts hits, not the
+				// target still shrinking.
+				for (int shrinkingObjectIndex = 0; shrinkingObjectIndex < data.playData.Count; shrinkingObjectIndex++)
+				{
+					shrinkingObjectList[shrinkingObjectIndex].StopShrinking();
+				}
 				indicator.Change(progress);
 				SendCallbackEvent(new ControlResult(ID, ControlResult.ControlResultType.FAILED));
 			}

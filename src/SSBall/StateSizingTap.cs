@@ -125,6 +125,7 @@ namespace SSBall
 			// For example, with chance 1 the first miss sends WRONG and then FAILED at once.
 			if (progress.wrongControl >= data.chance)
 			{
+				progress.isCompleted = true;
 				SendCallbackEvent(new ControlResult(ID, ControlResult.ControlResultType.FAILED));
 			}
 		}
@@ -132,11 +133,15 @@ namespace SSBall
 		#endregion
 
 		/// <summary>
-		/// A moving object at zero scale is reset and counted as a miss. Unity's Vector3 ==
-		/// compares approximately, so a scale within about 1e-5 of zero also matches.
+		/// A moving object at zero scale is reset and counted as a miss, until the run is finished.
+		/// Unity's Vector3 == compares approximately, so a scale within about 1e-5 of zero also
+		/// matches.
 		/// </summary>
 		public void onValueChange()
 		{
+			if (progress.isCompleted)
+				return;
+
 			if(((Component)sizingBar.GetMoveObject).transform.localScale == Vector3.zero)
 			{
 				restartSizing();
@@ -167,6 +172,7 @@ namespace SSBall
 			if (progress.currentTime >= data.statusToTimeOut)
 			{
 				progress.currentTime = data.statusToTimeOut;
+				progress.isCompleted = true;
 				SendCallbackEvent(new ControlResult(ID, ControlResult.ControlResultType.FAILED));
 			}
 

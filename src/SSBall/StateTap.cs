@@ -111,6 +111,7 @@ namespace SSBall
 					// and the indicator shows 0.
 					if (progress.wrongControl >= data.chance)
 					{
+						progress.isCompleted = true;
 						SendCallbackEvent(new ControlResult(ID, ControlResult.ControlResultType.FAILED));
 					}
 				}
@@ -131,6 +132,7 @@ namespace SSBall
 			if (progress.currentTime >= data.statusToTimeOut)
 			{
 				progress.currentTime = data.statusToTimeOut;
+				progress.isCompleted = true;
 				SendCallbackEvent(new ControlResult(ID, ControlResult.ControlResultType.FAILED));
 			}
 

@@ -155,6 +155,39 @@ namespace Soccer.Tests
         }
 
         [Fact]
+        public void ARoundThatFailedReportsItOnceToAStateListener()
+        {
+            List<ControlResult.ControlResultType> results = new List<ControlResult.ControlResultType>();
+            StateSizingTap sizing = view.stateSizingTapAdapter.GetComponentInChildren<StateSizingTap>(true);
+            sizing.onStateResponseHandler += (state, result) => results.Add(result.Result);
+            List<StateSizingTap.PlayData> ring = new List<StateSizingTap.PlayData> { new StateSizingTap.PlayData(0.5f, 0.5f) };
+
+            // Out of chances: a later tap, even in the area, is not heard.
+            sizing.OnEnter(new StateSizingTap.Data(1, 10f, ring));
+            GameLoop.Run(1.2f);
+            Touch();
+            Touch();
+            Assert.Equal(new[] { ControlResult.ControlResultType.WRONG, ControlResult.ControlResultType.FAILED }, results);
+
+            // Out of time.
+            results.Clear();
+            sizing.OnEnter(new StateSizingTap.Data(1, 0.5f, ring));
+            GameLoop.Run(1f);
+            Assert.Equal(new[] { ControlResult.ControlResultType.FAILED }, results);
+
+            // Out of time after the second target was hit: the first stops shrinking too.
+            results.Clear();
+            StateShrinkingTap shrinking = view.stateShrinkingTapAdapter.GetComponentInChildren<StateShrinkingTap>(true);
+            shrinking.onStateResponseHandler += (state, result) => results.Add(result.Result);
+            StateShrinkingTap.PlayData target = new StateShrinkingTap.PlayData(1f, Vector3.one, Vector3.zero, Vector3.zero, 0f);
+            shrinking.OnEnter(new StateShrinkingTap.Data(1, 0.8f, new List<StateShrinkingTap.PlayData> { target, target }));
+            GameLoop.Run(0.5f);
+            Find<TapComponent>("Target1Tap").OnMouseDown();
+            GameLoop.Run(1f);
+            Assert.Equal(new[] { ControlResult.ControlResultType.NEXT_STEP, ControlResult.ControlResultType.FAILED }, results);
+        }
+
+        [Fact]
         public void WrongSequenceOrderAndEarlyShrinkingTapsFail()
         {
             MatchEventsManager.MatchMiniGameStart(PlayerMatchState.Head, new StateSequenceTap.Data(1, 10f, 0));

@@ -108,6 +108,18 @@ namespace Soccer.Tests
         }
 
         [Fact]
+        public void AnEnumOrAStructSavedAsASettingLoadsBack()
+        {
+            SSBall.PersistanceManager.Save("Phase", SeasonPhase.End);
+            SSBall.PersistanceManager.Save("Spot", new UnityEngine.Vector3(1, 2, 3));
+            SSBall.PersistanceManager.Save("Count", 5);
+
+            Assert.Equal(SeasonPhase.End, SSBall.PersistanceManager.Load("Phase", SeasonPhase.Start));
+            Assert.Equal(new UnityEngine.Vector3(1, 2, 3), SSBall.PersistanceManager.Load("Spot", UnityEngine.Vector3.zero));
+            Assert.Equal(5, SSBall.PersistanceManager.Load("Count", 0));
+        }
+
+        [Fact]
         public void MoodFacesFollowTheThresholds()
         {
             Assert.Equal("UI/mood25", Player.GetMoodFaceByValue(-10));

@@ -79,6 +79,18 @@ namespace Soccer.Tests
         }
 
         [Fact]
+        public void ALeagueOfFiveMeetsEachTeamOnceAtHomeAndOnceAway()
+        {
+            League league = new League();
+            league.SetTournamentParticipants(Enumerable.Range(0, 5).Select(i => new Team { TeamName = "Team " + i }).ToList());
+            league.GenerateFixture();
+
+            List<FixtureMatch> all = league.GetAllMatch().Values.SelectMany(w => w).ToList();
+            Assert.Equal(20, all.Select(m => m.HomeTeamName + "-" + m.AwayTeamName).Distinct().Count());
+            Assert.All(league.GetAllMatch().Values, week => Assert.Equal(2, week.Count));
+        }
+
+        [Fact]
         public void CupsKnockTeamsOutUntilOneWins()
         {
             var cup = Get("Pro Association Cup");
@@ -102,6 +114,11 @@ namespace Soccer.Tests
             Assert.Equal(SeasonPhase.Start, TournamentData.GetSeasonPhase());
             PlaySeason();
             Assert.Equal(SeasonPhase.End, TournamentData.GetSeasonPhase());
+            // Every team's status is known at the end, and the winner is still to be announced.
+            List<Team> table = Get("Division C").GetTeamsFromTable(0, 2);
+            Assert.Equal(TournamentParticipantStatus.Failed, Get("Division C").CheckParticipantsStatus(table[1].TeamName));
+            Assert.Equal(TournamentParticipantStatus.Winning, Get("Division C").CheckParticipantsStatus(table[0].TeamName));
+            Assert.Same(table[0], TournamentController.GetTournamentWinner("Division C").TournamentWinner);
             List<string> topC = Get("Division C").GetTeamsFromTable(0, 3).Select(t => t.TeamName).ToList();
             List<string> bottomB = Get("Division B").GetTeamsFromTable(3, 3).Select(t => t.TeamName).ToList();
             List<string> topPremier = Get("Premier Division").GetTeamsFromTable(0, 3).Select(t => t.TeamName).ToList();

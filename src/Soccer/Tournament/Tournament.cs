@@ -379,9 +379,12 @@ namespace Soccer.Tournament
             }
             else
             {
-                // GetWinner sets isWinnerAnnounced, so this status check can use up the one-time
-                // winner result.
+                // GetWinner sets isWinnerAnnounced; the flag is put back, so a status check neither
+                // needs nor uses up the one-time winner announcement.
+                bool announced = isWinnerAnnounced;
+                isWinnerAnnounced = false;
                 var _winner = GetWinner();
+                isWinnerAnnounced = announced;
                 if (_winner != null)
                 {
                     if (_winner.TeamName == teamName)
@@ -439,10 +442,11 @@ namespace Soccer.Tournament
             var leagueName = TournamentName;
             var teams = TournamentParticipants;
 
-            // Double round robin: 4 teams give 6 weeks of 2 matches. With an odd count, integer
-            // division leaves one team without a match each week.
-            var matchWeekNumber = (teams.Count - 1) * 2;
-            var matchesPerWeek = teams.Count / 2;
+            // Double round robin: 4 teams give 6 weeks of 2 matches. An odd count gets one empty
+            // slot, so each week the team drawn against it has no match.
+            var slots = teams.Count + teams.Count % 2;
+            var matchWeekNumber = (slots - 1) * 2;
+            var matchesPerWeek = slots / 2;
 
             var matchRound = new Dictionary<int, List<FixtureMatch>>();
             var Unique = new List<FixtureMatch>();
@@ -454,15 +458,20 @@ namespace Soccer.Tournament
 
                 for (var match = 0; match < matchesPerWeek; match++)
                 {
-                    var match1 = (week + match) % (teams.Count - 1);
-                    // Circle method: the last team stays fixed at slot 0 and the others rotate
+                    var match1 = (week + match) % (slots - 1);
+                    // Circle method: the last slot stays fixed at slot 0 and the others rotate
                     // each week. With 4 teams, week 1 pairs (0,3),(1,2) and week 2 pairs
                     // (1,3),(2,0).
-                    var match2 = (teams.Count - 1 - match + week) % (teams.Count - 1);
+                    var match2 = (slots - 1 - match + week) % (slots - 1);
 
                     if (match == 0)
                     {
-                        match2 = teams.Count - 1;
+                        match2 = slots - 1;
+                    }
+
+                    if (match2 == teams.Count)
+                    {
+                        continue;
                     }
 
                     // From week n onward the first cycle's pairings repeat, so a pair already

@@ -102,8 +102,9 @@ namespace Teltebex.SM {
 				currentState.onStateResponseHandler += registerCallback;
 				currentState.OnEnter(customData);
 				// If the state responded inside OnEnter, the nested transition has already run and
-				// broadcast.
-				broadcastCurrentStateFromEvent();
+				// broadcast its state, so it is not broadcast again.
+				if (currentState == state)
+					broadcastCurrentStateFromEvent();
 
 				return true;
 			}

@@ -3,7 +3,7 @@ using Slash.Unity.DataBind.Core.Data;
 namespace Soccer.binding.contexts
 {
 	/// <summary>
-	/// -1 marks a permanent boost. Positive values show progress as current/max.
+	/// -1 marks a permanent boost. Zero and positive values show progress as current/max.
 	/// </summary>
 	public class BoostIconContext : Context {
 
@@ -43,7 +43,7 @@ namespace Soccer.binding.contexts
 			if (_currentDuration < 0) {
 				// Any negative value clears the text, but only -1 sets ItemIsPermanent.
 				BoostDuration = string.Empty; 
-			} else if (_currentDuration > 0) {
+			} else {
 				// Example: current 3 and max 5 give "3/5".
 				BoostDuration = _currentDuration + "/" + _maxDuration; 
 			}
