@@ -873,7 +873,7 @@ public static class TournamentController
         for (int i = 0; i < cupMatch.Count; i++)
         {
             bool isMatchExist = false;
-            if (cupMatch[i].Any(x => x.HomeTeamName == teamName || x.AwayTeamName == teamName && !x.isMatchPlayed))
+            if (cupMatch[i].Any(x => (x.HomeTeamName == teamName || x.AwayTeamName == teamName) && !x.isMatchPlayed))
             {
                 isMatchExist = true;
             }

@@ -26,6 +26,15 @@ namespace Soccer.Tests
                     TournamentController.SimulateWeekGame(group[0].MatchOwner);
         }
 
+        /// <summary>Plays out the world's weeks before the given round of Division C.</summary>
+        private static void PlayUntil(int round)
+        {
+            List<List<FixtureMatch>> week;
+            while ((week = TournamentController.GetWeekWorldMatch()).Count > 0 && !week.Any(g => g[0].MatchOwner == "Division C" && g[0].MatchRound == round))
+                foreach (List<FixtureMatch> group in week)
+                    TournamentController.SimulateWeekGame(group[0].MatchOwner);
+        }
+
         [Fact]
         public void EachLeagueGetsADoubleRoundRobin()
         {
@@ -62,10 +71,13 @@ namespace Soccer.Tests
         [Fact]
         public void AHomeMatchPlayedEarlyIsNotNextNorPlayedAgain()
         {
-            List<List<FixtureMatch>> week;
-            while ((week = TournamentController.GetWeekWorldMatch()).Count > 0 && !week.Any(g => g[0].MatchOwner == "Division C" && g[0].MatchRound == 10))
-                foreach (List<FixtureMatch> group in week)
-                    TournamentController.SimulateWeekGame(group[0].MatchOwner);
+            PlayUntil(9);
+            FixtureMatch played = Get("Division C").GetAllMatch()[9][1];
+            TournamentController.DoGameSimulation(played);
+            TournamentController.SimulateNonTargetTeamMatch(played.HomeTeamName);
+            Assert.All(Get("Division C").GetAllMatch()[9], m => Assert.True(m.isMatchPlayed));
+
+            PlayUntil(10);
             FixtureMatch early = Get("Division C").GetAllMatch()[10][1];
             TournamentController.DoGameSimulation(early);
             string score = early.HomeScore + "-" + early.AwayScore;
