@@ -188,6 +188,21 @@ namespace Soccer.Tests
         }
 
         [Fact]
+        public void AMessageReachesEveryHandlerWhenOneLeavesOnIt()
+        {
+            List<string> heard = new List<string>();
+            Messanger.MessageHandler once = null, always = m => { heard.Add("always"); return true; };
+            once = m => { heard.Add("once"); return Messanger.Instance.UnSubscribe<StateRapidTap.Data>(once); };
+            Messanger.Instance.Subscribe<StateRapidTap.Data>(once);
+            Messanger.Instance.Subscribe<StateRapidTap.Data>(always);
+
+            Messanger.Instance.Notify(new StateRapidTap.Data());
+            Messanger.Instance.Notify(new StateRapidTap.Data());
+            Messanger.Instance.UnSubscribe<StateRapidTap.Data>(always);
+            Assert.Equal(new[] { "once", "always", "always" }, heard);
+        }
+
+        [Fact]
         public void WrongSequenceOrderAndEarlyShrinkingTapsFail()
         {
             MatchEventsManager.MatchMiniGameStart(PlayerMatchState.Head, new StateSequenceTap.Data(1, 10f, 0));
