@@ -20,10 +20,8 @@ namespace Soccer.Tests
         /// <summary>Plays out every remaining match of the world, week by week.</summary>
         private static void PlaySeason()
         {
-            List<List<FixtureMatch>> week;
-            while ((week = TournamentController.GetWeekWorldMatch()).Count > 0)
-                foreach (List<FixtureMatch> group in week)
-                    TournamentController.SimulateWeekGame(group[0].MatchOwner);
+            // Division C's rounds run from 1, so no week stops this.
+            PlayUntil(0);
         }
 
         /// <summary>Plays out the world's weeks before the given round of Division C.</summary>
