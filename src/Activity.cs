@@ -61,8 +61,7 @@ public class Activity
 	public ActivityType activityType {
 		get
 		{
-			string enumString = activityTypeString;
-			return (ActivityType) System.Enum.Parse(typeof (ActivityType), enumString.Replace(" ", string.Empty));
+			return (ActivityType) System.Enum.Parse(typeof (ActivityType), activityTypeString.Replace(" ", string.Empty));
 		}
 		private set
 		{

@@ -138,8 +138,7 @@ public class Equipment {
 	public int GetBoosterMaxDuration(Item.Category category){
 		Item item = _items[category];
 		if (item is Booster) {
-			// The cast truncates, e.g. 2.9 becomes 2.
-			return (int)(item as Booster).duration;
+			return (item as Booster).duration;
 		}
 		return 0;
 	}

@@ -14,7 +14,6 @@ public class FacialHair : Item, ICosmetic {
 
 	public FacialHair(string id, string name, string description, string imageName,Currency currency, int price ): base(id, name, description, imageName, currency, price)
 	{
-				this.resourcePath = resourcePath;
 	}
 
 		/// <summary>

@@ -75,8 +75,8 @@ public static class MatchFormula
 		_posessionObjects.Add(new KeyValuePair<string, int>(match.HomeTeamName, TeamPower(TournamentModel.FootballTeams[match.HomeTeamName])));
 		_posessionObjects.Add(new KeyValuePair<string, int>(match.AwayTeamName, TeamPower(TournamentModel.FootballTeams[match.AwayTeamName])));
 		PlayerStatsBoosts stats = player.StatsBoosts;
-		_posessionObjects.Add(new KeyValuePair<string, int>(player.PlayerName, (int)stats.GetModifiedStats(Stats.StatsType.Strength)
-			+ (int)stats.GetModifiedStats(Stats.StatsType.Speed) + (int)stats.GetModifiedStats(Stats.StatsType.Skill)));
+		_posessionObjects.Add(new KeyValuePair<string, int>(player.PlayerName, stats.GetModifiedStats(Stats.StatsType.Strength)
+			+ stats.GetModifiedStats(Stats.StatsType.Speed) + stats.GetModifiedStats(Stats.StatsType.Skill)));
 	}
 
 	/// <summary>

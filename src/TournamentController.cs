@@ -202,11 +202,10 @@ public static class TournamentController
 
     public static TeamFixturesData GetTeamData(string teamName)
     {
-        string teamname = teamName;
         string teamId = GetTeamID(teamName);
         List<FixtureMatch> matches = GetTeamAllMatch(teamName);
 
-        return new TeamFixturesData(teamname, teamId, matches);
+        return new TeamFixturesData(teamName, teamId, matches);
     }
 
     /// <summary>
@@ -227,11 +226,10 @@ public static class TournamentController
 
     public static LeagueTableData GetTournamentData(string tournamentName)
     {
-        string tournName = tournamentName;
         string leagueID = GetTournamentID(tournamentName);
         List<Team> tournamentTable = GetTournamentTable(tournamentName);
 
-        return new LeagueTableData(tournName, leagueID, tournamentTable);
+        return new LeagueTableData(tournamentName, leagueID, tournamentTable);
     }
 
     public static LeagueTableData GetTournamentDataByTeam(string teamName)
@@ -338,8 +336,6 @@ public static class TournamentController
 
     public static void CheckTeamOffer()
     {
-        SeasonPhase currentPhase = TournamentData.GetSeasonPhase();
-
         SendTeamOffer(GetTeamOffer(Singleton<GameManager>.Instance.player));
     }
 
@@ -355,12 +351,7 @@ public static class TournamentController
 
         teamAvailable.Sort(delegate (Team x, Team y)
         {
-            int k = 0;
-
-            if (k == 0)
-                k = y.MinRatingOffer.CompareTo(x.MinRatingOffer);
-
-            return k;
+            return y.MinRatingOffer.CompareTo(x.MinRatingOffer);
         });
 
         int count = 0;
@@ -491,12 +482,7 @@ public static class TournamentController
 
         matches.Sort(delegate (FixtureMatch x, FixtureMatch y)
         {
-            int k = 0;
-
-            if (k == 0)
-                k = x.MatchRound.CompareTo(y.MatchRound);
-
-            return k;
+            return x.MatchRound.CompareTo(y.MatchRound);
         });
 
         return matches;
@@ -550,11 +536,7 @@ public static class TournamentController
     {
         List<FixtureMatch> matches = GetTeamNextWeekMatchList(teamName);
 
-        FixtureMatch match = null;
-
-        match = matches.Find(x => (x.HomeTeamName == teamName || x.AwayTeamName == teamName) && !x.isMatchPlayed);
-
-        return match;
+        return matches.Find(x => (x.HomeTeamName == teamName || x.AwayTeamName == teamName) && !x.isMatchPlayed);
     }
 
     public static List<FixtureMatch> GetTeamNextWeekMatchList(string teamName)
@@ -632,10 +614,7 @@ public static class TournamentController
 
         allMatch.Sort(delegate (List<FixtureMatch> x, List<FixtureMatch> y)
         {
-            int k = 0;
-
-            if (k == 0)
-                k = x[0].MatchRound.CompareTo(y[0].MatchRound);
+            int k = x[0].MatchRound.CompareTo(y[0].MatchRound);
 
             if (k == 0)
                 k = y[0].MatchOwner.CompareTo(x[0].MatchOwner);
@@ -661,7 +640,7 @@ public static class TournamentController
             if (matches[i].isMatchPlayed)
                 continue;
 
-            MatchResult match = DoGameSimulation(matches[i]);
+            DoGameSimulation(matches[i]);
         }
 
         return matches;
@@ -737,7 +716,6 @@ public static class TournamentController
                     DoGameSimulation(nonPlayedMatch[i][j]);
             }
         }
-        //if match is null, no match for this team
         return false;
     }
 

@@ -86,8 +86,7 @@ public class TournamentEventView : MonoBehaviour {
 		LeagueName tournamentNameEnum = (LeagueName)StringEnum.Parse (typeof(LeagueName), tournamentName);
 		// Other phases show nothing, and nothing here calls TriggerNextEvent for them.
 		if (phase == SeasonPhase.Start || phase == SeasonPhase.End) {
-			string titleString = string.Empty;
-			titleString = phase == SeasonPhase.Start ? "Starting New Season" : "End of Season";
+			string titleString = phase == SeasonPhase.Start ? "Starting New Season" : "End of Season";
 			_seasonPhaseNotification.SetupTitle(titleString);
 			_seasonPhaseNotification.SetupMessage("League",tournamentName);
 			_seasonPhaseNotification.SetupSprite("League", new NotificationNguiSprite()
@@ -149,8 +148,7 @@ public class TournamentEventView : MonoBehaviour {
 			Debug.Log ("Team Promote");
 		}
 		TeamPromotionData promotionData = (TeamPromotionData)evt.GetData ();
-		string titleString = string.Empty;
-		titleString += promotionData.IsPromotion ? "Promoted to" : "Demoted to";
+		string titleString = promotionData.IsPromotion ? "Promoted to" : "Demoted to";
 
 		_teamPromotionNotification.SetupTitle (titleString);
 
@@ -211,10 +209,9 @@ public class TournamentEventView : MonoBehaviour {
 			yield return 0f;
 		}
 
-		List<Soccer.Tournament.Team> teams = teamOffers;
 		// The offer window is shown before its teams are spawned from the pool.
 		_contractOffer.Show ();
-		_contractOffer.SpawnTeams (_contractTeamPool, teams);
+		_contractOffer.SpawnTeams (_contractTeamPool, teamOffers);
 	}
 
 	void _OnTeamSelected(Soccer.Tournament.Team team)

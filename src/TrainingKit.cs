@@ -13,7 +13,6 @@ public class TrainingKit : Item, ICosmetic {
 
 	public TrainingKit(string id, string name, string description, string imageName,Currency currency, int price ): base(id, name, description, imageName, currency, price)
 	{
-		this.resourcePath = resourcePath;
 	}
 
 	/// <summary>

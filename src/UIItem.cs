@@ -46,7 +46,7 @@ public class UIItem : MonoBehaviour {
 
 		// Items of one category share a toggle group. A category missing from the dictionary
 		// throws.
-		toggle.group = (int)Singleton<UIManager>.Instance.itemGroupDictionary[myItemtype];
+		toggle.group = Singleton<UIManager>.Instance.itemGroupDictionary[myItemtype];
 
 		if(startingState)
 		{

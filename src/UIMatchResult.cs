@@ -265,7 +265,7 @@ public class UIMatchResult : Soccer.ui.generic.UIWindow
 
         // Snaps one page width left. The wait matches the 0.5s slide so counting starts after the
         // page arrives.
-        _pages.DOLocalMoveX(_pages.transform.localPosition.x - 960, 0.5f, true).Play();
+        _pages.DOLocalMoveX(_pages.localPosition.x - 960, 0.5f, true).Play();
         yield return Timing.WaitForSeconds(0.5f);
 
         Sequence sequence = DOTween.Sequence();
@@ -289,7 +289,6 @@ public class UIMatchResult : Soccer.ui.generic.UIWindow
         int goal = 0;
         int assist = 0;
         int chance = 0;
-        int pass = 0;
         float rating = 0f;
 
         // Same arguments as in _InitSequenceTwo, so the rating shown here and the man-of-the-match
@@ -356,7 +355,7 @@ public class UIMatchResult : Soccer.ui.generic.UIWindow
         _moodFace.spriteName = Player.GetMoodFaceByValue(player.Mood);
         
         // Applied before the tweens play, so targetMood already holds the new value.
-        player.UpdateMood((int)mood);
+        player.UpdateMood(mood);
         float targetMood = (float)player.Mood / Player.MaxMood;
         
         float matchRating = MatchFormula.GetMatchRating(
@@ -391,14 +390,14 @@ public class UIMatchResult : Soccer.ui.generic.UIWindow
         // Example: a win in a 1.5 league gives (750 + 150) × 1.5 = 1350 before the stat boost. A
         // loss adds no result bonus.
         int matchMoneyTarget = Mathf.RoundToInt((totalMatchRewardValue + specialResultRewardValue) * tournamentRewardRate);
-        matchMoneyTarget = (int)player.StatsBoosts.GetScaledStatsOf(Stats.StatsType.Money_Match_Bonus, matchMoneyTarget);
+        matchMoneyTarget = player.StatsBoosts.GetScaledStatsOf(Stats.StatsType.Money_Match_Bonus, matchMoneyTarget);
         
         // Example: 2 goals at rate 1.5 give 2 × 100 × 1.5 = 300. Zero goals give 0.
         int goalMoneyTarget = Mathf.RoundToInt(_matchResultData.goal * goalRewardValue * tournamentRewardRate);
-        goalMoneyTarget = (int)player.StatsBoosts.GetScaledStatsOf(Stats.StatsType.Money_Goal_Bonus, goalMoneyTarget);
+        goalMoneyTarget = player.StatsBoosts.GetScaledStatsOf(Stats.StatsType.Money_Goal_Bonus, goalMoneyTarget);
         
         int assistMoneyTarget = Mathf.RoundToInt(_matchResultData.assist * assistRewardValue * tournamentRewardRate);
-        assistMoneyTarget = (int)player.StatsBoosts.GetScaledStatsOf(Stats.StatsType.Money_Assist_Bonus, assistMoneyTarget);
+        assistMoneyTarget = player.StatsBoosts.GetScaledStatsOf(Stats.StatsType.Money_Assist_Bonus, assistMoneyTarget);
         
         // Unlike the other rows, the MVP money gets no stat boost. At rate 1.5 it is 200 × 1.5 =
         // 300, or 0 below a 7.0 rating.

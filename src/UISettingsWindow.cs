@@ -167,7 +167,7 @@ public class UISettingsWindow : UIToggledWindow {
 		// The popup entries are the string values of each Language member, in declaration order.
 		// Selection maps them back through the same string values.
 		foreach (object value in values) {
-			SoccerLocalizationController.Language lang = (SoccerLocalizationController.Language)(int) value;
+			SoccerLocalizationController.Language lang = (SoccerLocalizationController.Language) value;
 			_popupListLanguages.items.Add(StringEnum.GetStringValue (lang));
 		}
 
@@ -253,8 +253,7 @@ public class UISettingsWindow : UIToggledWindow {
 		_stringBuilder.AppendLine("[" + ColorUtility.ToHtmlStringRGB(_defaultTitleColor) + "]" +  title + "[-]");
 
 		foreach (string content in contents) {
-			string conStr = "[sub]" + content + "[/sub]";
-			_stringBuilder.AppendLine(conStr);
+			_stringBuilder.AppendLine("[sub]" + content + "[/sub]");
 		}
 		_stringBuilder.AppendLine ();
 	}

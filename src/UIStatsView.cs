@@ -51,9 +51,9 @@ public class UIStatsView : MonoBehaviour {
 	/// </summary>
 	void _OnItemEquipped (Item item)
 	{
-		_context.Strength = (int)player.StatsBoosts.GetModifiedStats (Stats.StatsType.Strength);
-		_context.Speed = (int)player.StatsBoosts.GetModifiedStats (Stats.StatsType.Speed);
-		_context.Skill = (int)player.StatsBoosts.GetModifiedStats (Stats.StatsType.Skill);
+		_context.Strength = player.StatsBoosts.GetModifiedStats (Stats.StatsType.Strength);
+		_context.Speed = player.StatsBoosts.GetModifiedStats (Stats.StatsType.Speed);
+		_context.Skill = player.StatsBoosts.GetModifiedStats (Stats.StatsType.Skill);
 	}
 
 	void _OnAttributeViewUpdate (AttributType type, int value)
@@ -74,11 +74,11 @@ public class UIStatsView : MonoBehaviour {
 			_context.MoodRatio = player.GetMoodRatio();
 			_context.MoodFace = player.GetMoodFace ();
 		} else if (type == AttributType.Strength) {
-			_context.Strength = (int)player.StatsBoosts.GetModifiedStats (Stats.StatsType.Strength);
+			_context.Strength = player.StatsBoosts.GetModifiedStats (Stats.StatsType.Strength);
 		} else if (type == AttributType.Speed) {
-			_context.Speed = (int)player.StatsBoosts.GetModifiedStats (Stats.StatsType.Speed);
+			_context.Speed = player.StatsBoosts.GetModifiedStats (Stats.StatsType.Speed);
 		} else if (type == AttributType.Skill) {
-			_context.Skill = (int)player.StatsBoosts.GetModifiedStats (Stats.StatsType.Skill);
+			_context.Skill = player.StatsBoosts.GetModifiedStats (Stats.StatsType.Skill);
 		}
 	}
 
@@ -100,9 +100,9 @@ public class UIStatsView : MonoBehaviour {
 		_context.MoodFace = player.GetMoodFace ();
 		_context.MoodText = player.Mood + "/" + Player.MaxMood;
 
-		_context.Strength = (int)player.StatsBoosts.GetModifiedStats (Stats.StatsType.Strength);
-		_context.Speed = (int)player.StatsBoosts.GetModifiedStats (Stats.StatsType.Speed);
-		_context.Skill = (int)player.StatsBoosts.GetModifiedStats (Stats.StatsType.Skill);
+		_context.Strength = player.StatsBoosts.GetModifiedStats (Stats.StatsType.Strength);
+		_context.Speed = player.StatsBoosts.GetModifiedStats (Stats.StatsType.Speed);
+		_context.Skill = player.StatsBoosts.GetModifiedStats (Stats.StatsType.Skill);
 
 		// Waits for the team atlas data because _UpdateTeamUI fetches the team's atlas.
 		while (AtlasManager.Instance.IsTeamAtlasDataLoaded == false) {
