@@ -18,10 +18,10 @@ public class AnalyticsLog : MonoBehaviour {
 	}
 
 	void OnEnable () {
-		AnalyticsSender.OnSendAnalyticsData += AnalyticsClient_OnSendAnalyticsData;
+		AnalyticsSender.OnSendAnalyticsData += AnalyticsSender_OnSendAnalyticsData;
 	}
 
-	void AnalyticsClient_OnSendAnalyticsData(Dictionary<string, object> data)
+	void AnalyticsSender_OnSendAnalyticsData(Dictionary<string, object> data)
     {
 		Debug.Log("Get Analytics Data");
         StringBuilder builder = new StringBuilder(500);
@@ -36,6 +36,6 @@ public class AnalyticsLog : MonoBehaviour {
     }
 	
 	void OnDisable () {
-		AnalyticsSender.OnSendAnalyticsData -= AnalyticsClient_OnSendAnalyticsData;
+		AnalyticsSender.OnSendAnalyticsData -= AnalyticsSender_OnSendAnalyticsData;
 	}
 }

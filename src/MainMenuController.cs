@@ -136,14 +136,14 @@ public class MainMenuController : MonoBehaviour {
 		// The item's price is the amount credited, in the item's own currency. A currency other
 		// than Money or Footbucks credits nothing.
 		Item item = Singleton<ItemDataManager>.Instance.GetItem("diamondsstarterpacknew");
-		int diamonds = item.price;
+		int amount = item.price;
 
 		switch (item.currency) {
 			case Item.Currency.Money:
-				Singleton<GameManager>.Instance.player.UpdateMoney(diamonds);
+				Singleton<GameManager>.Instance.player.UpdateMoney(amount);
 				break;
 			case Item.Currency.Footbucks:
-				Singleton<GameManager>.Instance.player.UpdateFootbucks(diamonds);
+				Singleton<GameManager>.Instance.player.UpdateFootbucks(amount);
 				break;
 		}
 	}

@@ -418,7 +418,7 @@ public class Player
     /// </summary>
     public void UpdateMood(int addValue)
     {
-        //app the added value into mood value
+        //adds the value to the mood
         _mood += addValue;
 
         // Kept between 0 and 100 so face and ratio lookups stay in range.

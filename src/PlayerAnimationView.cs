@@ -148,24 +148,24 @@ public class PlayerAnimationView : MonoBehaviour
 
             // Integer Range excludes its upper bound, giving 0..12. Values 0-9 (10 in 13) keep
             // Run, 10 gives Run2, 11 gives Run3, and 12 gives Run4 with the sprint camera trigger.
-            int fromOneIndexToZero = 10;
-            int random = UnityEngine.Random.Range(0, fromOneIndexToZero + 3);
-            if (random < fromOneIndexToZero)
+            int plainRunDraws = 10;
+            int random = UnityEngine.Random.Range(0, plainRunDraws + 3);
+            if (random < plainRunDraws)
             {
                 matchAnimationState = MatchAnimationState.Run;
                 MatchEventsManager.TriggerCameraAnimation(MatchCameraTrigger.Run);
             }
-            if (random == fromOneIndexToZero)
+            if (random == plainRunDraws)
             {
                 matchAnimationState = MatchAnimationState.Run2;
                 MatchEventsManager.TriggerCameraAnimation(MatchCameraTrigger.Run);
             }
-            if (random == (fromOneIndexToZero + 1))
+            if (random == (plainRunDraws + 1))
             {
                 matchAnimationState = MatchAnimationState.Run3;
                 MatchEventsManager.TriggerCameraAnimation(MatchCameraTrigger.Run);
             }
-            if (random == (fromOneIndexToZero + 2))
+            if (random == (plainRunDraws + 2))
             {
                 matchAnimationState = MatchAnimationState.Run4;
                 MatchEventsManager.TriggerCameraAnimation(MatchCameraTrigger.Sprint);

@@ -126,25 +126,25 @@ public static class SaveManager
 
 	public static void Save()
 	{
-		Player p = Player;
-		Equipment e = p.Equipment;
+		Player player = Player;
+		Equipment equipment = player.Equipment;
 		ES2.Save(new PlayerSave {
-			name = p.PlayerName, team = p.CurrentTeamName,
-			strength = p.BaseStrength, speed = p.BaseSpeed, skill = p.BaseSkill,
-			money = p.Money, footbucks = p.Footbucks, energy = p.Energy, mood = p.Mood, rating = p.PlayerRating,
-			hairId = e.hairId, facialHairId = e.facialHairId, bootsId = e.bootsId,
-			trainingKitId = e.trainingKitId, agentId = e.agentId, trainerId = e.trainerId,
-			records = p.records, trophy = p.trophy,
+			name = player.PlayerName, team = player.CurrentTeamName,
+			strength = player.BaseStrength, speed = player.BaseSpeed, skill = player.BaseSkill,
+			money = player.Money, footbucks = player.Footbucks, energy = player.Energy, mood = player.Mood, rating = player.PlayerRating,
+			hairId = equipment.hairId, facialHairId = equipment.facialHairId, bootsId = equipment.bootsId,
+			trainingKitId = equipment.trainingKitId, agentId = equipment.agentId, trainerId = equipment.trainerId,
+			records = player.records, trophy = player.trophy,
 		}, Key(DataKeys.Player));
 		ES2.Save(ItemDurations, Key(DataKeys.ItemDurations));
 	}
 
 	private static Player _LoadPlayer()
 	{
-		PlayerSave s = ES2.Load<PlayerSave>(Key(DataKeys.Player));
-		Equipment equipment = new Equipment(s.hairId, s.facialHairId, s.bootsId, s.trainingKitId, s.agentId, s.trainerId);
-		return new Player(s.strength, s.speed, s.skill, s.money, s.footbucks, s.energy, s.mood, s.name, s.rating, s.team,
-			equipment, s.records, s.trophy);
+		PlayerSave save = ES2.Load<PlayerSave>(Key(DataKeys.Player));
+		Equipment equipment = new Equipment(save.hairId, save.facialHairId, save.bootsId, save.trainingKitId, save.agentId, save.trainerId);
+		return new Player(save.strength, save.speed, save.skill, save.money, save.footbucks, save.energy, save.mood, save.name, save.rating, save.team,
+			equipment, save.records, save.trophy);
 	}
 
 	/// <summary>

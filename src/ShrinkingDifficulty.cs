@@ -37,7 +37,7 @@ public struct RapidDifficultySetting
 /// </summary>
 public struct SequenceDifficultySetting
 {
-	#region RapidEvasive Difficulty
+	#region SequenceTap Difficulty
     public int SequenceID;
 	public float SequenceTime;
 

@@ -40,14 +40,14 @@ public class SplashController : MonoBehaviour {
 	}
 
 	void OnEnable() {
-		foreach(UIToggle t in _togglesLanguage) {
-			EventDelegate.Add(t.onChange, _OnLanguageToggle);
+		foreach(UIToggle toggle in _togglesLanguage) {
+			EventDelegate.Add(toggle.onChange, _OnLanguageToggle);
 		}
 	}
 
 	void OnDisable() {
-		foreach(UIToggle t in _togglesLanguage) {
-			EventDelegate.Remove(t.onChange, _OnLanguageToggle);
+		foreach(UIToggle toggle in _togglesLanguage) {
+			EventDelegate.Remove(toggle.onChange, _OnLanguageToggle);
 		}
 	}
 
@@ -92,17 +92,17 @@ public class SplashController : MonoBehaviour {
 	}
 	
 	private void _OnLanguageToggle() {
-		UIToggle t = UIToggle.current;
+		UIToggle toggle = UIToggle.current;
 		// onChange also fires when a toggle turns off; only the newly selected toggle sets the
 		// language, and toggles without a LanguageIdentifier are ignored.
-		if(!t.value) {
+		if(!toggle.value) {
 			return;
 		}
-		LanguageIdentifier l = t.GetComponent<LanguageIdentifier>();
-		if(l == null) {
+		LanguageIdentifier languageIdentifier = toggle.GetComponent<LanguageIdentifier>();
+		if(languageIdentifier == null) {
 			return;
 		}
-		SelectLanguage(l.language);
+		SelectLanguage(languageIdentifier.language);
 	}
 	
 	public void SelectLanguage(SoccerLocalizationController.Language language)

@@ -18,7 +18,7 @@ public static class TournamentController
     public static event OnTeamLeagueChanged OnTeamLeagueChangedEvent;
     public static event OnGetTeamOffer OnGetTeamOfferEvent;
     public static event TeamProgress OnTeamProgressionEvent;
-    public static bool isInitied = false;
+    public static bool isInitialized = false;
 
     /// <summary>
     /// Listeners get the phase together with the player's current league, looked up at call time.
@@ -67,7 +67,7 @@ public static class TournamentController
     /// </summary>
     public static void Init()
     {
-        if (!isInitied)
+        if (!isInitialized)
         {
             TournamentModel.LoadData();
             initTeam();
@@ -75,7 +75,7 @@ public static class TournamentController
             initCup();
 
             GenerateTournamentFixtures();
-            isInitied = true;
+            isInitialized = true;
         }
 
         TournamentModel.SaveData();
@@ -91,7 +91,7 @@ public static class TournamentController
     }
 
     /// <summary>
-    /// Reads FootballTeams through GetLeagueParticipats, so initTeam must run first. Each entrant
+    /// Reads FootballTeams through GetLeagueParticipants, so initTeam must run first. Each entrant
     /// is a new Team built from its sheet row, found by name.
     /// </summary>
     static void initLeague()
@@ -104,7 +104,7 @@ public static class TournamentController
             if (!TournamentModel.FootballTournament.ContainsKey(leagues[i].Name))
                 TournamentModel.FootballTournament.Add(leagues[i].Name, new League(leagues[i]));
 
-            var participants = GetLeagueParticipats(leagues[i]);
+            var participants = GetLeagueParticipants(leagues[i]);
 
             for (int j = 0; j < participants.Count; j++)
             {
@@ -254,7 +254,7 @@ public static class TournamentController
         return participants;
     }
 
-    public static List<Team> GetLeagueParticipats(LeaguesRow league)
+    public static List<Team> GetLeagueParticipants(LeaguesRow league)
     {
     List<Team> teams = TournamentModel.FootballTeams.Values.ToList().FindAll(x => x.TeamLeague == league.Name);
 
@@ -347,7 +347,7 @@ public static class TournamentController
     public static List<Team> GetTeamOffer(Player playerData)
     {
         int playerRating = MatchFormula.GetPlayerStatsRating(playerData.BaseSpeed, playerData.BaseStrength, playerData.BaseSkill);
-        List<Team> teamAvailable = TournamentModel.FootballTeams.Values.ToList().FindAll(tim => tim.IsAvailable && !(tim.MinRatingOffer > playerRating));
+        List<Team> teamAvailable = TournamentModel.FootballTeams.Values.ToList().FindAll(team => team.IsAvailable && !(team.MinRatingOffer > playerRating));
 
         teamAvailable.Sort(delegate (Team x, Team y)
         {
@@ -744,16 +744,16 @@ public static class TournamentController
     /// </summary>
     public static List<TournamentInfo> GetAllTournamentWinner()
     {
-        List<Tournament> finishedTournamnet = TournamentModel.FootballTournament.Values.ToList().FindAll(x => x.IsEnded());
+        List<Tournament> finishedTournaments = TournamentModel.FootballTournament.Values.ToList().FindAll(x => x.IsEnded());
 
         List<TournamentInfo> winners = new List<TournamentInfo>();
 
-        for (int i = 0; i < finishedTournamnet.Count; i++)
+        for (int i = 0; i < finishedTournaments.Count; i++)
         {
-            Team winnerTeam = finishedTournamnet[i].GetWinner();
+            Team winnerTeam = finishedTournaments[i].GetWinner();
 
             if (winnerTeam != null)
-                winners.Add(new TournamentInfo(finishedTournamnet[i], winnerTeam));
+                winners.Add(new TournamentInfo(finishedTournaments[i], winnerTeam));
         }
         return winners;
     }

@@ -41,12 +41,12 @@ public class UIItem : MonoBehaviour {
 
 		// Parses the runtime class name as a Category member. Shop classes must sit in the global
 		// namespace and share a member's name, or Parse throws.
-		Item.Category myItemtype = (Item.Category)System.Enum.Parse(typeof(Item.Category), item.GetType().ToString());
+		Item.Category itemCategory = (Item.Category)System.Enum.Parse(typeof(Item.Category), item.GetType().ToString());
 		
 
 		// Items of one category share a toggle group. A category missing from the dictionary
 		// throws.
-		toggle.group = Singleton<UIManager>.Instance.itemGroupDictionary[myItemtype];
+		toggle.group = Singleton<UIManager>.Instance.itemGroupDictionary[itemCategory];
 
 		if(startingState)
 		{

@@ -24,10 +24,10 @@ public class UIMatchController : MonoBehaviour
 
 	private void _OnExitMatch()
 	{
-		MatchController m = _matchController;
-		int success = m.matchprfrm_str + m.matchprfrm_spd + m.matchprfrm_skl;
-		float rating = MatchFormula.GetMatchRating(m.total_chance, success, m.matchone_asst, m.matchone_goal, MatchResultState.None);
-		_matchResult.matchResultData = new MatchResultData(m.matchone_goal, success, m.total_chance, m.matchone_asst, m.matchone_pass, rating, m.currentFixtures);
+		MatchController match = _matchController;
+		int success = match.matchprfrm_str + match.matchprfrm_spd + match.matchprfrm_skl;
+		float rating = MatchFormula.GetMatchRating(match.total_chance, success, match.matchone_asst, match.matchone_goal, MatchResultState.None);
+		_matchResult.matchResultData = new MatchResultData(match.matchone_goal, success, match.total_chance, match.matchone_asst, match.matchone_pass, rating, match.currentFixtures);
 		_matchResult.Show();
 	}
 }

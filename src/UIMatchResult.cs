@@ -203,7 +203,7 @@ public class UIMatchResult : Soccer.ui.generic.UIWindow
                 }
             }
             else
-            { // this is exbition match
+            { // this is exhibition match
                 // Static counter across matches. Rewards or ads are only offered on every second
                 // exhibition match, after which it resets to 0.
                 Soccer.GameValues.currentMatchTimes++;
@@ -236,7 +236,7 @@ public class UIMatchResult : Soccer.ui.generic.UIWindow
                     else
                         Timing.RunCoroutine(_InitPage());
                 }
-                else {  // exbition continue
+                else {  // exhibition continue
                     Timing.RunCoroutine(_InitPage());
                 }
                
@@ -323,7 +323,7 @@ public class UIMatchResult : Soccer.ui.generic.UIWindow
 
         int matchMoney = 0;
         int goalMoney = 0;
-        int assistmoney = 0;
+        int assistMoney = 0;
         int mvpMoney = 0;
         int totalReward = 0;
         Player player = GameManager.Instance.player;
@@ -422,8 +422,8 @@ public class UIMatchResult : Soccer.ui.generic.UIWindow
             .OnStart(()=>{ countingSound1 = AudioManager.PlaySound(AudioManager.AudioName.SFX_CountingPoint); })
             .OnComplete(()=>{ AudioManager.StopSound(countingSound1); }));
         PlaySoundResult countingSound2 = null;
-        sequence.Insert(stepInterval * 2f, DOTween.To(() => assistmoney, (x) => assistmoney = x, assistMoneyTarget, duration)
-            .OnUpdate(() => { _OnValueUpdate(_labelAssistBonus, assistmoney); })
+        sequence.Insert(stepInterval * 2f, DOTween.To(() => assistMoney, (x) => assistMoney = x, assistMoneyTarget, duration)
+            .OnUpdate(() => { _OnValueUpdate(_labelAssistBonus, assistMoney); })
             .OnStart(()=>{ countingSound2 = AudioManager.PlaySound(AudioManager.AudioName.SFX_CountingPoint); })
             .OnComplete(()=>{ AudioManager.StopSound(countingSound2); }));
         PlaySoundResult countingSound3 = null;

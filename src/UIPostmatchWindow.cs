@@ -67,10 +67,10 @@ public class UIPostmatchWindow : UIWindow {
         spriteSponsor.spriteName = "sponsor/sponsor_logo_01";
 
         for (int i = 0; i < matches.Count; i++) {
-            FixtureMatch aMatchDate = matches[i];
+            FixtureMatch match = matches[i];
             // Row striping comes from the index, so rows 0, 2 and 4 get true.
-            _SpawnMatchup(aMatchDate.HomeTeamName, aMatchDate.HomeScore,
-                aMatchDate.AwayTeamName, aMatchDate.AwayScore, i%2 == 0);
+            _SpawnMatchup(match.HomeTeamName, match.HomeScore,
+                match.AwayTeamName, match.AwayScore, i%2 == 0);
         }
 
         // Reposition runs once, after all rows are added, so the grid lays them out in one pass.

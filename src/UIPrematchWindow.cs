@@ -61,10 +61,10 @@ public class UIPrematchWindow : UIToggledWindow {
     /// </summary>
     private void _OnShowMatchTable(IMessage message) {
         Reset();
-        var en_v = (MatchFixtureData) message.Data;
-        labelLeagueName.text = en_v.TournamentName ;
-        var matches = en_v.Matches;
-        var leagueName = en_v.TournamentName.Replace(" ", "_");
+        var matchData = (MatchFixtureData) message.Data;
+        labelLeagueName.text = matchData.TournamentName ;
+        var matches = matchData.Matches;
+        var leagueName = matchData.TournamentName.Replace(" ", "_");
 
         // Uses the same key rule as the post-match table: spaces become underscores.
         spriteLeague.SetSprite("league/" + leagueName, Singleton<AtlasManager>.Instance.dictionary["ItemAtlas"]);

@@ -138,16 +138,16 @@ public class UITrainingCompleteWindow : UIWindow{
 
         NGUITools.SetActive(labelAdd.gameObject, true);
 
-        Sequence moodSeq = DOTween.Sequence();
+        Sequence sequence = DOTween.Sequence();
         // Copy, so the "+N" label can count down to 0 while statsIncrease stays the count-up
         // target.
-        int tempStatsIncrease = statsIncrease;
-        labelAdd.text = "+ " + tempStatsIncrease;
+        int remainingStatsIncrease = statsIncrease;
+        labelAdd.text = "+ " + remainingStatsIncrease;
 
         float startingMoodRatio = player.GetMoodRatio();
         _moodBar.fillAmount = startingMoodRatio;
-        float dummyMoodRatio = startingMoodRatio;
-        _moodLabel.text = (int) (dummyMoodRatio*100f) + "%";
+        float shownMoodRatio = startingMoodRatio;
+        _moodLabel.text = (int) (shownMoodRatio*100f) + "%";
 
         float targetMood = Player.GetMoodRatio(player.Mood + moodChange);
         _moodFaceSprite.spriteName = player.GetMoodFace();
@@ -162,15 +162,15 @@ public class UITrainingCompleteWindow : UIWindow{
 
         // Order: punch the "+N" label, count up the stat, punch the mood label, tween the mood
         // bar, then allow tapping.
-        moodSeq.Append(labelAdd.transform
+        sequence.Append(labelAdd.transform
             .DOPunchScale(new Vector3(1.1f, 1.1f, 1.1f), 0.15f, 10, 1).SetDelay(0.1f));
 
-        Sequence stateSeq = DOTween.Sequence();
+        Sequence statsSeq = DOTween.Sequence();
         // The count-up takes 0.05s per point, clamped to 0.1–0.25s; +3 takes 0.15s and +10 takes
         // 0.25s.
         float totalTime = Mathf.Clamp(statsIncrease*0.05f, 0.1f, 0.25f);
         // Waits 1s after the punch before counting.
-        stateSeq.Append(DOTween.To(
+        statsSeq.Append(DOTween.To(
             () => baseStats,
             x => { baseStats = x; },
             baseStats + statsIncrease, totalTime
@@ -182,37 +182,37 @@ public class UITrainingCompleteWindow : UIWindow{
 
         // Join runs the "+N" countdown alongside the count-up with the same duration, so both
         // reach their ends together.
-        stateSeq.Join(DOTween.To(
-                () => tempStatsIncrease,
-                x => { tempStatsIncrease = x; },
+        statsSeq.Join(DOTween.To(
+                () => remainingStatsIncrease,
+                x => { remainingStatsIncrease = x; },
                 0, totalTime
             )
                 .SetEase(Ease.Linear)
                 .OnUpdate(delegate {
-                    labelAdd.text = "+ " + tempStatsIncrease;
+                    labelAdd.text = "+ " + remainingStatsIncrease;
                 }).OnComplete(delegate {
                     NGUITools.SetActive(labelAdd.gameObject, false);
                 }));
         
-        moodSeq.Append(stateSeq);
-        moodSeq.Append(
+        sequence.Append(statsSeq);
+        sequence.Append(
             _moodAddLabel.transform
             .DOPunchScale(new Vector3(1.1f, 1.1f, 1.1f), 0.15f, 10, 1)
          )
             .OnStart(delegate {
-                // OnStart is chained onto moodSeq itself, so the mood change label appears when
+                // OnStart is chained onto the sequence itself, so the mood change label appears when
                 // the whole sequence starts.
                 NGUITools.SetActive(_moodAddLabel.gameObject, true);
             });
 
-        moodSeq.Append(DOTween.To(
-                    () => dummyMoodRatio,
-                    x => { dummyMoodRatio = x; },
+        sequence.Append(DOTween.To(
+                    () => shownMoodRatio,
+                    x => { shownMoodRatio = x; },
                     targetMood, 0.15f
                 ).OnUpdate(delegate {
-                    _moodBar.fillAmount = dummyMoodRatio;
-                    _moodFaceSprite.spriteName = Player.GetMoodFaceByRatio(dummyMoodRatio);
-                    _moodLabel.text = Mathf.RoundToInt(dummyMoodRatio*100f) + "%";
+                    _moodBar.fillAmount = shownMoodRatio;
+                    _moodFaceSprite.spriteName = Player.GetMoodFaceByRatio(shownMoodRatio);
+                    _moodLabel.text = Mathf.RoundToInt(shownMoodRatio*100f) + "%";
                 }).OnComplete(delegate {
                     if (Debug.isDebugBuild) {
                         Debug.Log(Player.GetMoodFaceByRatio(targetMood));
@@ -222,11 +222,11 @@ public class UITrainingCompleteWindow : UIWindow{
                     _moodFaceSprite.spriteName = Player.GetMoodFaceByRatio(targetMood);
                 }));
         // Tap-to-continue becomes possible only after the whole sequence ends.
-        moodSeq.OnComplete(delegate {
+        sequence.OnComplete(delegate {
             tapCollider.enabled = true;
             _alphaTweener.Restart(true);
         });
-        moodSeq.Play();
+        sequence.Play();
 
         // The sound plays right away and does not wait for the animation.
         AudioManager.PlaySound(isSuccess ? AudioManager.AudioName.WinGame : AudioManager.AudioName.Whistle);

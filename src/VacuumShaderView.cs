@@ -10,7 +10,7 @@ public class VacuumShaderView : MonoBehaviour
 
 	public float moveSpeed;
 
-	public static void ToogleCurveState(bool isCurved)
+	public static void ToggleCurveState(bool isCurved)
 	{
 		VacuumShaderView.isCurved = isCurved;
 	}

@@ -233,7 +233,7 @@ namespace Soccer
             roundTime = 0;
             matchController.matchState = MatchState.Play;
             AudioManager.PlaySound(AudioManager.AudioName.SFX_MatchStart);
-            VacuumShaderView.ToogleCurveState(true);
+            VacuumShaderView.ToggleCurveState(true);
             if (roundType == RoundType.FirstHalf)
             {
                 _roundTime = HalfTime;
@@ -431,14 +431,14 @@ namespace Soccer
         public void OnMatchCutsceneStart()
         {
             PauseTick();
-            VacuumShaderView.ToogleCurveState(false);
+            VacuumShaderView.ToggleCurveState(false);
             fieldGameObject.SetActive(false);
         }
 
         public void OnMatchCutsceneEnd()
         {
             fieldGameObject.SetActive(true);
-            VacuumShaderView.ToogleCurveState(true);
+            VacuumShaderView.ToggleCurveState(true);
         }
 
         #endregion

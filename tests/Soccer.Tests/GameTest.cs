@@ -39,7 +39,7 @@ namespace Soccer.Tests
             SetStatic(typeof(SaveManager), "_itemDurations", null);
             MissionManager.CurrentMainMission = null;
             MissionManager.CurrentSubMission.Clear();
-            TournamentController.isInitied = false;
+            TournamentController.isInitialized = false;
             GameValues.matchMode = MatchMode.Normal;
             I2.Loc.LocalizationManager.CurrentLanguage = "English";
             ((System.Collections.Generic.HashSet<string>)typeof(IapManager).GetField("purchased", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(IapManager.instance)).Clear();
