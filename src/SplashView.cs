@@ -21,11 +21,11 @@ public class SplashView : MonoBehaviour {
 
 		SceneController.SceneEnums loadedSceneEnum = SceneController.SceneEnums.MainMenu;
 
-		// Defaults to the main menu. Tutorial 0 goes to the match if a character exists, or to
+		// Defaults to the main menu. INITIAL goes to the match if a character exists, or to
 		// character creation if not; WIN_MATCH goes to the match.
 		if (TutorialManager.Instance != null && TutorialManager.Instance.IsTutorialExist()) {
 			TutorialEvent tutorial = TutorialManager.Instance.PeekTopTutorial();
-			if (tutorial.TutorialID == 0) {
+			if (tutorial.TutorialID == TutorialType.INITIAL) {
 				if (SaveManager.isCharacterCreated) {
 					loadedSceneEnum = SceneController.SceneEnums.Match;
 				} else {

@@ -374,7 +374,7 @@ public class UIMatchResult : Soccer.ui.generic.UIWindow
         int winRewardValue = 150;
         int drawRewardValue = 50;
         int mvpReward = showMotM ? 200 : 0;
-        if (showMotM) player.UpdateRecord("Man of the Match", 1); // Increment Num MotM if earned
+        if (showMotM) player.UpdateRecord(Player.RECORDS_MAN_OF_THE_MATCH, 1); // Increment Num MotM if earned
         
         int specialResultRewardValue = 0;
         switch (matchResult)
@@ -439,7 +439,7 @@ public class UIMatchResult : Soccer.ui.generic.UIWindow
             .OnStart(()=>{ countingSound4 = AudioManager.PlaySound(AudioManager.AudioName.SFX_CountingPoint); })
             .OnComplete(()=>{ AudioManager.StopSound(countingSound4); }));
         sequence.Insert(stepInterval * 7f, DOTween.To(() => _moodBar.fillAmount, (x) => _moodBar.fillAmount = x, targetMood, duration)
-            .OnComplete(() => { _moodFace.spriteName = Player.GetMoodFaceByValue(Mathf.CeilToInt(_moodBar.fillAmount * 100)); }));
+            .OnComplete(() => { _moodFace.spriteName = Player.GetMoodFaceByValue(Mathf.CeilToInt(_moodBar.fillAmount * Player.MaxMood)); }));
         
         sequence.OnComplete(() => {
             // Money is only credited if the whole sequence completes.
