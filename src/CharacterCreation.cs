@@ -47,17 +47,17 @@ public class CharacterCreation : MonoBehaviour {
 
 		// Goes to the main menu by default. Goes straight to a match when the next pending
 		// tutorial is INITIAL or WIN_MATCH.
-		SceneController.SceneEnums unpauseScene = SceneController.SceneEnums.MainMenu;
+		SceneController.SceneEnums nextScene = SceneController.SceneEnums.MainMenu;
 
 		// The null check lets creation work when no TutorialManager is present.
 		if (TutorialManager.Instance && TutorialManager.Instance.IsTutorialExist ()) {
 			TutorialEvent tutorialEvent = TutorialManager.Instance.PeekTopTutorial ();
 			if (tutorialEvent.TutorialID == TutorialType.INITIAL || tutorialEvent.TutorialID == TutorialType.WIN_MATCH) {
-				unpauseScene = SceneController.SceneEnums.Match;
+				nextScene = SceneController.SceneEnums.Match;
 			}
 		}
 
-		SceneController.instance.LoadScene (unpauseScene);
+		SceneController.instance.LoadScene (nextScene);
 	}
 
 	/// <summary>
