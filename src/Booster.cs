@@ -43,13 +43,13 @@ using UnityEngine;
 		public Item.EffectType[] effectTypes {
 			get { 
 				int count = effectTypesString.Length;
-				Item.EffectType[] temp = new EffectType[count];
+				Item.EffectType[] types = new EffectType[count];
 				
 				for (int i = 0; i < count; i++) {
-					temp[i] = (EffectType)StringEnum.Parse(typeof(Item.EffectType), effectTypesString[i], true);                        
+					types[i] = (EffectType)StringEnum.Parse(typeof(Item.EffectType), effectTypesString[i], true);                        
 				}
 
-				return temp;
+				return types;
 			}
 			// Stores each effect's StringValue text, so the getter can read it back.
 			set {

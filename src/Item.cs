@@ -127,17 +127,15 @@ public abstract class Item {
 	/// Runs once before Item is first used. Every concrete shop class must be added here.
 	/// </summary>
 	static Item() {
-		Dictionary<Type, Category> temp = new Dictionary<Type, Category>();
+		_itemTypeCategory = new Dictionary<Type, Category>();
 
-		temp.Add(typeof(Hair), Category.Hair);
-		temp.Add(typeof(FacialHair), Category.FacialHair);
-		temp.Add(typeof(Boots), Category.Boots);
-		temp.Add(typeof(TrainingKit), Category.TrainingKit);
-		temp.Add(typeof(Agent), Category.Agent);
-		temp.Add(typeof(Trainer), Category.Trainer);
-		temp.Add(typeof(Iap), Category.Iap);
-
-		_itemTypeCategory = temp;
+		_itemTypeCategory.Add(typeof(Hair), Category.Hair);
+		_itemTypeCategory.Add(typeof(FacialHair), Category.FacialHair);
+		_itemTypeCategory.Add(typeof(Boots), Category.Boots);
+		_itemTypeCategory.Add(typeof(TrainingKit), Category.TrainingKit);
+		_itemTypeCategory.Add(typeof(Agent), Category.Agent);
+		_itemTypeCategory.Add(typeof(Trainer), Category.Trainer);
+		_itemTypeCategory.Add(typeof(Iap), Category.Iap);
 	}
 
 
