@@ -252,7 +252,7 @@ public class UIMatchResult : Soccer.ui.generic.UIWindow
             if (!TournamentController.isExhibitionMatch(TournamentModel.GetCurrentMatch()))
             {
                 //show post match fixture result
-                MessageDispatcher.SendMessage(this, "show_postmatch_table", TournamentController.GetLastWeekResult(TournamentModel.CurrentMatch.MatchOwner), 0f);
+                MessageDispatcher.SendMessage(this, UIMessages.SHOW_POSTMATCH_TABLE, TournamentController.GetLastWeekResult(TournamentModel.CurrentMatch.MatchOwner), 0f);
                 _container.SetActive(false);
             }
             else

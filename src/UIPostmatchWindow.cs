@@ -36,11 +36,11 @@ public class UIPostmatchWindow : UIWindow {
         // The pool has to exist before ShowMatchTable or Reset runs, because both look it up by
         // name.
         _CreateMatchupPool(10);
-        MessageDispatcher.AddListener("show_postmatch_table", _OnShowMatchTable);
+        MessageDispatcher.AddListener(Soccer.UIMessages.SHOW_POSTMATCH_TABLE, _OnShowMatchTable);
     }
 
     void OnDestroy() {
-        MessageDispatcher.RemoveListener("show_postmatch_table", _OnShowMatchTable);
+        MessageDispatcher.RemoveListener(Soccer.UIMessages.SHOW_POSTMATCH_TABLE, _OnShowMatchTable);
     }
 
     /// <summary>
