@@ -46,7 +46,7 @@ namespace SSBall
 			}
 			_elapsed += Time.deltaTime;
 			float t = _duration > 0f ? Mathf.Clamp01((_elapsed - _delay) / _duration) : 1f;
-			transform.localScale = Vector3.LerpUnclamped(_from, _to, Mathf.Clamp01(t));
+			transform.localScale = Vector3.LerpUnclamped(_from, _to, t);
 			if (t >= 1f) {
 				_isResizing = false;
 				if (_onComplete != null) {

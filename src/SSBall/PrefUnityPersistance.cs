@@ -14,10 +14,9 @@ namespace SSBall {
 		}
 
 		public void save<T>(string id, T data) {
-			string s;
 			// Must mirror load: convertible value types are stored as a Convert string, all others
 			// as JSON.
-			PlayerPrefs.SetString(id, (data.GetType().IsValueType && data is IConvertible)? (string) Convert.ChangeType(data, typeof(string)) : (s = JsonUtility.ToJson(data)) );
+			PlayerPrefs.SetString(id, (data.GetType().IsValueType && data is IConvertible)? (string) Convert.ChangeType(data, typeof(string)) : JsonUtility.ToJson(data) );
 		}
 		
 		public bool exist(string id) {

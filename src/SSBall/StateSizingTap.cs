@@ -142,7 +142,7 @@ namespace SSBall
 			if (progress.isCompleted)
 				return;
 
-			if(((Component)sizingBar.GetMoveObject).transform.localScale == Vector3.zero)
+			if(sizingBar.GetMoveObject.transform.localScale == Vector3.zero)
 			{
 				restartSizing();
 				wrongHandler();

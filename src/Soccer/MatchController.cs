@@ -86,7 +86,7 @@ namespace Soccer
         void Start () {
             // Tournament levels count from 1 but the prefab array counts from 0. Level 1 picks
             // element 0, and a level above the array length throws.
-            var stadium = Instantiate(stadiumPrefab[TournamentController
+            Instantiate(stadiumPrefab[TournamentController
                     .GetTournamentLevel(currentFixtures.MatchOwner) - 1], stadiumParentTransform, false);
 
 
@@ -313,8 +313,7 @@ namespace Soccer
             else
                 MissionManager.Instance.TriggerMission(MissionData.ObjectiveType.actv_mtch, 1);
 
-                // Runs after either mission branch; it is not part of the else.
-                MatchEventsManager.ExitMatch();
+            MatchEventsManager.ExitMatch();
         }
 
         /// <summary>

@@ -355,7 +355,7 @@ namespace Soccer
         private void SetMatchTime(float roundTime, float timeAddition)
         {
             var milliseconds = (int)(roundTime * 100);
-            milliseconds = (int)(((int)milliseconds % 100) * 0.6f);
+            milliseconds = (int)((milliseconds % 100) * 0.6f);
             var minutes = (int)roundTime + (int)timeAddition;
             var time = ((minutes < 10 ? "0" : string.Empty) + minutes + ":" +
                        (milliseconds < 10 ? "0" : string.Empty) + milliseconds);

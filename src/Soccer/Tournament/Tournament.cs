@@ -115,8 +115,7 @@ namespace Soccer.Tournament
         {
             // GetRange throws ArgumentException when startFrom plus Total exceeds the participant
             // count.
-            List<Team> _teams = GetSortedTournamentTable().GetRange(startFrom, Total);
-            return _teams;
+            return GetSortedTournamentTable().GetRange(startFrom, Total);
         }
 
         public void SetTournamentMatches(Dictionary<int, List<FixtureMatch>> tournamentMatches)
@@ -312,12 +311,8 @@ namespace Soccer.Tournament
             // per win and 1 per draw: 10 wins and 2 draws give 32.
             TournamentParticipants.Sort((X, Y) =>
             {
-                int result = 0;
                 // Points
-                if (result == 0)
-                {
-                    result = (Y.TotalWin * 3 + Y.TotalDraw * 1).CompareTo(X.TotalWin * 3 + X.TotalDraw * 1);
-                }
+                int result = (Y.TotalWin * 3 + Y.TotalDraw * 1).CompareTo(X.TotalWin * 3 + X.TotalDraw * 1);
 
                 // Wins
                 if (result == 0)
@@ -360,11 +355,7 @@ namespace Soccer.Tournament
 
         public List<Team> GetEligibleParticipants()
         {
-            List<Team> _eligibleTeam = new List<Team>();
-
-            _eligibleTeam = TournamentParticipants.FindAll(x => x.isEligibleForPlay);
-
-            return _eligibleTeam;
+            return TournamentParticipants.FindAll(x => x.isEligibleForPlay);
         }
 
         public TournamentParticipantStatus CheckParticipantsStatus(string teamName)
@@ -536,7 +527,7 @@ namespace Soccer.Tournament
             // StartNewSeason clears isWinnerAnnounced.
             if (IsEnded() && !isWinnerAnnounced)
             {
-                var _table = GetSortedTournamentTable();
+                GetSortedTournamentTable();
                 // The sort above works in place, so index 0 is the top of the table.
                 _winner = TournamentParticipants[0];
                 isWinnerAnnounced = true;
@@ -678,18 +669,16 @@ namespace Soccer.Tournament
 
         public override void UpdateParticipants(Team team)
         {
-            var _teamCopies = team;
-            var _team = TournamentParticipants.Find(x => x.TeamId == team.TeamId);
+            var storedTeam = TournamentParticipants.Find(x => x.TeamId == team.TeamId);
             // Outside a running cup nothing is refreshed, so base.AddParticipants adds a new
             // entrant as passed and leaves an existing one untouched.
-            if (IsRunning && _team != null)
+            if (IsRunning && storedTeam != null)
             {
                 // Keeps the stored eligibility so a refresh cannot bring back a knocked-out team.
-                // _teamCopies is the same instance as team, so the caller's object is changed as
-                // well.
-                _teamCopies.isEligibleForPlay = _team.isEligibleForPlay;
+                // The caller's object is changed as well.
+                team.isEligibleForPlay = storedTeam.isEligibleForPlay;
 
-                TournamentParticipants.Find(x => x.TeamId == team.TeamId).UpdateTeamData(_teamCopies);
+                TournamentParticipants.Find(x => x.TeamId == team.TeamId).UpdateTeamData(team);
             }
         }
 
