@@ -71,7 +71,7 @@ namespace SSBall
 
     public delegate void ControlSwipeDelegate<T>(T callback);
 
-    public delegate void ControllTapDelegate<T>(T callback);
+    public delegate void ControlTapDelegate<T>(T callback);
 
     /// <summary>
     /// MainMission sits at -1, outside the 0 to 2 range used by the sub-missions.

@@ -54,7 +54,7 @@ namespace SSBall
         public bool UnSubscribe<T>(MessageHandler messageHandler) where T : MessageModel
         {
             string eventType = typeof(T).Name;
-            UnityEngine.Debug.Log("<color=green>Unubscribe Message : " + eventType + "</color>");
+            UnityEngine.Debug.Log("<color=green>Unsubscribe Message : " + eventType + "</color>");
 
             if (!_listeners.ContainsKey(eventType))
             {

@@ -34,13 +34,13 @@ namespace SSBall
         public static event MissionDelegate OnMissionSuccessEvent;
         public static event MissionDelegate OnMissionChangedEvent;
         public static event MissionDelegate OnMissionGeneratedEvent;
-        public static event OnRewardCLaimed OnRewardCLaimedEvent;
+        public static event OnRewardClaimed OnRewardClaimedEvent;
         public static event OnMissionSkip OnMissionSkipEvent;
         public static event OnMissionWaitingDone OnMissionWaitingDoneEvent;
         public static event OnMissionTrigger OnMissionTriggerEvent;
 
         private static MissionManager instance;
-        public delegate void MissionDelegate(MissionSlot objectiveType, MissionModel triggerValue);
+        public delegate void MissionDelegate(MissionSlot slot, MissionModel mission);
 
         public static MissionManager Instance
         {
@@ -117,8 +117,8 @@ namespace SSBall
 
         public void sendRewardClaimedEvent(MissionSlot slot, MissionModel model)
         {
-            if (OnRewardCLaimedEvent != null)
-                OnRewardCLaimedEvent(slot, model);
+            if (OnRewardClaimedEvent != null)
+                OnRewardClaimedEvent(slot, model);
         }
 
         public void sendMissionSkipEvent(MissionSlot slot)
@@ -146,13 +146,13 @@ namespace SSBall
         {
             // The manager listens to its own claim and skip events, so raising them through
             // sendRewardClaimedEvent or sendMissionSkipEvent also changes the mission state.
-            OnRewardCLaimedEvent += _OnMissionRewardClaim;
+            OnRewardClaimedEvent += _OnMissionRewardClaim;
             OnMissionSkipEvent += SkipMission;
         }
 
         void OnDisable()
         {
-            OnRewardCLaimedEvent -= _OnMissionRewardClaim;
+            OnRewardClaimedEvent -= _OnMissionRewardClaim;
             OnMissionSkipEvent -= SkipMission;
         }
 
@@ -163,7 +163,7 @@ namespace SSBall
             PopulateMission(new MissionModel[] { CurrentMainMission, CurrentSubMission[0], CurrentSubMission[1], CurrentSubMission[2] });
         }
 
-        public delegate void OnRewardCLaimed(MissionSlot slot, MissionModel model);
+        public delegate void OnRewardClaimed(MissionSlot slot, MissionModel model);
         public delegate void OnMissionSkip(MissionSlot slot);
         public delegate void OnMissionTrigger(MissionData.ObjectiveType objectiveType, float triggerValue);
         public delegate void OnMissionWaitingDone(MissionModel missionModel);
@@ -382,9 +382,9 @@ namespace SSBall
 
             // With no saved time the default is now, so the elapsed time is zero. This runs after
             // the missions are in place, so offline time reaches the loaded cooldowns.
-            string currentStringTime = PlayerPrefs.GetString(timePersistenceKey, DateTime.Now.ToString());
-            DateTime currentTime = Utility.ToDateTime(currentStringTime);
-            TimeSpan passedTime = DateTime.Now - currentTime;
+            string savedTimeString = PlayerPrefs.GetString(timePersistenceKey, DateTime.Now.ToString());
+            DateTime savedTime = Utility.ToDateTime(savedTimeString);
+            TimeSpan passedTime = DateTime.Now - savedTime;
             DecreaseWaitingTime((float)passedTime.TotalSeconds);
             
         }

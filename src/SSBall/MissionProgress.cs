@@ -17,9 +17,9 @@ namespace SSBall
 
 		}
 
-		public MissionProgress(float CurrentProgress)
+		public MissionProgress(float currentProgress)
 		{
-			this.CurrentProgress = CurrentProgress;
+			CurrentProgress = currentProgress;
 		}
 	}
 }

@@ -5,12 +5,12 @@ namespace SSBall {
 	public class PrefUnityPersistance : IPersistance {
 		public T load<T>(string id, T defaultValue) {
 			if(!exist(id)) return defaultValue;
-			string v = PlayerPrefs.GetString(id);
+			string value = PlayerPrefs.GetString(id);
 			// When the key exists, defaultValue must not be null, because its runtime type picks
 			// the format. Convertible value types are parsed with Convert, for example "5" to 5,
 			// and enums by name; other types are read as JsonUtility JSON.
-			if(defaultValue.GetType().IsValueType && defaultValue is IConvertible) return (T) (defaultValue is Enum ? Enum.Parse(typeof(T), v) : Convert.ChangeType(v, typeof(T)));
-			return JsonUtility.FromJson<T>(v);
+			if(defaultValue.GetType().IsValueType && defaultValue is IConvertible) return (T) (defaultValue is Enum ? Enum.Parse(typeof(T), value) : Convert.ChangeType(value, typeof(T)));
+			return JsonUtility.FromJson<T>(value);
 		}
 
 		public void save<T>(string id, T data) {

@@ -130,7 +130,7 @@ namespace SSBall
 
         }
 
-        void onTap(ITapResult c)
+        void onTap(ITapResult tapResult)
         {
             // Inactive buttons ignore taps, including the sound.
             if (!isActive)
@@ -139,7 +139,7 @@ namespace SSBall
             }
             // The sound plays for any tap type, but only TAP reaches the callback.
             AudioManager.PlaySequenceTap();
-            if (c.GetTapType == TapType.TAP)
+            if (tapResult.GetTapType == TapType.TAP)
             {
                 sendCallbackEvent();
             }

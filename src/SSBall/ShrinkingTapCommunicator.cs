@@ -134,7 +134,7 @@ namespace SSBall
         {
         }
 
-        void onTap(ITapResult c)
+        void onTap(ITapResult tapResult)
         {
             // After Correct or Incorrect clears isActive, taps are ignored, including the sound.
             if (!isActive)
@@ -142,7 +142,7 @@ namespace SSBall
                 return;
             }
             AudioManager.PlaySound(AudioManager.AudioName.SFX_ShrinkingTap);
-            if (c.GetTapType == TapType.TAP)
+            if (tapResult.GetTapType == TapType.TAP)
             {
                 sendCallbackEvent();
             }

@@ -115,7 +115,7 @@ namespace SSBall
 
         #region API Callback
 
-        void onTap(ITapResult callback)
+        void onTap(ITapResult result)
         {
             if (progress.isCompleted || isExit)
             {
@@ -123,7 +123,7 @@ namespace SSBall
             }
             // Only taps with GetTimeClick at or under minClickTime add to the meter. Slower taps
             // add nothing but still update the pitch.
-            if (callback.GetTimeClick <= data.minClickTime)
+            if (result.GetTimeClick <= data.minClickTime)
             {
                 // fast enough
                 progress.currentStatus += data.addedStatus;

@@ -25,16 +25,16 @@ namespace SSBall
             remainingTimeLabel.text = Mathf.CeilToInt(data.statusToTimeOut - progress.currentTime).ToString();
             // Above 70% time remaining the color blends yellow to green, and below it blends red
             // to yellow. At 0.85 the color sits halfway between yellow and green.
-            float _yellowToGreen = 0.7f;
-            float _time = (data.statusToTimeOut - progress.currentTime)/data.statusToTimeOut;
-            remainingTimeSlider.value = _time;
-            if (_time > _yellowToGreen)
+            float yellowToGreen = 0.7f;
+            float timeLeft = (data.statusToTimeOut - progress.currentTime)/data.statusToTimeOut;
+            remainingTimeSlider.value = timeLeft;
+            if (timeLeft > yellowToGreen)
             {
-                remainingTimeForeground.color = Color.Lerp(Color.yellow, Color.green, (_time - _yellowToGreen) / (1f - _yellowToGreen));
+                remainingTimeForeground.color = Color.Lerp(Color.yellow, Color.green, (timeLeft - yellowToGreen) / (1f - yellowToGreen));
             }
             else
             {
-                remainingTimeForeground.color = Color.Lerp(Color.red, Color.yellow, _time / _yellowToGreen);
+                remainingTimeForeground.color = Color.Lerp(Color.red, Color.yellow, timeLeft / yellowToGreen);
             }
         }
     }

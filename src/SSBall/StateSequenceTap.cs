@@ -119,8 +119,8 @@ namespace SSBall
         {
             // IDs 0 to n-1 go into the pool, and buttons beyond the layout's slot count are
             // hidden.
-            int _arrayCount = sequenceObjectList.Count;
-            for (var a = 0; a < _arrayCount; a++)
+            int count = sequenceObjectList.Count;
+            for (var a = 0; a < count; a++)
             {
                 if (a < position[data.targetSetId].Length)
                 {
@@ -133,20 +133,20 @@ namespace SSBall
             }
 
 
-            int _index = 0;
+            int index = 0;
             for (int i = 0; i < position[data.targetSetId].Length; i++)
             {
                 // Button i takes slot i and a random unused ID, so each number appears exactly
                 // once. The loop removes as many IDs as were added, leaving availableId empty for
                 // the next round.
-                _index = Random.Range(0, availableId.Count);
-                sequenceObjectList[i].Init(availableId[_index], onControll, position[data.targetSetId][i]);
-                availableId.Remove(availableId[_index]);
+                index = Random.Range(0, availableId.Count);
+                sequenceObjectList[i].Init(availableId[index], onControl, position[data.targetSetId][i]);
+                availableId.Remove(availableId[index]);
             }
             isExit = false;
         }
 
-        void onControll(SequenceTapCommunicator result)
+        void onControl(SequenceTapCommunicator result)
         {
             if (progress.isCompleted)
             {

@@ -22,17 +22,17 @@ namespace SSBall
             // The value is rounded up, so 0.2 s left still shows 1.
             remainingTimeLabel.text = Mathf.CeilToInt(data.statusToTimeOut - progress.currentTime).ToString();
 
-            float _time = (data.statusToTimeOut - progress.currentTime) / data.statusToTimeOut;
-            remainingTimeSlider.value = _time;
+            float timeLeft = (data.statusToTimeOut - progress.currentTime) / data.statusToTimeOut;
+            remainingTimeSlider.value = timeLeft;
             // Halfway is the threshold: at 0.75 the color sits midway from yellow to green, and at
             // 0.25 midway from red to yellow.
-            if (_time > 0.5f)
+            if (timeLeft > 0.5f)
             {
-                remainingTimeForeground.color = Color.Lerp(Color.yellow, Color.green, (_time - 0.5f) / 0.5f);
+                remainingTimeForeground.color = Color.Lerp(Color.yellow, Color.green, (timeLeft - 0.5f) / 0.5f);
             }
             else
             {
-                remainingTimeForeground.color = Color.Lerp(Color.red, Color.yellow, _time / 0.5f);
+                remainingTimeForeground.color = Color.Lerp(Color.red, Color.yellow, timeLeft / 0.5f);
             }
         }
     }

@@ -5,7 +5,7 @@ namespace SSBall
 {
 	/// <summary>
 	/// Shrinking-target challenge. Each target gets its own PlayData and reports back through
-	/// onControll; one miss or the timeout ends the run.
+	/// onControl; one miss or the timeout ends the run.
 	/// </summary>
 	public class StateShrinkingTap : BaseStateControl
 	{
@@ -81,17 +81,16 @@ namespace SSBall
 				}
 				else
 				{
-					//hideshrinkingObjectIndex
 					shrinkingObjectList[shrinkingObjectIndex].Hide();
 				}
-				shrinkingObjectList[shrinkingObjectIndex].StartShrinking(onControll);
+				shrinkingObjectList[shrinkingObjectIndex].StartShrinking(onControl);
 			}
 
 			// Cleared so Update can report a timeout again in this entry.
 			isExit = false;
 		}
 
-		void onControll(ShrinkingTapCommunicator result)
+		void onControl(ShrinkingTapCommunicator result)
 		{
 			// Once the last target is hit, later callbacks are ignored.
 			if (progress.isCompleted)

@@ -114,7 +114,7 @@ namespace SSBall
 
 		void wrongHandler()
 		{
-			//Restarting speed resizeing bar
+			// Restarts the resizing bar
 			sizingBar.RepositionMoveObject(0);
 
 			reaction.Incorrect();

@@ -99,7 +99,7 @@ namespace SSBall
 				}
 				else
 				{
-					//Restarting speed resizeing bar
+					// Restarts the slider bar
 					sliderBar.RepositionMoveObject(0);
 
 					tapCommunicator.Incorrect();

@@ -71,51 +71,51 @@ namespace Soccer
         /// </summary>
         private void RandomizePosession()
         {
-            string win = string.Empty;
+            string winner = string.Empty;
             if (matchController.debugState == PlayerMatchState.Count) // not basic menu select
             {
                 if (matchController.IsForcedPosession())
                 {
-                    win = matchController.GetForcedPosession();
+                    winner = matchController.GetForcedPosession();
                 }
                 else
-                    win = MatchFormula.GetNextPosession();
+                    winner = MatchFormula.GetNextPosession();
             }
             else if (matchController.debugState == PlayerMatchState.Dribble)
             {
-                win = matchController.player.PlayerName;
+                winner = matchController.player.PlayerName;
             }
             else if (matchController.debugState == PlayerMatchState.Head)
             {
-                win = matchController.player.PlayerName;
+                winner = matchController.player.PlayerName;
             }
             else if (matchController.debugState == PlayerMatchState.Mark)
             {
                 if (matchController.player.CurrentTeamName == matchController.currentFixtures.HomeTeamName)
-                    win = matchController.currentFixtures.AwayTeamName;
+                    winner = matchController.currentFixtures.AwayTeamName;
                 else
-                    win = matchController.currentFixtures.HomeTeamName;
+                    winner = matchController.currentFixtures.HomeTeamName;
             }
             else if (matchController.debugState == PlayerMatchState.Pass)
             {
-                win = matchController.player.PlayerName;
+                winner = matchController.player.PlayerName;
             }
             else if (matchController.debugState == PlayerMatchState.Shoot)
             {
-                win = matchController.player.PlayerName;
+                winner = matchController.player.PlayerName;
             }
             else if (matchController.debugState == PlayerMatchState.Tackle)
             {
                 if (matchController.player.CurrentTeamName == matchController.currentFixtures.HomeTeamName)
-                    win = matchController.currentFixtures.AwayTeamName;
+                    winner = matchController.currentFixtures.AwayTeamName;
                 else
-                    win = matchController.currentFixtures.HomeTeamName;
+                    winner = matchController.currentFixtures.HomeTeamName;
             }
 
             // This comparison ignores case, unlike the string.Compare checks in NewActionState.
-            isPlayerHasBall = win.ToLower() == matchController.player.PlayerName.ToLower();
-            Debug.Log("SELECTED: " + win);
-            SetPosession(win);
+            isPlayerHasBall = winner.ToLower() == matchController.player.PlayerName.ToLower();
+            Debug.Log("SELECTED: " + winner);
+            SetPosession(winner);
             // Called directly so the ball visibility follows isPlayerHasBall straight away.
             OnChangePosession();
         }

@@ -74,7 +74,7 @@ public class EnemyModelView : MonoBehaviour {
 
     public void ChangeJersey(string textureName)
     {
-        Debug.Log("ENemy: " + textureName);
+        Debug.Log("Enemy: " + textureName);
         // A missing resource loads as null, leaving the material untextured.
         BodyMaterial.mainTexture = Resources.Load<Texture>("Texture/jersey/" + textureName);
     }

@@ -40,8 +40,8 @@ namespace Soccer
         {
             // The winner is checked against the home team, the away team and then the player's
             // name. If it matches none of them, nothing is assigned.
-            string win = roundController.BallController.CurrentBallPosession;
-            if (string.Compare(win, matchController.currentFixtures.HomeTeamName) == 0)
+            string winner = roundController.BallController.CurrentBallPosession;
+            if (string.Compare(winner, matchController.currentFixtures.HomeTeamName) == 0)
             {
                 if (matchController.player.CurrentTeamName == matchController.currentFixtures.HomeTeamName)
                 {
@@ -69,7 +69,7 @@ namespace Soccer
                     }
                 }
             }
-            else if (string.Compare(win, matchController.currentFixtures.AwayTeamName) == 0)
+            else if (string.Compare(winner, matchController.currentFixtures.AwayTeamName) == 0)
             {
                 if (matchController.player.CurrentTeamName == matchController.currentFixtures.AwayTeamName)
                 {
@@ -94,7 +94,7 @@ namespace Soccer
                     }
                 }
             }
-            else if (string.Compare(win, matchController.player.PlayerName) == 0)
+            else if (string.Compare(winner, matchController.player.PlayerName) == 0)
             {
                 // The player has the ball. With Count the odds are Middle 50%, Shoot 25% and Head
                 // 25%, because the second roll splits the finishing half.

@@ -40,7 +40,7 @@ namespace Soccer
         public float maxDelay = 3.0f;
         private bool isTicking = true;
         private bool isTimerPaused;
-        private float _roundTime;
+        private float roundDuration;
 
         [SerializeField]
         private GameObject fieldGameObject;
@@ -221,7 +221,7 @@ namespace Soccer
         /// </summary>
         public void SkipTime()
         {
-            roundTime = _roundTime;
+            roundTime = roundDuration;
         }
 
         IEnumerator MatchTicker(RoundType roundType)
@@ -236,22 +236,22 @@ namespace Soccer
             VacuumShaderView.ToggleCurveState(true);
             if (roundType == RoundType.FirstHalf)
             {
-                _roundTime = HalfTime;
+                roundDuration = HalfTime;
             }
             else if (roundType == RoundType.SecondHalf)
             {
                 timeAddition = HalfTime;
-                _roundTime = HalfTime;
+                roundDuration = HalfTime;
             }
             else if (roundType == RoundType.FirstExtra)
             {
                 timeAddition = 90;
-                _roundTime = ExtraTime;
+                roundDuration = ExtraTime;
             }
             else if (roundType == RoundType.SecondExtra)
             {
                 timeAddition = 105;
-                _roundTime = ExtraTime;
+                roundDuration = ExtraTime;
             }
 
             // Minutes under 10 get a leading zero, e.g. "00:00" at kickoff.
@@ -281,9 +281,9 @@ namespace Soccer
                 currentTickDelay += deltaTime;
 
                 // Clamped so the display shows exactly the period end, e.g. 45:00.
-                if (roundTime >= _roundTime)
+                if (roundTime >= roundDuration)
                 {
-                    roundTime = _roundTime;
+                    roundTime = roundDuration;
                     isOver = true;
                 }
 
@@ -354,11 +354,11 @@ namespace Soccer
         /// </summary>
         private void SetMatchTime(float roundTime, float timeAddition)
         {
-            var milliseconds = (int)(roundTime * 100);
-            milliseconds = (int)((milliseconds % 100) * 0.6f);
+            var seconds = (int)(roundTime * 100);
+            seconds = (int)((seconds % 100) * 0.6f);
             var minutes = (int)roundTime + (int)timeAddition;
             var time = ((minutes < 10 ? "0" : string.Empty) + minutes + ":" +
-                       (milliseconds < 10 ? "0" : string.Empty) + milliseconds);
+                       (seconds < 10 ? "0" : string.Empty) + seconds);
             MatchEventsManager.SetMatchTime(StringGenerator.GenerateMatchReport(new string[] { time }));
         }
 

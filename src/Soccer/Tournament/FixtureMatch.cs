@@ -95,16 +95,13 @@ public struct TeamMatchData{
 			return this.HomeScore == this.AwayScore;
 }
 
-		/// <summary>
-		/// The first argument is the team's own score, whatever the parameter names say.
-		/// </summary>
-		public TeamMatchData getTeamMatchData(int homeScore, int awayScore ){
+		public TeamMatchData getTeamMatchData(int ownScore, int otherScore ){
 			int play=1;
-			int win = (homeScore> awayScore)? 1: 0 ;
-			int lose = (homeScore< awayScore) ? 1 : 0 ;
-			int draw = (homeScore== awayScore) ? 1 : 0 ;
-			int goal = homeScore ;
-			int conceded = awayScore;
+			int win = (ownScore> otherScore)? 1: 0 ;
+			int lose = (ownScore< otherScore) ? 1 : 0 ;
+			int draw = (ownScore== otherScore) ? 1 : 0 ;
+			int goal = ownScore ;
+			int conceded = otherScore;
 			return new TeamMatchData( play, win , draw, lose, goal, conceded);
 
 		}

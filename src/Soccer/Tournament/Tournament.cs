@@ -274,14 +274,14 @@ namespace Soccer.Tournament
         {
             if (TournamentParticipants.Exists(team => team.TeamName == teamName))
             {
-                var homeTeam = TournamentParticipants.Find(team => team.TeamName == teamName);
+                var disabledTeam = TournamentParticipants.Find(team => team.TeamName == teamName);
 
                 if (Debug.isDebugBuild)
-                    Debug.Log("Disable " + homeTeam.TeamName + " From " + TournamentName);
+                    Debug.Log("Disable " + disabledTeam.TeamName + " From " + TournamentName);
 
                 // The team stays in the list with its stats so the table keeps it; only its
                 // eligibility is cleared.
-                TournamentParticipants[TournamentParticipants.IndexOf(homeTeam)].UpdateTeamStatus(false);
+                TournamentParticipants[TournamentParticipants.IndexOf(disabledTeam)].UpdateTeamStatus(false);
             }
         }
 
@@ -440,7 +440,7 @@ namespace Soccer.Tournament
             var matchesPerWeek = slots / 2;
 
             var matchRound = new Dictionary<int, List<FixtureMatch>>();
-            var Unique = new List<FixtureMatch>();
+            var storedMatches = new List<FixtureMatch>();
 
             for (var week = 0; week < matchWeekNumber; week++)
             {
@@ -467,9 +467,9 @@ namespace Soccer.Tournament
 
                     // From week n onward the first cycle's pairings repeat, so a pair already
                     // stored with these home and away sides is flipped to make the return leg.
-                    var isResult = Unique.Exists((fixture) => fixture.HomeTeamName == teams[match1].TeamName && fixture.AwayTeamName == teams[match2].TeamName);
+                    var isReturnLeg = storedMatches.Exists((fixture) => fixture.HomeTeamName == teams[match1].TeamName && fixture.AwayTeamName == teams[match2].TeamName);
 
-                    if (isResult)
+                    if (isReturnLeg)
                     {
                         clubMatch.Add(new FixtureMatch(leagueName, weekNumber * CurrentRound, teams[match2].TeamName, teams[match1].TeamName));
                     }
@@ -481,7 +481,7 @@ namespace Soccer.Tournament
 
                 }
 
-                Unique.AddRange(clubMatch);
+                storedMatches.AddRange(clubMatch);
 
                 // Round keys are weekNumber times CurrentRound, so they run 1..matchWeekNumber
                 // only when CurrentRound is 1, as the constructor and StartNewSeason set it.
@@ -629,25 +629,25 @@ namespace Soccer.Tournament
         {
             base.GenerateFixture();
             var cupName = TournamentName;
-            List<Team> currentPartcipants =
+            List<Team> currentParticipants =
                 TournamentParticipants.FindAll(x => x.isEligibleForPlay);
-            var matchesPerWeek = currentPartcipants.Count / 2;
+            var matchesPerWeek = currentParticipants.Count / 2;
             var knockOutMatches = new List<FixtureMatch>();
 
             for (var match = 0; match < matchesPerWeek; match++)
             {
-                var match1 = (match) % (currentPartcipants.Count - 1);
+                var match1 = (match) % (currentParticipants.Count - 1);
                 // Pairs positions from the outside in, the higher position at home: 8 eligible
                 // teams give (7,0),(6,1),(5,2),(4,3). An odd count leaves the middle team without
                 // a match.
-                var match2 = (currentPartcipants.Count - 1 - match) % (currentPartcipants.Count - 1);
+                var match2 = (currentParticipants.Count - 1 - match) % (currentParticipants.Count - 1);
 
                 if (match == 0)
                 {
-                    match2 = currentPartcipants.Count - 1;
+                    match2 = currentParticipants.Count - 1;
                 }
 
-                knockOutMatches.Add(new FixtureMatch(cupName, CurrentRound, currentPartcipants[match2].TeamName, currentPartcipants[match1].TeamName));
+                knockOutMatches.Add(new FixtureMatch(cupName, CurrentRound, currentParticipants[match2].TeamName, currentParticipants[match1].TeamName));
             }
 
             AddMatches(knockOutMatches);

@@ -82,7 +82,7 @@ namespace Teltebex.SM {
 				if (currentState != null)
 				{
 					currentState.OnExit();
-					currentState.onStateResponseHandler -= registerCallback;
+					currentState.onStateResponseHandler -= onStateResponse;
 				}
 
 				var state = queueStates.Dequeue();
@@ -99,7 +99,7 @@ namespace Teltebex.SM {
 				currentStateID = currentState.ID;
 				// Subscribe before OnEnter, because a state may respond inside OnEnter, and a
 				// response raised before this point would be lost.
-				currentState.onStateResponseHandler += registerCallback;
+				currentState.onStateResponseHandler += onStateResponse;
 				currentState.OnEnter(customData);
 				// If the state responded inside OnEnter, the nested transition has already run and
 				// broadcast its state, so it is not broadcast again.
@@ -114,7 +114,7 @@ namespace Teltebex.SM {
 		}
 		
 		// state complete, go to the proper state.
-		private void registerCallback(ISMStateIdentity<T> identity, U data)
+		private void onStateResponse(ISMStateIdentity<T> identity, U data)
 		{
 			// A listener replaces auto-advance and must start the next state itself to keep the
 			// chain going.

@@ -39,16 +39,16 @@ namespace Teltebex.SM
 		public bool PerformState(ISMState<T, U> state)
 		{
 			if (currentState != null) {
-				currentState.onStateResponseHandler -= registerCallback;
+				currentState.onStateResponseHandler -= onStateResponse;
 				currentState.OnExit();
 			}
 			currentState = state;
-			currentState.onStateResponseHandler += registerCallback;
+			currentState.onStateResponseHandler += onStateResponse;
 			currentState.OnEnter(null);
 			return true;
 		}
 
-		private void registerCallback(ISMStateIdentity<T> identity, U data)
+		private void onStateResponse(ISMStateIdentity<T> identity, U data)
 		{
 			if (responseCallback != null) {
 				responseCallback(identity, data);

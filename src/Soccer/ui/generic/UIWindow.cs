@@ -65,16 +65,16 @@ namespace Soccer.ui.generic {
             ShowBegins(this);
             NGUITools.SetActive(gameObject, true);
 
-            // Despite its name, this fires ShowComplete; with no showSequence it runs at once.
-            Action onHideCompleteAction = () => {
+            // With no showSequence, ShowComplete fires at once.
+            Action onShowCompleteAction = () => {
                 ShowComplete(this);
             };
 
             if (showSequence != null) {
-                showSequence.PlayForward(onHideCompleteAction);
+                showSequence.PlayForward(onShowCompleteAction);
                 showSequence.PlayForward();
             } else {
-                onHideCompleteAction();
+                onShowCompleteAction();
             }
         }
 
