@@ -299,7 +299,7 @@ namespace Soccer
             MissionManager.Instance.TriggerMission(MissionData.ObjectiveType.matchprfrm_spd, matchprfrm_spd);
             MissionManager.Instance.TriggerMission(MissionData.ObjectiveType.matchprfrm_skl, matchprfrm_skl);
             
-            player.UpdateRecord("Match Played", 1);
+            player.UpdateRecord(Player.RECORDS_MATCH_PLAYED, 1);
 
             //League match result
             MatchEventsManager.UpdateLeagueMatchResult();
@@ -363,37 +363,37 @@ namespace Soccer
             if(playerMatchState == PlayerMatchState.Dribble) 
             {
                 matchprfrm_str++;
-                playerMatchStateRecord = "Dribble";
+                playerMatchStateRecord = Player.RECORDS_DRIBBLE_SUCCESS;
             }
             else if(playerMatchState == PlayerMatchState.Head) 
             {
                 MissionManager.Instance.TriggerMission(MissionData.ObjectiveType.matchtotal_goal, 1);
                 matchone_goal++;
                 matchprfrm_spd++;
-                playerMatchStateRecord = "Heading";
+                playerMatchStateRecord = Player.RECORDS_HEADING_SUCCESS;
             }
             else if(playerMatchState == PlayerMatchState.Mark) 
             {
-                playerMatchStateRecord = "Marking";
+                playerMatchStateRecord = Player.RECORDS_MARKING_SUCCESS;
                 matchprfrm_str++;
             }
             else if(playerMatchState == PlayerMatchState.Pass) 
             {
                 matchprfrm_spd++;
                 matchone_pass++;
-                playerMatchStateRecord = "Passing";
+                playerMatchStateRecord = Player.RECORDS_PASSING_SUCCESS;
             }
             else if(playerMatchState == PlayerMatchState.Shoot) 
             {
                 MissionManager.Instance.TriggerMission(MissionData.ObjectiveType.matchtotal_goal, 1);
                 matchone_goal++;
                 matchprfrm_skl++;
-                playerMatchStateRecord = "Shoot";
+                playerMatchStateRecord = Player.RECORDS_SHOOT_SUCCESS;
             }
             else if(playerMatchState == PlayerMatchState.Tackle) 
             {
                 matchprfrm_skl++;
-                playerMatchStateRecord = "Tackling";
+                playerMatchStateRecord = Player.RECORDS_TACKLING_SUCCESS;
             }   
 
             player.UpdateRecord(playerMatchStateRecord, 1);
@@ -447,7 +447,7 @@ namespace Soccer
         public void OnAssistSuccess() {
             MissionManager.Instance.TriggerMission(MissionData.ObjectiveType.matchtotal_asst, 1);
             matchone_asst++;
-            player.UpdateRecord("Assist", 1);
+            player.UpdateRecord(Player.RECORDS_ASSIST_SUCCESS, 1);
         }
         #endregion
 
