@@ -214,8 +214,8 @@ namespace SSBall
         public MissionModel GenerateMainMission(MissionData data)
         {
             MissionModel result = new MissionModel(mainMissionProvider.GenerateMissionModel(data), new MissionProgress());
-            // The main mission gets id -1, outside the sub slot range 0..2.
-            result.id = -1;
+            // The main mission's id is outside the sub slot range 0..2.
+            result.id = (int)MissionSlot.MainMission;
             return result;
         }
 
