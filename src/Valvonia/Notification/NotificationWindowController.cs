@@ -32,10 +32,10 @@ namespace Valvonia.Notification
 		{
 			while(notificationChoice.Count < notificationData.Length)
 			{
-				GameObject choice = Instantiate(notificationChoicePrefab, notificationWindowView.GetNotificationParent()) as GameObject;
+				GameObject choice = Instantiate(notificationChoicePrefab, notificationWindowView.GetNotificationParent());
 				
-				NotificationChoice nc = choice.GetComponent<NotificationChoice>();
-				notificationChoice.Add(nc);
+				NotificationChoice newChoice = choice.GetComponent<NotificationChoice>();
+				notificationChoice.Add(newChoice);
 			}
 			
 			// With an empty array every row is hidden, but the message is still shown.

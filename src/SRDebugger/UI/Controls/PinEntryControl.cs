@@ -6,7 +6,6 @@ using SRF;
 using SRF.UI;
 using SRF.UI.Layout;
 using SRDebugger.Internal;
-using SRF.UI.Layout;
 using UnityEngine;
 using UnityEngine.UI;
 
